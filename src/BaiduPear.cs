@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds nothing to BaoZhen; exists as a separate type only.
+/// </summary>
+public class BaiduPear : BaoZhen
+{
+	
+}

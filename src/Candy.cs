@@ -1,0 +1,9 @@
+using UnityEngine;
+using MyDebug;
+
+/// <summary>
+/// Adds nothing to BaoZhen; exists as a separate type only.
+/// </summary>
+public class Candy : BaoZhen
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds nothing to BaoZhen; exists as a separate type only.
+/// </summary>
+public class Panda : BaoZhen
+{
+}
