@@ -1,5 +1,4 @@
 using UnityEngine;
-using MyDebug;
 
 /// <summary>
 /// Adds nothing to BaoZhen; exists as a separate type only.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using MyDebug;
 
 /// <summary>
 /// 车

@@ -1,0 +1,88 @@
+// The host's part of the engine: starts the player, and turns a user's commands into taps, frames and
+// a printout of the screen.
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using UnityEngine;
+
+public static class Host
+{
+    /// Starts the player afresh with the splash scene. PlayerPrefs persist in prefsFile (default
+    /// PlayerPrefs.txt in the working folder).
+    public static void Start(string prefsFile = null)
+    {
+        if (prefsFile != null) PlayerPrefs.FilePath = prefsFile;
+        Resources.Root = Path.Combine(Scenes.ProjectDir, "Resources");
+        Engine.Reset();
+        Engine.SceneLoader = Scenes.Build;
+        Engine.LoadScene("splash");
+    }
+
+    public static void Stop() { }
+
+    /// Runs one command: `tap OBJECT [METHOD]`, `wait SECONDS`, `show`, `quit`. False on quit.
+    public static bool Execute(string line, TextWriter output)
+    {
+        var words = line.Trim().Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+        if (words.Length == 0) return true;
+        try
+        {
+            switch (words[0])
+            {
+                case "tap" when words.Length >= 2: Tap(words[1], words.Length > 2 ? words[2] : null); break;
+                case "wait" when words.Length == 2: Wait(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture)); break;
+                case "show": output.Write(Show()); break;
+                case "quit": return false;
+                default: output.WriteLine("commands: tap OBJECT [METHOD] | wait SECONDS | show | quit"); break;
+            }
+        }
+        catch (Exception e) { output.WriteLine("error: " + e.Message); }
+        return true;
+    }
+
+    /// The active object of that name (or path ending in it): the last made wins, as the newest
+    /// is the one on top.
+    public static GameObject Find(string name) =>
+        Engine.AllObjects().LastOrDefault(g => g.activeInHierarchy && (g.name == name || Scenes.PathOf(g).EndsWith("/" + name)));
+
+    /// A tap on an object: its button's onClick, or METHOD called on it as an editor-wired button does.
+    public static void Tap(string name, string method = null)
+    {
+        var go = Find(name) ?? throw new ArgumentException("no active object " + name);
+        if (method == null)
+        {
+            var button = go.GetComponent<NGUIButton>() ?? throw new ArgumentException(name + " has no button");
+            button.OnClick();
+            return;
+        }
+        foreach (var c in go.GetComponents<MonoBehaviour>())
+            if (new EventDelegate(c, method).Execute()) return;
+        throw new ArgumentException(name + " has no method " + method);
+    }
+
+    public static void Wait(float seconds) => Engine.Run(seconds);
+
+    /// The screen: every active object with its label text, sprite and button, then what OnGUI drew.
+    public static string Show()
+    {
+        var b = new StringBuilder();
+        b.AppendLine($"scene {Engine.CurrentScene}, time {Time.time:F2}s");
+        foreach (var root in Engine.Roots) Print(root, 0, b);
+        foreach (var d in Engine.Drawn) b.AppendLine("drawn: " + d);
+        return b.ToString();
+    }
+
+    static void Print(GameObject g, int depth, StringBuilder b)
+    {
+        if (!g.activeInHierarchy) return;
+        b.Append(' ', depth * 2).Append(g.name);
+        var label = g.GetComponent<UILabel>();
+        if (label != null && label.text.Length > 0) b.Append(" \"").Append(label.text).Append('"');
+        var sprite = g.GetComponent<UISprite>();
+        if (sprite != null && sprite.enabled && sprite.spriteName.Length > 0) b.Append(" [").Append(sprite.spriteName).Append(']');
+        if (g.GetComponent<NGUIButton>() != null) b.Append(" (button)");
+        b.AppendLine();
+        foreach (Transform child in g.transform) Print(child.gameObject, depth + 1, b);
+    }
+}

@@ -1,0 +1,22 @@
+// Starts the player as the example does, with its own saved prefs, for each test.
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class GameTest : IDisposable
+{
+    protected readonly string Prefs = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt");
+
+    protected GameTest() { Host.Start(Prefs); }
+
+    /// A restart of the player that keeps the saved prefs.
+    protected void Restart() => Host.Start(Prefs);
+
+    /// Runs the splash scene until the game scene is loaded.
+    protected void ToGame() { Host.Wait(3f); Assert.Equal("game", Engine.CurrentScene); }
+
+    public void Dispose() { Engine.Reset(); File.Delete(Prefs); }
+}
