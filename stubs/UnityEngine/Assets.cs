@@ -160,7 +160,11 @@ namespace UnityEngine
                 blank.name = leaf;
                 return blank;
             }
-            if (file.EndsWith(".prefab")) return Prefab(leaf, File.ReadAllLines(file));
+            if (file.EndsWith(".prefab"))
+            {
+                var prefab = Prefab(leaf, File.ReadAllLines(file));
+                return typeof(Component).IsAssignableFrom(type) ? prefab.GetComponent(type) : prefab;
+            }
             return new TextAsset { name = leaf, text = File.ReadAllText(file) };
         }
 
