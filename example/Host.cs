@@ -3,6 +3,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using UnityEngine;
 
@@ -14,12 +15,31 @@ public static class Host
     {
         if (prefsFile != null) PlayerPrefs.FilePath = prefsFile;
         Resources.Root = Path.Combine(Scenes.ProjectDir, "Resources");
+        var server = GameServer.GameServer.Shared(Path.Combine(Scenes.ProjectDir, "stubs", "GameServer", "settings.json"));
+        if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("GAME_SERVER")))
+            Environment.SetEnvironmentVariable("GAME_SERVER", server.Url);
+        AndroidDevice.Reset();
         Engine.Reset();
         Engine.SceneLoader = Scenes.Build;
         Engine.LoadScene("splash");
     }
 
     public static void Stop() { }
+
+    /// As a new process starts without them: the game's shared instances (Singleton<T>) and the
+    /// handlers of its static events are dropped.
+    static void DropSharedState()
+    {
+        const BindingFlags statics = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+        foreach (var type in typeof(GameRunningData).Assembly.GetTypes())
+        {
+            if (type.IsClass && !type.IsGenericTypeDefinition)
+                typeof(Singleton<>).MakeGenericType(type).GetField("instance", statics).SetValue(null, null);
+            if (type.Namespace == "UnityEngine" || type.IsGenericTypeDefinition) continue;
+            foreach (var e in type.GetEvents(statics))
+                type.GetField(e.Name, statics)?.SetValue(null, null);
+        }
+    }
 
     /// Runs one command: `tap OBJECT [METHOD]`, `wait SECONDS`, `show`, `quit`. False on quit.
     public static bool Execute(string line, TextWriter output)

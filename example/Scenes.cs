@@ -5,7 +5,7 @@ using System;
 using System.IO;
 using UnityEngine;
 
-public static class Scenes
+public static partial class Scenes
 {
     /// The folder holding Game.csproj and Resources/.
     public static readonly string ProjectDir = FindProjectDir();
@@ -29,7 +29,7 @@ public static class Scenes
 
     /// Makes an object named after the component, inactive while its fields are set, as a scene
     /// holds them before Awake; Activate wakes them all in order.
-    static T Add<T>(string name = null, Action<T> setup = null) where T : Component
+    internal static T Add<T>(string name = null, Action<T> setup = null) where T : Component
     {
         var go = new GameObject(name ?? typeof(T).Name);
         go.SetActive(false);
@@ -43,7 +43,7 @@ public static class Scenes
         foreach (var root in Engine.Roots) root.SetActive(true);
     }
 
-    static GameObject[] Children(Component parent, string prefix, int count)
+    internal static GameObject[] Children(Component parent, string prefix, int count)
     {
         var list = new GameObject[count];
         for (int i = 0; i < count; i++)
@@ -53,6 +53,19 @@ public static class Scenes
         }
         return list;
     }
+
+    /// The game scene's camera, for the parts' inspector values.
+    internal static Camera MainCamera;
+
+    // Each part of the game scene, in its own file (Scene<Part>.cs).
+    static partial void Core();
+    static partial void Run();
+    static partial void Tutorial();
+    static partial void Panels();
+    static partial void Shops();
+    static partial void Payment();
+    static partial void RankPK();
+    static partial void QinZiOptions();
 
     public static void Splash()
     {
@@ -68,10 +81,16 @@ public static class Scenes
 
     public static void Game()
     {
-        var main = Add<Camera>("Main Camera");
-        main.tag = "MainCamera";
-        Add<CharPanelSweepLight>(setup: s => s.SweepLight = Children(s, "SweepLight", 3));
-        Add<UIDialogShow>();
+        MainCamera = Add<Camera>("Main Camera");
+        MainCamera.tag = "MainCamera";
+        Core();
+        Run();
+        Tutorial();
+        Panels();
+        Shops();
+        Payment();
+        RankPK();
+        QinZiOptions();
         Activate();
     }
 }

@@ -851,7 +851,7 @@ public class PayBase
         Debug.LogError("PayChannel error!");
     }
 }
-public class PaySMSBase : PayBase
+public class PaySMSBase : PayBase, IAndroid
 {
     protected String receiverName;
     protected String receiveMethod;

@@ -304,6 +304,16 @@ public class ActivityLogic : MonoBehaviour
         this.GemRate = 1.0f;
     }
 
+    /// <summary>
+    /// Asks the activity server for this channel's activities through _request, which answers
+    /// onSuccess or onFail; _view hears the activity's start and finish.
+    /// </summary>
+    public void FetchInfo(string _idg, string _key, string _channelID, Action<string, Action<string>, Action<string>> _request, IActivityView _view)
+    {
+        this.activityView = _view;
+        _request(this.url + "?idg=" + _idg + "&key=" + _key + "&channel_id=" + _channelID, onSuccess, onFail);
+    }
+
     void onSuccess(string _param)
     {
         this.tickEnable = true;

@@ -54,6 +54,8 @@ public class OptionPanelLogic : BaseWin
         UIBackgroundFit.AdaptiveBG(BG);
 
         RestoreBtn.SetActive(false);
+
+        BindGameConfigSetting(GameRunningData.m_pIns.GameConfigInfo);
     }
 
     public void SomeInit()
@@ -274,6 +276,7 @@ public class OptionPanelLogic : BaseWin
     {
         updateUserInfo();
         initRedeemBtn();
+        InitYSDKBtn();
     }
 
     private void OnDisable()

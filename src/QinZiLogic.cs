@@ -88,6 +88,7 @@ public class QinZiLogic : MonoBehaviour
         {
             // Must come before IsChild(), which reads the new game number.
             CurrentGameNum += 1;
+            CurrentGameResult = 0;
             if (IsChild())
             {
                 ChildInfo.RoleType = GameRunningData.m_pIns.CurHeroType;
@@ -114,8 +115,8 @@ public class QinZiLogic : MonoBehaviour
     }
     void randomGameTarget()
     {
-        // Random.Range with ints excludes the upper bound, so the target is 1 to 5.
-        QinZiGameTarget target = (QinZiGameTarget)(Random.Range(0, 5) + 1);
+        // Random.Range with ints excludes the upper bound, so the target is 1 or 2.
+        QinZiGameTarget target = (QinZiGameTarget)(Random.Range(0, 2) + 1);
         ChildInfo.CurGoal = target;
         ParentInfo.CurGoal = target;
     }
@@ -234,6 +235,15 @@ public class QinZiLogic : MonoBehaviour
             FinishPanelLogic.m_pIns.totalFruit++;
         else if (StudyItemTool.IsNumer(_siType) && IsInQinZiMode &&ChildInfo.CurGoal == QinZiGameTarget.MORENUMBER)
             FinishPanelLogic.m_pIns.totalNumber++;
+        else
+            return;
+        // Only the goal's items are counted, so the sum is this run's result. The HUD shows it, and
+        // the second player's overtake.
+        int tCount = FinishPanelLogic.m_pIns.totalFruit + FinishPanelLogic.m_pIns.totalNumber;
+        CurrentGameResult = tCount;
+        QinZiPanelLogic.m_pIns.ChangeGoalNumber(tCount);
+        if (CurrentGameNum == 2)
+            WhetherExceed(tCount);
     }
     #endregion
 

@@ -41,17 +41,16 @@ public class TutorialSwitchRoad : TutorialBase
             {
                 HideTips();
                 m_Timer = 0f;
+                m_pState = TUTORIAL_STATE.DOING;
             }
-            // The state leaves PREPARE on the first frame it is seen in, whatever the timer shows.
-            m_pState = TUTORIAL_STATE.DOING;
         }
         m_lastTime = m_Timer;
-        // Every frame, an arrow is hidden unless its SHOW_TIP message has set its flag.
-        if (!LeftTutorialFlag)
+        // In DOING, an arrow is hidden every frame unless its SHOW_TIP message has set its flag.
+        if (!LeftTutorialFlag && m_pState == TUTORIAL_STATE.DOING)
         {
             m_LeftArrow.SetActive(false);
         }
-        if (!RightTutorialFlag)
+        if (!RightTutorialFlag && m_pState == TUTORIAL_STATE.DOING)
         {
             m_RightArrow.SetActive(false);
         }

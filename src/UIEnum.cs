@@ -23,5 +23,6 @@ public class UIEnum
         PKLOSEORGIVEUPPANEL,
         QINZI_PANEL,
         QINZIRESULT_PANEL,
+        OPTION_PANEL,
     }
 }

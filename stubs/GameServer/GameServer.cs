@@ -1,7 +1,7 @@
 // Stand-in for the game's servers (the hosts named in ServerTime, ServerControl and ActivityLogic):
 // a small HTTP server on 127.0.0.1 that WWW reaches when GAME_SERVER names it. Requests are matched
 // by the last segment of the path (the code's URLs carry prefixes like /1.6/ or /test/1.6_test/);
-// the query is ignored; any other path is answered 404. Answers are text/plain UTF-8 bodies, built
+// the query is ignored but for redeem_gift's code; any other path is answered 404. Answers are text/plain UTF-8 bodies, built
 // from the settings file (stubs/GameServer/settings.json) and the machine's clock.
 //
 // Times are written "yyyy-MM-dd HH:mm:ss" in the machine's local time (e.g. 2024-05-18 14:03:07):
@@ -29,6 +29,9 @@
 //   SuperRole, Weekly and FlashAward are copied from settings "get_activity_info" (each may also be
 //   -1, "none", or "", "use the copy saved on the device", which throws when none is saved);
 //   CurTime is the clock.
+// GET .../redeem_gift.php?idg=<idg>&key=<secretKey>&cdk=<code>   (RedeemGiftTip, issue 7)
+//   the code's award from settings "redeem_gift" {"CODE": "CHIPTYPE:COUNT;..."} (ChipType as int),
+//   or "Error: invalid code" for a code not listed there.
 using System;
 using System.Globalization;
 using System.IO;
@@ -71,6 +74,11 @@ namespace GameServer
             return new GameServer(settings, port);
         }
 
+        static GameServer shared;
+
+        /// The process's one server, started from settingsFile on the first call.
+        public static GameServer Shared(string settingsFile) => shared ??= Start(settingsFile);
+
         async Task Serve()
         {
             while (true)
@@ -83,7 +91,7 @@ namespace GameServer
                 try
                 {
                     var path = context.Request.Url.AbsolutePath;
-                    body = Answer(path.Substring(path.LastIndexOf('/') + 1));
+                    body = Answer(path.Substring(path.LastIndexOf('/') + 1), context.Request.QueryString["cdk"]);
                     if (body == null) { response.StatusCode = 404; body = "not found: " + path; }
                 }
                 catch (Exception e) { response.StatusCode = 500; body = e.ToString(); }
@@ -95,7 +103,7 @@ namespace GameServer
             }
         }
 
-        string Answer(string name)
+        string Answer(string name, string code)
         {
             var now = DateTime.Now.ToString(DateFormat, CultureInfo.InvariantCulture);
             switch (name)
@@ -113,6 +121,9 @@ namespace GameServer
                     answer["FlashAward"] = activity["FlashAward"];
                     answer["CurTime"] = now;
                     return "Info|" + answer.ToJson();
+                case "redeem_gift.php":
+                    var gifts = settings["redeem_gift"];
+                    return code != null && gifts.ContainsKey(code) ? (string)gifts[code] : "Error: invalid code";
                 default:
                     return null;
             }

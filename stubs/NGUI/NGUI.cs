@@ -43,6 +43,14 @@ public class UISprite : UIWidget
 public class UIAtlas : MonoBehaviour { }
 
 [StandIn]
+public class UIInput : MonoBehaviour
+{
+    [SerializeField] string mValue = "";
+    /// The text typed in.
+    public string value { get => mValue; set => mValue = value ?? ""; }
+}
+
+[StandIn]
 public class UICamera : MonoBehaviour
 {
     public static Camera currentCamera => Camera.main;

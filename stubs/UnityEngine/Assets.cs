@@ -20,6 +20,7 @@ namespace UnityEngine
     public class Sprite : Object { }
     public class Font : Object { }
     public class AudioClip : Object { public float length = 1f; }
+    public class AnimationClip : Object { public float length = 1f; }
     public class TextAsset : Object
     {
         public string text { get; internal set; }
@@ -93,7 +94,7 @@ namespace UnityEngine
         AnimationState playing;
         float endTime;
         public WrapMode wrapMode { get; set; }
-        public string clip = "";
+        public AnimationClip clip;
         public AnimationState this[string name] { get { if (!states.TryGetValue(name, out var s)) states[name] = s = new AnimationState { name = name }; return s; } }
         public bool isPlaying => playing != null && (WrapOf(playing) == WrapMode.Loop || Time.time < endTime);
         public string Playing => isPlaying ? playing.name : null;
@@ -101,7 +102,7 @@ namespace UnityEngine
         public bool IsPlaying(string name) => isPlaying && playing.name == name;
         WrapMode WrapOf(AnimationState s) => s.wrapMode != WrapMode.Default ? s.wrapMode : wrapMode;
 
-        public bool Play() => Play(clip);
+        public bool Play() => Play(clip?.name);
         public bool Play(string name)
         {
             if (string.IsNullOrEmpty(name)) return false;
@@ -118,17 +119,18 @@ namespace UnityEngine
     /// Plays clips by recording what plays; nothing is heard.
     public class AudioSource : Behaviour
     {
+        bool playing;
         float endTime;
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1f;
         public bool loop { get; set; }
         public bool mute { get; set; }
-        public bool isPlaying => clip != null && (loop || Time.time < endTime) && endTime >= 0;
+        public bool isPlaying => playing && (loop || Time.time < endTime);
         public static readonly List<string> Played = new List<string>();
-        public void Play() { if (clip == null) return; endTime = Time.time + clip.length; Played.Add(clip.name); }
+        public void Play() { if (clip == null) return; playing = true; endTime = Time.time + clip.length; Played.Add(clip.name); }
         public void PlayOneShot(AudioClip c) { if (c != null) Played.Add(c.name); }
-        public void Stop() => endTime = -1;
-        public void Pause() => endTime = -1;
+        public void Stop() => playing = false;
+        public void Pause() => playing = false;
     }
 
     public static class Resources
@@ -169,7 +171,7 @@ namespace UnityEngine
         }
 
         /// A prefab: a GameObject outside the scene with the listed components (a line
-        /// `Child/Path: Type` puts a component on a child object).
+        /// `Child/Path: Type` puts a component on a child object; `Type.field = Child, ...` sets a reference).
         static GameObject Prefab(string name, string[] lines)
         {
             var go = new GameObject(name);
@@ -177,6 +179,7 @@ namespace UnityEngine
             go.isAsset = true;
             foreach (var raw in lines.Select(l => l.Trim()).Where(l => l.Length > 0 && !l.StartsWith("#")))
             {
+                if (raw.Contains('=')) { SetReference(go, raw); continue; }
                 var target = go;
                 var typeName = raw;
                 int colon = raw.IndexOf(':');
@@ -195,6 +198,24 @@ namespace UnityEngine
                 if (target.GetComponent(type) == null) target.AddComponent(type);
             }
             return go;
+        }
+
+        /// A line `Type.field = Child/Path[, ...]`: the root's Type component refers to those children
+        /// (a GameObject, Transform or component field, or an array of them), as a saved prefab does.
+        static void SetReference(GameObject go, string line)
+        {
+            var sides = line.Split('=');
+            var left = sides[0].Trim();
+            int dot = left.LastIndexOf('.');
+            var comp = go.GetComponent(FindType(left.Substring(0, dot)));
+            var field = comp.GetType().GetField(left.Substring(dot + 1), System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+            var type = field.FieldType.IsArray ? field.FieldType.GetElementType() : field.FieldType;
+            var refs = sides[1].Split(',').Select(p => go.transform.Find(p.Trim()).gameObject)
+                .Select(g => type == typeof(GameObject) ? g : type == typeof(Transform) ? g.transform : (object)g.GetComponent(type)).ToArray();
+            if (!field.FieldType.IsArray) { field.SetValue(comp, refs[0]); return; }
+            var array = Array.CreateInstance(type, refs.Length);
+            for (int i = 0; i < refs.Length; i++) array.SetValue(refs[i], i);
+            field.SetValue(comp, array);
         }
 
         internal static Type FindType(string name) =>

@@ -40,6 +40,7 @@ namespace UnityEngine
             Time.time = 0f; Time.frameCount = 0;
             Random.seed = 0;
             Input.Reset();
+            AudioSource.Played.Clear();
             Physics.Reset();
         }
 

@@ -42,6 +42,7 @@ namespace UnityEngine
         }
 
         public static T Instantiate<T>(T original) where T : Object => (T)Instantiate((Object)original);
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Instantiate((Object)original, position, rotation);
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
             var copy = Instantiate(original);

@@ -23,6 +23,12 @@ namespace UnityEngine
         public static int sleepTimeout { get; set; }
     }
 
+    public static class SystemInfo
+    {
+        /// The device's id: a setting of the host.
+        public static string deviceUniqueIdentifier = "stand-in-device";
+    }
+
     public enum RuntimePlatform { WindowsEditor, OSXEditor, LinuxPlayer, Android, IPhonePlayer }
     public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 
@@ -36,6 +42,8 @@ namespace UnityEngine
         public static AsyncOperation LoadLevelAsync(string name) => Engine.LoadSceneAsync(name);
         public static void LoadLevel(string name) => Engine.LoadScene(name);
         public static void Quit() { QuitCalled = true; Debug.Log("Application.Quit"); }
+        /// Opens a page in the phone's browser: the stand-in logs it.
+        public static void OpenURL(string url) => Debug.Log("Application.OpenURL " + url);
     }
 
     public struct Touch

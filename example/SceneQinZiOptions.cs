@@ -1,0 +1,69 @@
+// The game scene's parent-and-child panels and the options panel.
+using System.Linq;
+using UnityEngine;
+
+public static partial class Scenes
+{
+    static T[] QZComps<T>(Component parent, string prefix, int count) where T : Component =>
+        Children(parent, prefix, count).Select(g => g.AddComponent<T>()).ToArray();
+
+    static void QZMove(Component c, GameObject parent) => c.transform.SetParent(parent.transform, false);
+
+    static partial void QinZiOptions()
+    {
+        // Index 0 of the picture pairs is the loser's picture or the child's name, 1 the winner's
+        // picture or the parent's name, as QinZiPanelLogic reads them.
+        var result = Add<QinZiResultPanelLogic>("QinZiResultPanel", r =>
+        {
+            r.GameGoalContext = QZComps<UILabel>(r, "GameGoalContext", 2);
+            r.ResultName = QZComps<UILabel>(r, "ResultName", 2);
+            r.FormerPicObj = Children(r, "FormerPic", 2);
+            r.LatterPicObj = Children(r, "LatterPic", 2);
+            r.FormerNamePic = Children(r, "FormerNamePic", 2);
+            r.LatterNamePic = Children(r, "LatterNamePic", 2);
+            r.WinAnim = QZComps<Animation>(r, "WinAnim", 2);
+            r.ScoreAnim = QZComps<Animation>(r, "ScoreAnim", 2);
+            r.FailLine = QZComps<Animation>(r, "FailLine", 2).Select(a => a.gameObject).ToArray();
+            r.TimeShort = Children(r, "TimeShort", 2);
+            r.GoalIcon = QZComps<UISprite>(r, "GoalIcon", 2);
+            r.RoleModelCopy = Children(r, "RoleModelCopy", GameLogicNew.RoleLogicNew.HeroType.All.Length);
+        });
+        // Under the UI root, where UILogic finds the panel that hides itself in Awake.
+        var ui = Engine.Roots.FirstOrDefault(g => g.name == "UILogic");
+        if (ui != null)
+        {
+            result.transform.SetParent(ui.transform, false);
+            result.gameObject.SetActive(true);
+        }
+
+        // The states follow QinZiState: 1 rules, 2 goal, 3 lottery result.
+        var qinZi = Add<QinZiPanelLogic>("QinZiPanel", p =>
+        {
+            var s = p.QinZiTreeStateObj = new[] { "Regulation", "Goal", "LottoryResult" }.Select(n =>
+            {
+                var g = new GameObject(n);
+                g.transform.SetParent(p.transform, false);
+                return g;
+            }).ToArray();
+            QZMove(p.RegulationTxt, s[0]);
+            QZMove(p.GameNumberTxt, s[1]);
+            QZMove(p.GoalTxt, s[1]);
+            QZMove(p.ParentOrChildTxt, s[1]);
+            QZMove(p.ParentOrChildTxt2, s[1]);
+            QZMove(p.ShowGoalAnim, s[1]);
+            QZMove(p.LottoryResultTxt, s[2]);
+            QZMove(p.AwardAbide, result.gameObject);
+        });
+
+        Add<OptionPanelLogic>("OptionPanel");
+
+        // The title panel's button into the mode, wired as in the editor.
+        var init = Engine.Roots.FirstOrDefault(g => g.name == "InitPanel");
+        if (init != null)
+        {
+            var btn = new GameObject("QinZiBtn");
+            btn.transform.SetParent(init.transform, false);
+            btn.AddComponent<NGUIButton>().onClick.Add(new EventDelegate(qinZi, "Invoke_StartQinZi"));
+        }
+    }
+}

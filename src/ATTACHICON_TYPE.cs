@@ -1,0 +1,7 @@
+/// <summary>
+/// Which icon of an award to dress: MAIN is its full-size icon.
+/// </summary>
+public enum ATTACHICON_TYPE
+{
+    MAIN,
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The all-heroes package offer, shown while some hero is still locked.
+/// </summary>
+public class AllHeroPackageTip : PopTip
+{
+}

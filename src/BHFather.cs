@@ -1,0 +1,6 @@
+public class BHFather : HeroBase
+{
+    public BHFather() : base("Dad", "Dad_")
+    {
+    }
+}

@@ -1,0 +1,6 @@
+public class BHMother : HeroBase
+{
+    public BHMother() : base("Mum", "Mum_")
+    {
+    }
+}

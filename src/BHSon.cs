@@ -1,0 +1,6 @@
+public class BHSon : HeroBase
+{
+    public BHSon() : base("Son", "BigHead_")
+    {
+    }
+}

@@ -1,0 +1,6 @@
+public enum CharacterState
+{
+    Running,
+    Jumping,
+    Dead,
+}

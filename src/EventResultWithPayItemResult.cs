@@ -1,0 +1,1 @@
+public delegate void EventResultWithPayItemResult(PayItem _item, bool _result);

@@ -1,0 +1,6 @@
+public class IronFaceMan : HeroBase
+{
+    public IronFaceMan() : base("Hero", "IronFaceMan_")
+    {
+    }
+}

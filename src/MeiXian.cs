@@ -1,0 +1,6 @@
+public class MeiXian : HeroBase
+{
+    public MeiXian() : base("Teacher", "MeiXian_")
+    {
+    }
+}

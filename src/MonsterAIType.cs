@@ -1,0 +1,5 @@
+public enum MonsterAIType
+{
+    Stand,
+    Walk,
+}

@@ -1,0 +1,23 @@
+/// <summary>
+/// The limited new-year package (the discounted iron-face hero) with the count of packages left.
+/// </summary>
+public class NewYearPackageTip : PopTip
+{
+    public UILabel PackageNumTxt;
+
+    public void Hide()
+    {
+        Show(false);
+    }
+
+    public void RefreshNewYearPackageNum(bool _isOver, int _showNum)
+    {
+        PackageNumTxt.SetText(_isOver ? "已售罄" : "仅剩" + _showNum + "份");
+    }
+
+    public void Invoke_CloseNewYearPackage()
+    {
+        Hide();
+        PopPackageLogic.m_pIns.Invoke_CloseDiscountIconFacePackage();
+    }
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// 花坛
+/// </summary>
+public class ObstacleFlowerBed : ObstacleStill
+{
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// The player's state shown on the PK progress bar.
+/// </summary>
+public enum PKStatus
+{
+    Run,
+    Revive,
+}

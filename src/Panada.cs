@@ -1,0 +1,6 @@
+public class Panada : HeroBase
+{
+    public Panada() : base("Panda", "Panda_")
+    {
+    }
+}

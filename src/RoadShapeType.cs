@@ -1,0 +1,7 @@
+/// <summary>
+/// The shape of a road; each names its section prefab Resources/Road/&lt;shape&gt;.
+/// </summary>
+public enum RoadShapeType
+{
+    Normal = 0,
+}

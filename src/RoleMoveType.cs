@@ -1,0 +1,5 @@
+public enum RoleMoveType
+{
+    Forward,
+    FollowPoint,
+}

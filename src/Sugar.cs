@@ -1,0 +1,6 @@
+public class Sugar : HeroBase
+{
+    public Sugar() : base("Candy", "Sugar_")
+    {
+    }
+}

@@ -1,0 +1,8 @@
+public enum TUTORIAL_MESSAGE
+{
+    DEATH_DIE,
+    HERO_DIE,
+    SHOW_TIP_LEFT,
+    SHOW_TIP_RIGHT,
+    SHOW_TIP_UP,
+}

@@ -1,0 +1,6 @@
+public class XiaoMing : HeroBase
+{
+    public XiaoMing() : base("Ming", "XiaoMing_")
+    {
+    }
+}

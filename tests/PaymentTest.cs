@@ -1,0 +1,219 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Threading.Tasks;
+using LitJson;
+using UnityEngine;
+using Xunit;
+
+public class PaymentTest : GameTest, IDisposable
+{
+    static int Gold => GameRunningData.m_pIns.CurrencyInfoMap[CURRENCY_TYPE.GOLD].CurrencyValue;
+    static int Gems => GameRunningData.m_pIns.CurrencyInfoMap[CURRENCY_TYPE.GEM].CurrencyValue;
+    static bool Called(string method) => AndroidJavaObject.Calls.Any(c => c.EndsWith("." + method));
+
+    /// Runs frames until the condition holds, giving the game server's answers time to arrive.
+    static void WaitFor(Func<bool> condition)
+    {
+        for (int i = 0; i < 600 && !condition(); i++)
+        {
+            Host.Wait(0.1f);
+            Thread.Sleep(10);
+        }
+        Assert.True(condition());
+    }
+
+    /// Points the player at a game server of its own, started from the shipped settings as changed.
+    GameServer.GameServer Serve(Action<JsonData> change)
+    {
+        var settings = JsonMapper.ToObject(File.ReadAllText(Path.Combine(Scenes.ProjectDir, "stubs", "GameServer", "settings.json")));
+        change(settings);
+        var file = Prefs + ".json";
+        File.WriteAllText(file, settings.ToJson());
+        var server = GameServer.GameServer.Start(file);
+        File.Delete(file);
+        var before = Environment.GetEnvironmentVariable("GAME_SERVER");
+        Environment.SetEnvironmentVariable("GAME_SERVER", server.Url);
+        restore = () => { Environment.SetEnvironmentVariable("GAME_SERVER", before); server.Dispose(); };
+        return server;
+    }
+
+    Action restore = () => { };
+
+    public new void Dispose()
+    {
+        restore();
+        base.Dispose();
+    }
+
+    [Fact]
+    public void AnUnpaidPurchaseShowsTheFailureAndGivesNothing()
+    {
+        ToGame();
+        int gems = Gems;
+        PopPackageLogic.m_pIns.Invoke_IAPBuy_360_Gem();
+        Host.Wait(0.2f);
+        Assert.True(Called("Billing(17)"));
+        Assert.Contains("UnitySendMessage(ALBERIXManager, SMSPurchaseResult, CANCEL;-1;17)", AndroidJavaObject.Calls);
+        Assert.True(PopPackageLogic.m_pIns.FailureBuyPackage.activeSelf);
+        Assert.Equal(gems, Gems);
+        Assert.False(PayManager.m_pIns.purchaseSuccess);
+    }
+
+    [Fact]
+    public void APaidPurchaseGivesWhatWasBought()
+    {
+        ToGame();
+        int gems = Gems, gold = Gold;
+        AndroidDevice.PayNextPurchase();
+        PopPackageLogic.m_pIns.Invoke_IAPBuy_360_Gem();
+        Host.Wait(0.2f);
+        Assert.Equal(gems + 250, Gems);
+        Assert.True(PayManager.m_pIns.purchaseSuccess);
+        AndroidDevice.PayNextPurchase();
+        PopPackageLogic.m_pIns.Invoke_IAPBuy_360_Coin();
+        Host.Wait(0.2f);
+        Assert.Equal(gold + 80000, Gold);
+        PopPackageLogic.m_pIns.Invoke_IAPBuy_360_Coin();
+        Host.Wait(0.2f);
+        Assert.Equal(gold + 80000, Gold);
+    }
+
+    [Fact]
+    public void RewardVideosPayUpToTheDailyNumberWithACooldown()
+    {
+        ToGame();
+        int gold = Gold, gems = Gems;
+        for (int i = 1; i <= 10; i++)
+        {
+            ALBERIXManager.sharedInstance.DistributeIncentiveVideoAdv((int)IncentiveVideoAdvId.AdvGold1000);
+            Host.Wait(0.1f);
+            Assert.Equal(gold + 1000 * i, Gold);
+            var cd = LocalInfoLogic.m_pIns.GetString("Gold1000_CD_EndTime", string.Empty);
+            Assert.Equal(i < 10, cd != string.Empty);
+        }
+        Assert.Equal("0 / 10", ALBERIXManager.sharedInstance.GetAdvTimeAndMax(IncentiveVideoAdvId.AdvGold1000));
+        int videos = AndroidJavaObject.Calls.Count(c => c.Contains("ShowIncentiveVideoAdv"));
+        ALBERIXManager.sharedInstance.DistributeIncentiveVideoAdv((int)IncentiveVideoAdvId.AdvGold1000);
+        Host.Wait(0.1f);
+        Assert.Equal(videos, AndroidJavaObject.Calls.Count(c => c.Contains("ShowIncentiveVideoAdv")));
+        Assert.Equal(gold + 10000, Gold);
+        Assert.True(InitPanelLogic.m_pIns.timesNoUI.activeSelf);
+
+        ALBERIXManager.sharedInstance.DistributeIncentiveVideoAdv((int)IncentiveVideoAdvId.AdvGem5);
+        Host.Wait(0.1f);
+        Assert.Equal(gems + 5, Gems);
+        Assert.Equal(11, ALBERIXManager.sharedInstance.AllVideoAdvSuccessTime);
+    }
+
+    [Fact]
+    public void ANewServerDateResetsTheDaysVideoCounts()
+    {
+        LocalInfoLogic.m_pIns.SetInt("Gold1000AdvTime", 10);
+        LocalInfoLogic.m_pIns.SetInt("Gem5AdvTime", 4);
+        LocalInfoLogic.m_pIns.SetInt("advloginDays", DateTime.Now.Day % 28 + 1);
+        ToGame();
+        WaitFor(() => ServerTime.m_pIns.DateString != string.Empty);
+        Assert.Equal(0, LocalInfoLogic.m_pIns.GetInt("Gold1000AdvTime", -1));
+        Assert.Equal(0, LocalInfoLogic.m_pIns.GetInt("Gem5AdvTime", -1));
+
+        LocalInfoLogic.m_pIns.SetInt("Gold1000AdvTime", 3);
+        Restart();
+        ToGame();
+        WaitFor(() => ServerTime.m_pIns.DateString != string.Empty);
+        Assert.Equal(3, LocalInfoLogic.m_pIns.GetInt("Gold1000AdvTime", -1));
+    }
+
+    [Fact]
+    public void AFailedServerTimeFetchRetries()
+    {
+        Serve(s => { });
+        var live = Environment.GetEnvironmentVariable("GAME_SERVER");
+        var refusing = new TcpListener(IPAddress.Loopback, 0);
+        refusing.Start();
+        int refused = 0;
+        Task.Run(() =>
+        {
+            while (true)
+            {
+                try { refusing.AcceptTcpClient().Close(); } catch (Exception) { return; }
+                if (Interlocked.Increment(ref refused) == 1) Environment.SetEnvironmentVariable("GAME_SERVER", live);
+            }
+        });
+        Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + ((IPEndPoint)refusing.LocalEndpoint).Port);
+        try
+        {
+            ToGame();
+            WaitFor(() => ServerTime.m_pIns.DateString != string.Empty);
+            Assert.True(refused > 0);
+            Assert.True(DateTime.Now - DateTime.Parse(ServerTime.m_pIns.DateString) < TimeSpan.FromMinutes(1));
+        }
+        finally { refusing.Stop(); }
+    }
+
+    [Fact]
+    public void TheChannelInfoSetsTheSwitchesAndANewerVersionShowsTheTip()
+    {
+        Serve(s =>
+        {
+            s["manager_channel_name"]["ENABLE_SHARE"] = "0";
+            s["manager_channel_name"]["ENABLE_AD"] = 100;
+            s["manager_channel_name"]["ENABLE_UPDATE"] = "1";
+            s["manager_channel_name"]["VERSION_CODE"] = 10;
+        });
+        ToGame();
+        WaitFor(() => ServerControl.m_pIns.m_ServerInfo != null);
+        Assert.False(GameUIController.m_pIns.enableShare);
+        Assert.Equal(100, GameUIController.baoliAdv);
+        Assert.NotNull(Host.Find("HaveNewVersionPanel(Clone)") ?? Host.Find("HaveNewVersionPanel"));
+    }
+
+    [Fact]
+    public void TheActivityInfoSetsRatesAndSuperRoleDaysAndTheViewHearsStartAndFinish()
+    {
+        string Time(double seconds) => DateTime.Now.AddSeconds(seconds).ToString("yyyy-MM-dd HH:mm:ss");
+        Serve(s =>
+        {
+            s["get_activity_info"]["Weekly"] = JsonMapper.ToObject("[]");
+            s["get_activity_info"]["FlashAward"] = JsonMapper.ToObject($"[{{\"START_TIME\":\"{Time(-60)}\",\"FINISH_TIME\":\"{Time(3)}\",\"ACTIVITY_CONTENT\":\"COIN:3;GEM:2\"}}]");
+            s["get_activity_info"]["SuperRole"] = JsonMapper.ToObject($"[{{\"START_DATE\":\"{Time(-86400)}\",\"FINISH_DATE\":\"{Time(86400)}\"}}]");
+        });
+        ToGame();
+        WaitFor(() => GameRunningData.m_pIns.m_bIsActivityAwared);
+        Assert.Equal(3f, ActivityLogic.m_pIns.CoinRate);
+        Assert.Equal(2f, ActivityLogic.m_pIns.GemRate);
+        Assert.True(ActivityLogic.m_pIns.IsSuperRoleActive());
+        WaitFor(() => !GameRunningData.m_pIns.m_bIsActivityAwared);
+        Assert.Equal(1f, ActivityLogic.m_pIns.CoinRate);
+    }
+
+    [Fact]
+    public void InterstitialsShowByTheirChanceAndSharesReachTheDevice()
+    {
+        ToGame();
+        ADStrategy.m_pIns.Invoke_ShowChaping(0, 5);
+        Assert.False(Called("ShowChaPing(5)"));
+        ADStrategy.m_pIns.Invoke_ShowChaping(100, 5);
+        Assert.True(Called("ShowChaPing(5)"));
+        GameUIController.m_pIns._invoke_ShareWEIXIN();
+        GameUIController.m_pIns._invoke_ShareSINA();
+        Assert.True(Called("ShareWeixin()"));
+        Assert.True(Called("ShareSina()"));
+    }
+
+    [Fact]
+    public void TheIosBridgeForwardsToItsRegisteredObject()
+    {
+        ToGame();
+        int gems = Gems;
+        PGIOSManager.Ins.RegistCallback(ALBERIXManager.sharedInstance, "SMSPurchaseResult");
+        PayManager.m_pIns.callPluginPurchase(PayType.Item9);
+        PGIOSManager.Ins.OnXcodeWeb2Unity("CANCEL;-1;9");
+        Assert.True(PopPackageLogic.m_pIns.FailureBuyPackage.activeSelf);
+        Host.Wait(0.2f);
+        Assert.Equal(gems, Gems);
+    }
+}
