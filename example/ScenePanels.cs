@@ -84,7 +84,7 @@ public static partial class Scenes
         {
             suits.HeroSuitText.Add(new Texture(hero + "_" + suit));
             for (int part = 1; suit > 1 && part <= config.ConfigInfo.SuitConfigInfoMap[hero + "_" + suit].ModelNum; part++)
-                suits.HeroSuitRoot.Add(PanelChild(model, suits.HeroSuitNameMap[hero + "_" + suit + "_" + part]));
+                suits.HeroSuitRoot.Add(PanelChild(model.transform, suits.HeroSuitNameMap[hero + "_" + suit + "_" + part]));
         }
         if (suits is PandaSuitManager panda)
         {
@@ -120,6 +120,7 @@ public static partial class Scenes
             ("RankBtn", "Invoke_EnterRank"), ("LanternBtn", "Invoke_EnterLanternShop") })
             PanelButton(PanelChild(p, name), p, method);
 
+        PanelChild(p, "VipBtn");
         var preview = PanelChild(p, "SuitPreviewLogic").AddComponent<SuitPreviewLogic>();
         PanelButton(preview.AdvUnlockAchieveBtn, preview, "Invoke_AdvUnlockAchieve");
         var suit2 = preview.ChangeSuitBtnObj.AddComponent<SuitButtonItem>();

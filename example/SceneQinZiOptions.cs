@@ -13,7 +13,8 @@ public static partial class Scenes
     {
         // Index 0 of the picture pairs is the loser's picture or the child's name, 1 the winner's
         // picture or the parent's name, as QinZiPanelLogic reads them.
-        var result = Add<QinZiResultPanelLogic>("QinZiResultPanel", r =>
+        var ui = Engine.Roots.Select(g => g.GetComponent<UILogic>()).First(u => u != null);
+        var result = Panel<QinZiResultPanelLogic>(ui, "QinZiResultPanel", r =>
         {
             r.GameGoalContext = QZComps<UILabel>(r, "GameGoalContext", 2);
             r.ResultName = QZComps<UILabel>(r, "ResultName", 2);
@@ -28,23 +29,11 @@ public static partial class Scenes
             r.GoalIcon = QZComps<UISprite>(r, "GoalIcon", 2);
             r.RoleModelCopy = Children(r, "RoleModelCopy", GameLogicNew.RoleLogicNew.HeroType.All.Length);
         });
-        // Under the UI root, where UILogic finds the panel that hides itself in Awake.
-        var ui = Engine.Roots.FirstOrDefault(g => g.name == "UILogic");
-        if (ui != null)
-        {
-            result.transform.SetParent(ui.transform, false);
-            result.gameObject.SetActive(true);
-        }
 
         // The states follow QinZiState: 1 rules, 2 goal, 3 lottery result.
-        var qinZi = Add<QinZiPanelLogic>("QinZiPanel", p =>
+        var qinZi = Panel<QinZiPanelLogic>(ui, "QinZiPanel", p =>
         {
-            var s = p.QinZiTreeStateObj = new[] { "Regulation", "Goal", "LottoryResult" }.Select(n =>
-            {
-                var g = new GameObject(n);
-                g.transform.SetParent(p.transform, false);
-                return g;
-            }).ToArray();
+            var s = p.QinZiTreeStateObj = new[] { "Regulation", "Goal", "LottoryResult" }.Select(n => PanelChild(p, n)).ToArray();
             QZMove(p.RegulationTxt, s[0]);
             QZMove(p.GameNumberTxt, s[1]);
             QZMove(p.GoalTxt, s[1]);
@@ -55,15 +44,8 @@ public static partial class Scenes
             QZMove(p.AwardAbide, result.gameObject);
         });
 
-        Add<OptionPanelLogic>("OptionPanel");
+        PanelButton(ui.transform.Find("InitPanel/QinZiBtn").gameObject, qinZi, "Invoke_StartQinZi");
 
-        // The title panel's button into the mode, wired as in the editor.
-        var init = Engine.Roots.FirstOrDefault(g => g.name == "InitPanel");
-        if (init != null)
-        {
-            var btn = new GameObject("QinZiBtn");
-            btn.transform.SetParent(init.transform, false);
-            btn.AddComponent<NGUIButton>().onClick.Add(new EventDelegate(qinZi, "Invoke_StartQinZi"));
-        }
+        Panel<OptionPanelLogic>(ui, "OptionPanel", null);
     }
 }

@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// One boss: when the run reaches its distance it appears ahead of the hero, keeps ahead throwing
-/// BossWeapons, takes the hero's weapons, and leaves when its HP is gone.
+/// One boss (the chaser): when the run reaches its distance it appears ahead of the hero, keeps
+/// ahead throwing BossWeapons, takes the hero's weapons, and leaves when its HP is gone. In the
+/// tutorial it comes only when the tutorial lets it, with the tutorial's dialogs.
 /// </summary>
 public class BossLogic
 {
@@ -26,7 +27,7 @@ public class BossLogic
     {
         if (boss == null)
         {
-            if (_length >= appearLength) appear();
+            if (_length >= appearLength && (!TutorialManager.m_pIns.m_Enable || TutorialManager.m_pIns.GetEnableDeathAppear())) appear();
             return;
         }
         Vector3 hero = RoleControl.m_pIns.transform.position;
@@ -49,6 +50,11 @@ public class BossLogic
         RoleControl.m_pIns.attackBoss = true;
         BossViewLogic.m_pIns.ShowHP(1f);
         SoundController.m_pIns.PlaySoundByName("Boss", false);
+        if (TutorialManager.m_pIns.m_Enable)
+        {
+            GameUIController.m_pIns.PauseGame(true);
+            TutorialDialogManager.m_pIns.TutorialDialogLogic(-1);
+        }
     }
 
     public void BeAttack(int _attack)
@@ -60,6 +66,11 @@ public class BossLogic
         IsBeaten = true;
         RoleRunLogic.m_pIns.AddKill();
         Leave();
+        if (TutorialManager.m_pIns.m_Enable && TutorialManager.m_pIns.IsBossTutorial())
+        {
+            GameUIController.m_pIns.PauseGame(true);
+            TutorialDialogManager.m_pIns.TutorialDialogLogic(19);
+        }
     }
 
     /// <summary>

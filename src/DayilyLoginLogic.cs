@@ -14,11 +14,6 @@ public class DayilyLoginLogic : MonoBehaviour
         m_pInstance = this;
     }
 
-    public static string Today
-    {
-        get { return DateTime.Now.ToString("yyyy-MM-dd"); }
-    }
-
     /// <summary>
     /// Days in a row the award was taken, up to the last one; a missed day starts again from 0.
     /// </summary>
@@ -27,7 +22,9 @@ public class DayilyLoginLogic : MonoBehaviour
         get
         {
             string last = LocalInfoLogic.m_pIns.GetString("DailyLogDate", string.Empty);
-            bool kept = last == Today || last == DateTime.Now.AddDays(-1).ToString("yyyy-MM-dd");
+            DateTime today;
+            bool kept = last == ServerTimeManager.Today
+                || DateTime.TryParse(ServerTimeManager.Today, out today) && last == today.AddDays(-1).ToString("yyyy-MM-dd");
             return kept ? LocalInfoLogic.m_pIns.GetInt("DailyLogDaysInRow", 0) : 0;
         }
     }
@@ -38,17 +35,17 @@ public class DayilyLoginLogic : MonoBehaviour
     }
 
     /// <summary>
-    /// True until today's award is taken.
+    /// True until today's award is taken (days are the server's).
     /// </summary>
     public bool whetherShowDailyLog()
     {
-        return LocalInfoLogic.m_pIns.GetString("DailyLogDate", string.Empty) != Today;
+        return ServerTimeManager.Today != string.Empty && LocalInfoLogic.m_pIns.GetString("DailyLogDate", string.Empty) != ServerTimeManager.Today;
     }
 
     public void TakeTodayAward()
     {
         LocalInfoLogic.m_pIns.SetInt("DailyLogDaysInRow", LogDaysInRow + 1);
         LocalInfoLogic.m_pIns.SetInt("DailyLogDaysInAll", LogDaysInAll + 1);
-        LocalInfoLogic.m_pIns.SetString("DailyLogDate", Today);
+        LocalInfoLogic.m_pIns.SetString("DailyLogDate", ServerTimeManager.Today);
     }
 }

@@ -26,11 +26,33 @@ public class HeroModelLogic
             current = Object.Instantiate(Resources.Load<GameObject>("Prefabs/Heroes/" + HeroType.GetNameByType(_heroType)));
             current.transform.parent = root;
             current.transform.localPosition = Vector3.zero;
+            current.GetComponent<Hero>().HeroType = _heroType;
+            setSuits(current.GetComponent<HeroSuitManager>(), _heroType);
             modelMap[_heroType] = current;
         }
         CurrentModel = current;
         CurrentModel.SetActive(true);
         SetHeroRender();
+    }
+
+    /// <summary>
+    /// Gives the model its suits: a body texture each (Resources/Textures/Suits/&lt;hero&gt;_&lt;suit&gt;) and
+    /// a root for each accessory, named after the accessory's prefab.
+    /// </summary>
+    private void setSuits(HeroSuitManager _suits, int _heroType)
+    {
+        _suits.RoleType = _heroType;
+        var config = Singleton<ChangeSuitManager>.Instance;
+        for (int suit = 1; suit <= config.GetRoleSuitNumber(_heroType); suit++)
+        {
+            _suits.HeroSuitText.Add(Resources.Load<Texture>("Textures/Suits/" + _heroType + "_" + suit));
+            for (int part = 1; suit > 1 && part <= config.ConfigInfo.SuitConfigInfoMap[_heroType + "_" + suit].ModelNum; part++)
+            {
+                var partRoot = new GameObject(_suits.HeroSuitNameMap[_heroType + "_" + suit + "_" + part]);
+                partRoot.transform.parent = _suits.transform;
+                _suits.HeroSuitRoot.Add(partRoot);
+            }
+        }
     }
 
     /// <summary>

@@ -31,6 +31,11 @@ public class InitPanelLogic : BaseWin
     void Start()
     {
         ShowTutorHidQinZi(!TutorialManager.m_pIns.m_Enable);
+        // A new player's tutorial opens with its first dialogs on the title.
+        if (TutorialManager.m_pIns.m_Enable && TutorialDialogManager.m_pIns.DialogIndex == 0)
+        {
+            TutorialDialogManager.m_pIns.TutorialDialogLogic(0);
+        }
     }
 
     void Update()

@@ -16,7 +16,6 @@ public class PKControl : MonoBehaviour
     public SpeedManager CurSpeedManager { get; private set; }
     public NPCSkillBase CurSkill { get; private set; }
     public RoleTexture CurRoleTexture { get; private set; }
-    public NPCSwitchRoleTextureLogic SwitchTextureLogic { get; private set; }
     public bool BeInShield;
     public bool BeInTitan;
     public bool BeCovered;
@@ -24,6 +23,7 @@ public class PKControl : MonoBehaviour
     public int HP { get; private set; }
     private int maxHP;
 
+    private NPCSwitchRoleTextureLogic switchTextureLogic;
     private HeroModelLogic modelLogic;
     private PKCurNPC curNPC;
     private PKLogic.TurnConfig turn;
@@ -37,8 +37,9 @@ public class PKControl : MonoBehaviour
     {
         m_pIns = this;
         CurSpeedManager = GetComponent<SpeedManager>();
-        SwitchTextureLogic = new NPCSwitchRoleTextureLogic(this);
+        switchTextureLogic = new NPCSwitchRoleTextureLogic(this);
         modelLogic = new HeroModelLogic(transform);
+        gameObject.SetActive(false);
     }
 
     public bool BeInDash
@@ -76,7 +77,7 @@ public class PKControl : MonoBehaviour
         titan = null;
         BeInShield = false;
         BeInTitan = false;
-        SwitchTextureLogic.Reset();
+        switchTextureLogic.Reset();
         Length = 0f;
         nextItem = 0;
         if (_hide)
@@ -131,7 +132,7 @@ public class PKControl : MonoBehaviour
                     if (BeInDash) dash.AddCondition(time);
                     else
                     {
-                        SwitchTextureLogic.BeforeDash();
+                        switchTextureLogic.BeforeDash();
                         dash = new NPCICPDash(time);
                         dash.BeginItem(this);
                     }
@@ -172,7 +173,7 @@ public class PKControl : MonoBehaviour
             return;
         }
         HP = Mathf.Max(0, HP - _hurt);
-        SwitchTextureLogic.SwitchTexture();
+        switchTextureLogic.SwitchTexture();
         NPCViewLogic.m_pIns.ShowHP((float)HP / maxHP);
         if (HP == 0)
         {

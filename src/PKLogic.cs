@@ -20,12 +20,13 @@ public class PKLogic : MonoBehaviour
     }
 
     /// <summary>
-    /// One round of a room: the rival's level, the road, the replay fee, the awards ("ChipType:count"
+    /// One round of a room: the rival's level and HP, the road, the replay fee, the awards ("ChipType:count"
     /// slots split by ';') and the rival's gains per 100 m.
     /// </summary>
     public class TurnConfig
     {
         public int NPCLevel;
+        public int NPCHP;
         public float Distance;
         public CurrencyTypeValuePair ReplayFee;
         public string LoseAward;
@@ -172,6 +173,7 @@ public class PKLogic : MonoBehaviour
                 room.TurnMap[int.Parse(t.GetAttribute("ID"))] = new TurnConfig
                 {
                     NPCLevel = int.Parse(t.GetAttribute("Level")),
+                    NPCHP = int.Parse(t.GetAttribute("HP")),
                     Distance = parse(t, "Distance"),
                     ReplayFee = t.GetAttribute("Replay").Conver2CurrencyTypeValuePairArr()[0],
                     LoseAward = t.GetAttribute("Lose"),

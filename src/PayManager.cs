@@ -23,10 +23,12 @@ public class PayManager : MonoBehaviour
     };
 
     /// <summary>
-    /// The packages' gold and candies: special offer, super, over-value, and one day of the week card.
+    /// The packages' gold and candies: free, special offer, super, over-value, and one day of the
+    /// week card.
     /// </summary>
     public readonly IDictionary<PayType, int[]> PackageMap = new Dictionary<PayType, int[]>
     {
+        { PayType.Item1, new[] { 2000, 10 } },
         { PayType.Item2, new[] { 5000, 20 } },
         { PayType.Item3, new[] { 18000, 100 } },
         { PayType.Item4, new[] { 80000, 250 } },

@@ -4,6 +4,7 @@
 /// </summary>
 public enum PayType
 {
+    Item1 = 1,
     Item2 = 2,
     Item3 = 3,
     Item4 = 4,

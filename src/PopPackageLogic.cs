@@ -1794,6 +1794,10 @@ public class PopPackageLogic : MonoBehaviour
     void onDateChangeGetDailyAwardEventHandler(System.DateTime _newDate)
     {
         acceptVipAward();
+        if (LocalInfoLogic.m_pIns.GetInt("HaveBuyMonthPackage", 0) == 1 && GamePlayerPrefsData.Instance.HaveGetTodayMonthPackage == 0)
+        {
+            ShowMonthPackageToday();
+        }
     }
 
     bool hasAcceptThisDayVipAward = false;

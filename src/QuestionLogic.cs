@@ -44,12 +44,12 @@ public class QuestionLogic
     {
         get
         {
-            return LocalInfoLogic.m_pIns.GetString("QuestionDate", string.Empty) == DayilyLoginLogic.Today
+            return LocalInfoLogic.m_pIns.GetString("QuestionDate", string.Empty) == ServerTimeManager.Today
                 ? LocalInfoLogic.m_pIns.GetInt("QuestionRemainChance", DailyChance) : DailyChance;
         }
         set
         {
-            LocalInfoLogic.m_pIns.SetString("QuestionDate", DayilyLoginLogic.Today);
+            LocalInfoLogic.m_pIns.SetString("QuestionDate", ServerTimeManager.Today);
             LocalInfoLogic.m_pIns.SetInt("QuestionRemainChance", value);
         }
     }

@@ -71,7 +71,6 @@ public class QuestionPanelLogic : BaseWin
             AnswerTxts[i].SetText(i < curQuestion.Answers.Length ? curQuestion.Answers[i] : string.Empty);
         }
         ChangeQuestionStateShow(QuestionConstStruct.QuestionState.ANSWER);
-        CollectInfoManager.onEvent("QuestionStart");
     }
 
     public void Invoke_Answer0() { answer(0); }

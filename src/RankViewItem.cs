@@ -1,4 +1,6 @@
-// SCAFFOLD: declared so that the build can bind; the owner issue writes the real members.
+/// <summary>
+/// One rank rule's row, the view type of RankRuleViewManager.
+/// </summary>
 public class RankViewItem
 {
 }

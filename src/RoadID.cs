@@ -6,6 +6,7 @@ public enum RoadID
     RoadID_Normal_01,
     RoadID_Normal_02,
     RoadID_Normal_03,
+    RoadID_Normal_04,
     RoadID_Tutorial_01,
     RoadID_Tutorial_04,
     RoadID_Tutorial_07,

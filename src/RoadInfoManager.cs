@@ -71,17 +71,25 @@ public class RoadInfoManager
         return prefab;
     }
 
+    /// <summary>
+    /// True while the tutorial lays its own roads, one after the road the hero enters.
+    /// </summary>
+    public bool IsTutorialRoad
+    {
+        get { return TutorialManager.m_pIns.m_Enable && !TutorialManager.m_pIns.CanGeneralCommonRoad(); }
+    }
+
     public RoadID GetFirstRoadID()
     {
-        return TutorialManager.m_pIns.m_Enable ? TutorialManager.m_pIns.GetRoadIDByIndex(0) : RoadID.RoadID_Normal_01;
+        return IsTutorialRoad ? TutorialManager.m_pIns.GetRoadIDByIndex(0) : RoadID.RoadID_Normal_01;
     }
 
     /// <summary>
-    /// The tutorial's roads follow its own order; normal runs draw a random normal road.
+    /// The road after _cur: the tutorial's next, or a random normal road.
     /// </summary>
     public RoadID GetNextRoadID(RoadID _cur)
     {
-        if (TutorialManager.m_pIns.m_Enable) return TutorialManager.m_pIns.GetNextRoadID(_cur);
+        if (IsTutorialRoad) return TutorialManager.m_pIns.GetNextRoadID(_cur);
         return normalRoads[Random.Range(0, normalRoads.Count)];
     }
 }

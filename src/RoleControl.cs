@@ -24,9 +24,14 @@ public class RoleControl : MonoBehaviour
     public float m_runAnimationSpeed = 1f;
     public string LanternActivityUrl;
 
-    [HideInInspector] public bool m_bDash, PlaneAnimFlag, IsContinueAttack, attackBoss, HaveWeaponInHand;
+    [HideInInspector] public bool PlaneAnimFlag, IsContinueAttack, attackBoss, HaveWeaponInHand;
     [HideInInspector] public int CurAttackNum;
     [HideInInspector] public Vector3 MoveDirection = Vector3.forward;
+
+    public bool m_bDash
+    {
+        get { return SpeedManager.m_pIns.IsDash; }
+    }
 
     public CharacterState State { get; private set; }
     public int Lane { get; private set; }
@@ -98,7 +103,7 @@ public class RoleControl : MonoBehaviour
     /// </summary>
     public void Jump()
     {
-        if (!JumpTutorialFinishFlag && TutorialManager.m_pIns.m_Enable && GameUIController.m_pIns.m_PauseGame)
+        if (TutorialJump.JumpTutorialFlag && !JumpTutorialFinishFlag && GameUIController.m_pIns.m_PauseGame)
         {
             GameUIController.m_pIns.PauseGame(false);
         }
@@ -154,22 +159,25 @@ public class RoleControl : MonoBehaviour
     }
 
     /// <summary>
-    /// Plays the start animation (the paper plane when one is used); outside the tutorial's
-    /// scripted start, the run then truly starts.
+    /// Plays the start animation (the paper plane when one is used); then the run truly starts,
+    /// except in the first tutorial run, where the opening dialogs come first.
     /// </summary>
     public void PlayStartPaperAnim()
     {
         PlaneAnimFlag = RoleRunLogic.m_pIns.IBPaperPlane;
-        playAnim(PlaneAnimFlag ? "paperplane" : "appear");
-        if (!TutorialManager.m_pIns.m_Enable || TutorialDialogManager.m_pIns.FinishKeyNode())
-        {
-            Invoke("startRun", StartAnimTime);
-        }
+        playAnim(PlaneAnimFlag ? "paperplane" : RoleLogic.m_pIns.m_CurrentAnimEvent.HeroAnim.GetAppearAnim());
+        Invoke("startRun", StartAnimTime);
     }
 
     private void startRun()
     {
         PlaneAnimFlag = false;
+        if (TutorialManager.m_pIns.m_Enable && !TutorialDialogManager.m_pIns.FinishKeyNode())
+        {
+            GameUIController.m_pIns.PauseGame(true);
+            TutorialDialogManager.m_pIns.TutorialDialogLogic(-1);
+            return;
+        }
         MainCameraAnimController.m_pIns.StartGameTruly();
     }
 
@@ -190,7 +198,7 @@ public class RoleControl : MonoBehaviour
         m_VerticalSpeed = 0f;
         m_SlowDown = null;
         State = CharacterState.Running;
-        m_bDash = PlaneAnimFlag = IsContinueAttack = attackBoss = HaveWeaponInHand = false;
+        PlaneAnimFlag = IsContinueAttack = attackBoss = HaveWeaponInHand = false;
         CurAttackNum = 0;
     }
 
@@ -212,23 +220,33 @@ public class RoleControl : MonoBehaviour
 
     void OnCollisionEnter(Collision _collision)
     {
-        int hitHP;
-        if (tagHitHpMap.TryGetValue(_collision.transform.tag, out hitHP))
-        {
-            RoleLogic.m_pIns.BeAttack(DEATH_TYPE.DType_BLOCK, hitHP);
-        }
+        hit(_collision.collider);
+    }
+
+    void OnTriggerEnter(Collider _other)
+    {
+        hit(_other);
     }
 
     /// <summary>
-    /// Mud slows the hero; the tutorial's trigger boxes ask for their tips.
+    /// Obstacles take HP, mud slows the hero, item boxes give their item, and the tutorial's boxes
+    /// ask for its tips and lessons.
     /// </summary>
-    void OnTriggerEnter(Collider _other)
+    private void hit(Collider _other)
     {
         string tag = _other.tag;
-        if (tag == CommonStr.Instance.MudTrickStr && MudTrpLogic.m_pIns != null) MudTrpLogic.m_pIns.EnterMud();
+        int hitHP;
+        if (tagHitHpMap.TryGetValue(tag, out hitHP)) RoleLogic.m_pIns.BeAttack(DEATH_TYPE.DType_BLOCK, hitHP);
+        else if (tag == CommonStr.Instance.MudTrickStr && MudTrpLogic.m_pIns != null) MudTrpLogic.m_pIns.EnterMud();
         else if (tag == "TriggerEnterLeft") TutorialManager.m_pIns.ProcessMessage(TUTORIAL_MESSAGE.SHOW_TIP_LEFT);
         else if (tag == "TriggerEnterRight") TutorialManager.m_pIns.ProcessMessage(TUTORIAL_MESSAGE.SHOW_TIP_RIGHT);
         else if (tag == "TriggerEnterUp") TutorialManager.m_pIns.ProcessMessage(TUTORIAL_MESSAGE.SHOW_TIP_UP);
+        else if (tag == "TriggerEnterShield") TutorialLogic.m_pIns.ItemPurchaseUseTutorial();
+        else if (ItemLogic.ItemType.GetTypeByName(tag) > 0)
+        {
+            RoleLogic.m_pIns.AddItem(ItemLogic.ItemType.GetTypeByName(tag));
+            _other.gameObject.SetActive(false);
+        }
     }
 
     private void playAnim(string _anim)

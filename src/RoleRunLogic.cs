@@ -28,6 +28,7 @@ public class RoleRunLogic : MonoBehaviour
     private float startZ;
     private int tipIndex;
     private DEATH_TYPE deathType;
+    private bool tutorialFinishLine;
 
     void Awake()
     {
@@ -62,7 +63,6 @@ public class RoleRunLogic : MonoBehaviour
         float dt = Time.deltaTime;
         foreach (var type in new List<int>(itemTimeMap.Keys)) itemTimeMap[type] -= dt;
         invincibleTime -= dt;
-        RoleControl.m_pIns.m_bDash = IsItemActive(ItemType.IBDash) || IsItemActive(ItemType.IPDash) || IsItemActive(ItemType.ICPDash);
 
         float length = RoleControl.m_pIns.transform.position.z - startZ;
         CurStatisticsInfo.Score += Mathf.Max(0, (int)length - (int)CurStatisticsInfo.Length) * ScoreMultipleLogic.m_pIns.Multiply;
@@ -72,6 +72,19 @@ public class RoleRunLogic : MonoBehaviour
             SuitSkillLogic.m_pIns.UseSuitHealHPSkill((int)CurStatisticsInfo.Length);
         }
         GameUIController.m_pIns.UpdateGameNumberDisplay();
+        checkTutorialFinishLine();
+    }
+
+    /// <summary>
+    /// The first tutorial run ends at its finish line with the tutorial's dialog.
+    /// </summary>
+    private void checkTutorialFinishLine()
+    {
+        if (tutorialFinishLine || !TutorialManager.m_pIns.m_Enable || TutorialManager.m_pIns.IsBossTutorial()
+            || RoleControl.m_pIns.transform.position.z < TutorialDialogManager.FinishLinePosZ) return;
+        tutorialFinishLine = true;
+        GameUIController.m_pIns.PauseGame(true);
+        TutorialDialogManager.m_pIns.TutorialDialogLogic(-1);
     }
 
     /// <summary>
@@ -84,6 +97,7 @@ public class RoleRunLogic : MonoBehaviour
         itemTimeMap.Clear();
         invincibleTime = 0f;
         tipIndex = 0;
+        tutorialFinishLine = false;
         startZ = RoleControl.m_pIns.transform.position.z;
         IBPaperPlane = _useBeginItem && ItemClassManager.m_pIns.GetItemSurplusNumber(ItemType.IBPlane) > 0;
         ModelLogicObj.ShowHero(GameRunningData.m_pIns.CurHeroType);
@@ -103,7 +117,6 @@ public class RoleRunLogic : MonoBehaviour
         {
             if (ItemClassManager.m_pIns.ItemRunningObj.UseItem(type)) applyItem(type);
         }
-        IBPaperPlane = false;
     }
 
     /// <summary>
@@ -131,6 +144,7 @@ public class RoleRunLogic : MonoBehaviour
         if (_itemType == ItemType.IPHealHP) HealHP((int)effect);
         else if (_itemType == ItemType.IBMoreHP) HP += (int)effect;
         else if (_itemType == ItemType.IBPlane || _itemType == ItemType.ICPPlane) FlyControl.m_pIns.StartFly(effect);
+        else if (_itemType == ItemType.IBDash || _itemType == ItemType.IPDash || _itemType == ItemType.ICPDash) SpeedManager.m_pIns.StartDash(effect);
         else itemTimeMap[_itemType] = effect;
         MainPanelLogic.m_pIns.RefreshHP();
     }
@@ -141,7 +155,7 @@ public class RoleRunLogic : MonoBehaviour
     public bool BeCanCreateItem(int _roadID)
     {
         foreach (var time in itemTimeMap.Values) if (time > 0f) return false;
-        return !FlyControl.m_pIns.BeInAir;
+        return !FlyControl.m_pIns.BeInAir && !SpeedManager.m_pIns.IsDash;
     }
 
     public void SetEnableSorbCoin(bool _enable)
@@ -265,6 +279,6 @@ public class RoleRunLogic : MonoBehaviour
 
     public void PlaySpecifyHeroSound(int _heroType, string _soundName)
     {
-        SoundPlayerController.m_pIns.PlaySoundByName(HeroType.GetNameByType(_heroType) + "_", _soundName);
+        SoundPlayerController.m_pIns.PlaySoundByName(HeroManager.Instance.GetHeroInfo(_heroType).SoundPrefix, _soundName);
     }
 }

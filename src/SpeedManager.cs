@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// The run's forward speed: it grows from InitSpeed to MaxSpeed, is doubled while dashing, and is
-/// zero while paused or disabled (the hero is dead).
+/// A runner's forward speed: it grows from InitSpeed to MaxSpeed, is DashRate times faster while
+/// dashing, and is zero while paused or disabled (the hero is dead). m_pIns is the hero's; a PK
+/// rival (tagged Rival) has its own.
 /// </summary>
 public class SpeedManager : MonoBehaviour
 {
@@ -19,11 +20,17 @@ public class SpeedManager : MonoBehaviour
     public float speed { get; private set; }
     private bool m_bPause = true;
     private bool m_bEnable = true;
+    private float dashTime;
 
     void Awake()
     {
-        m_pIns = this;
+        if (!CompareTag(CommonStr.Instance.RivalStr)) m_pIns = this;
         speed = InitSpeed;
+    }
+
+    public bool IsDash
+    {
+        get { return dashTime > 0f; }
     }
 
     /// <summary>
@@ -34,7 +41,7 @@ public class SpeedManager : MonoBehaviour
         get
         {
             if (m_bPause || !m_bEnable) return 0f;
-            return RoleControl.m_pIns.m_bDash ? speed * DashRate : speed;
+            return IsDash ? speed * DashRate : speed;
         }
     }
 
@@ -43,6 +50,7 @@ public class SpeedManager : MonoBehaviour
         if (CurSpeed > 0f)
         {
             speed = Mathf.Min(MaxSpeed, speed + Acceleration * Time.deltaTime);
+            dashTime -= Time.deltaTime;
         }
     }
 
@@ -60,10 +68,21 @@ public class SpeedManager : MonoBehaviour
     {
         if (_resetSpeed) speed = InitSpeed;
         m_bEnable = true;
+        dashTime = 0f;
     }
 
     public void ChangeSpeed(float _delta)
     {
         speed = Mathf.Clamp(speed + _delta, 0f, MaxSpeed);
+    }
+
+    public void StartDash(float _time)
+    {
+        dashTime = _time;
+    }
+
+    public void AddDashTime(float _time)
+    {
+        dashTime += _time;
     }
 }

@@ -1,8 +1,9 @@
 // Stand-in for the game's servers (the hosts named in ServerTime, ServerControl and ActivityLogic):
 // a small HTTP server on 127.0.0.1 that WWW reaches when GAME_SERVER names it. Requests are matched
 // by the last segment of the path (the code's URLs carry prefixes like /1.6/ or /test/1.6_test/);
-// the query is ignored but for redeem_gift's code; any other path is answered 404. Answers are text/plain UTF-8 bodies, built
-// from the settings file (stubs/GameServer/settings.json) and the machine's clock.
+// the query is ignored but for redeem_gift's code; any other path is answered 404. Answers are
+// text/plain UTF-8 bodies, built from the settings file (stubs/GameServer/settings.json) and the
+// machine's clock.
 //
 // Times are written "yyyy-MM-dd HH:mm:ss" in the machine's local time (e.g. 2024-05-18 14:03:07):
 // the consumers read them with DateTime.Parse (ActivityLogic.onSuccess, CurTime) and DateTime.TryParse

@@ -1,0 +1,277 @@
+using System;
+using System.Linq;
+using System.Threading;
+using GameLogicNew.ItemLogic;
+using UnityEngine;
+using Xunit;
+
+public class ShopsTest : GameTest
+{
+    static int Gold => GameRunningData.m_pIns.CurrencyInfoMap[CURRENCY_TYPE.GOLD].CurrencyValue;
+    static int Gems => GameRunningData.m_pIns.CurrencyInfoMap[CURRENCY_TYPE.GEM].CurrencyValue;
+    static int Lanterns => GameRunningData.m_pIns.CollectionManager.PersistantCollectionMap[StudyItemType.LANTERN].ItemCount;
+    static bool Shown(string name) => Host.Find(name) != null;
+
+    static void SetCurrency(CURRENCY_TYPE type, int value) =>
+        GameRunningData.m_pIns.CurrencyInfoMap[type].AddCurrency(value - GameRunningData.m_pIns.CurrencyInfoMap[type].CurrencyValue);
+
+    static void Open(PANEL_NAME panel, string name)
+    {
+        UILogic.m_pIns.RegistPanel(panel, name);
+        UILogic.m_pIns.BringIn(panel);
+    }
+
+    /// Runs frames until the condition holds, giving the game server's answers time to arrive.
+    static void WaitFor(Func<bool> condition)
+    {
+        for (int i = 0; i < 300 && !condition(); i++)
+        {
+            Host.Wait(0.1f);
+            Thread.Sleep(10);
+        }
+        Assert.True(condition());
+    }
+
+    [Fact]
+    public void AStartItemIsBoughtWithGoldAndAShortfallOffersTheGemExchange()
+    {
+        ToGame();
+        UILogic.m_pIns.RegistPanel(PANEL_NAME.ITEMBEGIN_PANEL, "ItemBeginPanel");
+        GameRunningData.m_pIns.RegistItemBegin();
+        ItemBeginPanelLogic.m_pIns.InitShow();
+        UILogic.m_pIns.BringIn(PANEL_NAME.ITEMBEGIN_PANEL);
+        var price = ItemClassManager.m_pIns.GetCurrencyNeed4Purchase(ItemType.IBPlane)[0];
+        Assert.Equal(CURRENCY_TYPE.GOLD, price.CurrencyType);
+        int planes = ItemClassManager.m_pIns.GetItemSurplusNumber(ItemType.IBPlane);
+        SetCurrency(CURRENCY_TYPE.GOLD, price.CurrencyValue - 1);
+        SetCurrency(CURRENCY_TYPE.GEM, 500);
+
+        Host.Tap("BuyIBPlaneBtn");
+        Assert.Equal(planes, ItemClassManager.m_pIns.GetItemSurplusNumber(ItemType.IBPlane));
+        Assert.Equal(price.CurrencyValue - 1, Gold);
+        Assert.True(Shown("NeedMoreCoinCandyTip"));
+        Assert.True(Shown("GemExCoinBtn"));
+
+        Host.Tap("NeedMoreCoinCandyTip", "Invoke_GemExCoin");
+        Assert.False(Shown("NeedMoreCoinCandyTip"));
+        Assert.Equal(500 - PopPackageLogic.m_pIns.GetNeedGems(price.CurrencyValue), Gems);
+        Assert.Equal(price.CurrencyValue - 1 + PopPackageLogic.m_pIns.GetExchangeCoins(price.CurrencyValue), Gold);
+
+        int gold = Gold;
+        Host.Tap("BuyIBPlaneBtn");
+        Assert.Equal(planes + 1, ItemClassManager.m_pIns.GetItemSurplusNumber(ItemType.IBPlane));
+        Assert.Equal(gold - price.CurrencyValue, Gold);
+        Assert.Equal((planes + 1).ToString(), ItemBeginPanelLogic.m_pIns.SurplusNumber[0].text);
+    }
+
+    [Fact]
+    public void WithTooFewGemsToExchangeTheOfferIsAGemPackForTheShortfall()
+    {
+        ToGame();
+        SetCurrency(CURRENCY_TYPE.GEM, 12);
+        PopPackageLogic.m_pIns.ShowNeedMoreCoinCandy(CURRENCY_TYPE.GOLD, 12000);
+        var tip = Host.Find("NeedMoreCoinCandyTip").GetComponent<NeedMoreCoinCandyTip>();
+        Assert.True(tip.BuyGemIAPBtn.activeSelf);
+        Assert.False(tip.GemExCoinBtn.activeSelf);
+        Assert.Equal("60", tip.GemNum_Text.text);
+        Assert.Equal(PayType.Item10, PopPackageLogic.m_pIns.curBuyIndex);
+
+        PopPackageLogic.m_pIns.ShowNeedMoreCoinCandy(CURRENCY_TYPE.GEM, 120);
+        Assert.Equal(PayType.Item11, PopPackageLogic.m_pIns.curBuyIndex);
+        Assert.Equal("150", tip.NeedNumber.text);
+        Host.Tap("NeedMoreCoinCandyTip", "Invoke_GetMoreCoinCandyNO");
+        Assert.False(Shown("NeedMoreCoinCandyTip"));
+    }
+
+    [Fact]
+    public void AShopItemIsUpgradedForItsPriceUntilTheGoldRunsShort()
+    {
+        ToGame();
+        Open(PANEL_NAME.POWERUPS_PANEL, "PowerupsPanel");
+        var item = PowerupsPanelLogic.m_pIns.UpgradeItems.First(i => i.CurItemType == ItemType.ICPMagnet);
+        item.Init();
+        int level = ItemClassManager.m_pIns.GetCurLevel(ItemType.ICPMagnet);
+        var price = ItemClassManager.m_pIns.GetCurrencyNeed4Upgrade(ItemType.ICPMagnet).First(p => p.CurrencyValue > 0);
+        SetCurrency(price.CurrencyType, price.CurrencyValue);
+
+        Assert.True(item.Invoke_UpgradeItem());
+        Assert.Equal(level + 1, ItemClassManager.m_pIns.GetCurLevel(ItemType.ICPMagnet));
+        Assert.Equal(0, (int)GameRunningData.m_pIns.CurrencyInfoMap[price.CurrencyType].CurrencyValue);
+        Assert.Equal((level + 1).ToString(), item.CurLevel.text);
+
+        Assert.False(item.Invoke_UpgradeItem());
+        Assert.Equal(level + 1, ItemClassManager.m_pIns.GetCurLevel(ItemType.ICPMagnet));
+        Assert.True(Shown("NeedMoreCoinCandyTip"));
+    }
+
+    [Fact]
+    public void LanternsBuyASuitAndAGiftAndTooFewShowTheFailure()
+    {
+        ToGame();
+        var suit = Singleton<LanternLogic>.Instance.RoleClothesMap[0];
+        var gift = Singleton<LanternLogic>.Instance.LanternGiftMap[2];
+        GameRunningData.m_pIns.CollectionManager.GetItem(StudyItemType.LANTERN, suit.LanternNeed + gift.Key - Lanterns);
+        Open(PANEL_NAME.LANTERNSHOPPANEL, "LanternShopPanel");
+
+        Host.Tap("Suit1/ExchangeBtn");
+        Assert.Equal(gift.Key, Lanterns);
+        Assert.True(Singleton<ChangeSuitManager>.Instance.RoleThisSuitIsUnlock(suit.RoleNum, suit.SuitNum));
+        Assert.False(Shown("Suit1"));
+
+        int gold = Gold, gems = Gems;
+        Host.Tap("SpringFestivalGiftTab");
+        Host.Tap("Gift3/ExchangeBtn");
+        Assert.Equal(0, Lanterns);
+        Assert.Equal(gold + gift.Value[ChipType.Coin], Gold);
+        Assert.Equal(gems + gift.Value[ChipType.Gem], Gems);
+        Assert.False(Shown("Gift3"));
+        Assert.Equal(new[] { "X" + gift.Value[ChipType.Coin], "X" + gift.Value[ChipType.Gem] },
+            Host.Find("ExchangeAwardSuccessTip").GetComponentsInChildren<UILabel>().Select(l => l.text).Where(t => t.StartsWith("X")));
+
+        Host.Tap("ExchangeAwardSuccessTip", "Invoke_CloseExPanel");
+        Host.Tap("Gift1/ExchangeBtn");
+        Assert.True(Shown("ExchangeFailTip"));
+        Assert.Equal(gold + gift.Value[ChipType.Coin], Gold);
+        Assert.True(Shown("Gift1"));
+
+        Restart();
+        ToGame();
+        Open(PANEL_NAME.LANTERNSHOPPANEL, "LanternShopPanel");
+        Host.Tap("SpringFestivalGiftTab");
+        Assert.False(Shown("Gift3"));
+    }
+
+    [Fact]
+    public void TheMonthCardPaysOnceADayForEachDayAfterItIsBought()
+    {
+        ToGame();
+        WaitFor(() => ServerTimeManager.Today != string.Empty);
+        AndroidDevice.PayNextPurchase();
+        PopPackageLogic.m_pIns.Invoke_BuyMonthPackageBtn();
+        Host.Wait(0.2f);
+        Assert.True(Shown("MonthPackageTodayTip"));
+        int gold = Gold, gems = Gems;
+        Host.Tap("MonthPackageTodayTip", "Invoke_CloseMonthPackageToday");
+        Assert.Equal(gold + 30000, Gold);
+        Assert.Equal(gems + 100, Gems);
+        Assert.False(Shown("MonthPackageTodayTip"));
+
+        PopPackageLogic.m_pIns.Invoke_BuyMonthPackageBtn();
+        Host.Wait(0.2f);
+        Assert.DoesNotContain(AndroidJavaObject.Calls, c => c.EndsWith("Billing(5)"));
+
+        Restart();
+        ToGame();
+        Host.Wait(2f);
+        Assert.False(Shown("MonthPackageTodayTip"));
+
+        LocalInfoLogic.m_pIns.SetString("ServerDate", DateTime.Parse(ServerTimeManager.Today).AddDays(-1).ToString("yyyy-MM-dd"));
+        Restart();
+        ToGame();
+        WaitFor(() => Shown("MonthPackageTodayTip"));
+        Assert.Equal("2", Host.Find("MonthPackageTodayTip").GetComponent<MonthPackageTodayTip>().text_hadGetMonthPackageDays.text);
+        gold = Gold;
+        Host.Tap("MonthPackageTodayTip", "Invoke_CloseMonthPackageToday");
+        Assert.Equal(gold + 30000, Gold);
+    }
+
+    [Fact]
+    public void APaidPackShowsWhatItGaveAndAnUnpaidOneTheFailure()
+    {
+        ToGame();
+        AndroidDevice.PayNextPurchase();
+        PayManager.m_pIns.callPluginPurchase(PayType.Item10);
+        Host.Wait(0.2f);
+        var tip = Host.Find("SuccessPayTip").GetComponent<SuccessPayTip>();
+        Assert.Equal("X100", tip.AwardNumTxt.text);
+        Assert.Equal(IconTool.GetIconName(CURRENCY_TYPE.GEM), tip.AwardIcon.spriteName);
+        Host.Tap("SuccessPayTip", "Invoke_CloseSuccessBuy");
+        Assert.False(Shown("SuccessPayTip"));
+        Assert.False(PayManager.m_pIns.purchaseSuccess);
+
+        PayManager.m_pIns.callPluginPurchase(PayType.Item10);
+        Host.Wait(0.2f);
+        Assert.False(Shown("SuccessPayTip"));
+        Assert.True(Shown("FailureBuyPackage"));
+        Host.Tap("FailureBuyPackage/CloseBtn");
+        Assert.False(Shown("FailureBuyPackage"));
+    }
+
+    [Fact]
+    public void AGoodRedeemCodePaysAndAWrongOneOrNoServerShowsWhy()
+    {
+        ToGame();
+        int gold = Gold, gems = Gems;
+        Redeem("GIFT2024");
+        WaitFor(() => Shown("RedeemGiftSuccessTip"));
+        Assert.Equal(gold + 1000, Gold);
+        Assert.Equal(gems + 20, Gems);
+        Assert.False(Shown("RedeemGiftTip"));
+        Assert.Equal(2, Host.Find("RedeemGiftSuccessTip").GetComponentsInChildren<UISprite>().Count(s => s.name == "AwardItem"));
+        Host.Tap("RedeemGiftSuccessTip", "Invoke_CloseRedeemGiftSuccess");
+
+        Redeem("WRONG");
+        WaitFor(() => Shown("RedeemFailedPanel"));
+        Assert.False(Shown("RedeemNetFailedPanel"));
+        Assert.Equal(gold + 1000, Gold);
+        Host.Tap("RedeemFailedPanel/CloseBtn");
+
+        var server = Environment.GetEnvironmentVariable("GAME_SERVER");
+        Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:1");
+        try
+        {
+            Redeem("GIFT2024");
+            WaitFor(() => Shown("RedeemNetFailedPanel"));
+        }
+        finally { Environment.SetEnvironmentVariable("GAME_SERVER", server); }
+        Assert.False(Shown("RedeemFailedPanel"));
+        Assert.Equal(gold + 1000, Gold);
+    }
+
+    static void Redeem(string code)
+    {
+        PopPackageLogic.m_pIns.Invoke_OpenRedeemPanel();
+        Assert.Equal(string.Empty, PopPackageLogic.m_pIns.redeemGiftTipObj.CDK.value);
+        PopPackageLogic.m_pIns.redeemGiftTipObj.CDK.value = code;
+        Host.Tap("RedeemGiftTip", "Invoke_RedeemGift");
+    }
+
+    [Fact]
+    public void TheVipPanelShowsTheTierAndSellsTheNext()
+    {
+        ToGame();
+        VipSystemPanelLogic.m_pIns?.gameObject.SetActive(false);
+        Host.Find("UILogic").transform.Find("VipSystemPanel").gameObject.SetActive(true);
+        var vip = VipSystemPanelLogic.m_pIns;
+        Assert.Equal("Icon_Gold Vip", vip.ViplevelLogoSprite.spriteName);
+        Assert.Equal("仅需6元即可获得 黄金VIP", vip.BtnDec_Text.text);
+
+        Host.Tap("VipSystemPanel/BuyBtn");
+        Host.Wait(0.2f);
+        Assert.Equal(0, Singleton<VipRunningData>.Instance.CurVipLevel);
+
+        AndroidDevice.PayNextPurchase();
+        Host.Tap("VipSystemPanel/BuyBtn");
+        Host.Wait(0.2f);
+        Assert.Equal(1, Singleton<VipRunningData>.Instance.CurVipLevel);
+        Assert.True(Shown("VipUpgradeSuccessTip"));
+        vip.gameObject.SetActive(false);
+        vip.gameObject.SetActive(true);
+        Assert.Equal("仅需6元升级 白金VIP", vip.BtnDec_Text.text);
+        Assert.True(vip.VIpEffect_Objs[1].activeSelf);
+    }
+
+    [Fact]
+    public void TappingTheTitleTigerAndTomatoPlaysTheirAnimations()
+    {
+        ToGame();
+        var anim = Host.Find("IniAnimLogic").GetComponent<IniAnimLogic>();
+        Host.Tap("TigerAnim");
+        Assert.Equal("InitTigerAnim", anim.TigerAnim.Playing);
+        Host.Tap("TomatoesAnim");
+        Assert.Equal("InitTomatoesAnim", anim.TomatoesAnim.Playing);
+        Host.Wait(1.1f);
+        Assert.Equal("InitTigerAnim1", anim.TigerAnim.Playing);
+        Assert.Equal("InitTomatoesAnim1", anim.TomatoesAnim.Playing);
+    }
+}
