@@ -41,6 +41,7 @@ public static partial class Scenes
         Panel<UpgradePanelLogic>(ui, "UpgradePanel", p =>
         {
             PanelButton(p.UpgradeBtn, p, "Invoke_UpgradeRole");
+            Nest(p.UpgradeBtn, p.PriceTxt);
             PanelButton(PanelChild(p, "PowerupsBtn"), p, "Invoke_Powerups");
             PanelButton(PanelChild(p, "ReturnBtn"), p, "Invoke_Return");
         });
@@ -65,6 +66,12 @@ public static partial class Scenes
     /// A button that calls the method, as one wired in the editor.
     static void PanelButton(GameObject g, MonoBehaviour target, string method) =>
         (g.GetComponent<NGUIButton>() ?? g.AddComponent<NGUIButton>()).onClick.Add(new EventDelegate(target, method));
+
+    /// Puts the parts inside the parent, as the panel's layout holds them.
+    static void Nest(GameObject parent, params Component[] parts)
+    {
+        foreach (var part in parts) part.transform.SetParent(parent.transform, false);
+    }
 
     static FieldInfo PrivateField(object target, string field) =>
         target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic);
@@ -107,7 +114,12 @@ public static partial class Scenes
         var circles = Children(p, "HeroCircle", HeroType.All.Length);
         foreach (var c in circles) c.SetActive(false);
         PrivateField(p, "HeroCircleLst").SetValue(p, new System.Collections.Generic.List<GameObject>(circles));
-        PanelButton(p.gameObject.AddComponent<CharacterBase>().UnlockCharacter, p, "Invoke_UnlockCharacter");
+        var character = p.gameObject.AddComponent<CharacterBase>();
+        PanelButton(character.UnlockCharacter, p, "Invoke_UnlockCharacter");
+        Nest(character.UnlockCharacter, character.HeroUnlockDes, character.HeroUnlockGoldText, character.HeroUnlockGemText);
+        Nest(p.unlockPanel, p.curRoleIcon, p.text_CurRoleChipNum, p.text_CurRoleNeedChipNum, p.text_PanelNeedRoleNum,
+            p.text_PanelUnlockCost, p.UnlockPanel_gemIcon.transform, p.UnlockPanel_goldIcon.transform);
+        Nest(p.button_MaxSee, p.FullTxt);
         PanelButton(p.LastRoleBtn, p, "Invoke_LastPresentShowRole");
         PanelButton(p.NextRoleBtn, p, "Invoke_NextPresentShowRole");
         PanelButton(p.button_Upgrade, p, "Invoke_Upgrade");
@@ -130,12 +142,17 @@ public static partial class Scenes
         suit3.SuitIndex = 3;
         PanelButton(suit3.gameObject, preview, "Invoke_ChangeSuitBtnTwo");
         PrivateField(preview, "suitButtonItem").SetValue(preview, new[] { suit2, suit3 });
+        Nest(preview.SuitAccessUseLantObj, preview.SuitAccessUseLantTxt);
+        Nest(preview.SuitAccessConditionObj, preview.SuitAccessConditionTxt, preview.SuitCandyPriceNum, preview.SuitAccessUseLantObj.transform);
+        Nest(preview.SuitIntroduceObj, preview.SuitNameTxt, preview.SuitDescTxt);
+        Nest(preview.AdvUnlockObj, preview.AdvTimesAndMax, preview.AdvUnlockAchieveBtn.transform);
 
         PanelChild(p, "SuitCharacterPanel").AddComponent<SuitCharacterPanel>();
         var win = PanelChild(p, "UnLockCharacterWin").AddComponent<UnLockCharacterWin>();
         PanelButton(win.EnoughObj, win, "Invoke_BuyRole");
         PanelButton(win.NotEnoughObj, win, "Invoke_BuyRoleNotEnough");
         PanelButton(PanelChild(win, "CloseBtn"), win, "OnExit");
+        Nest(win.NotEnoughObj, win.NotEnoughTxt);
         var sweep = PanelChild(p, "CharPanelSweepLight").AddComponent<CharPanelSweepLight>();
         sweep.SweepLight = Children(sweep, "SweepLight", 3);
     }

@@ -11,6 +11,7 @@ public static partial class Scenes
 
     static partial void QinZiOptions()
     {
+        Add<QinZiLogic>();
         // Index 0 of the picture pairs is the loser's picture or the child's name, 1 the winner's
         // picture or the parent's name, as QinZiPanelLogic reads them.
         var ui = Engine.Roots.Select(g => g.GetComponent<UILogic>()).First(u => u != null);
@@ -46,6 +47,14 @@ public static partial class Scenes
 
         PanelButton(ui.transform.Find("InitPanel/QinZiBtn").gameObject, qinZi, "Invoke_StartQinZi");
 
-        Panel<OptionPanelLogic>(ui, "OptionPanel", null);
+        Panel<OptionPanelLogic>(ui, "OptionPanel", o =>
+        {
+            foreach (var c in new Component[] { o.MusicOn.transform, o.SoundOn.transform, o.TutorialOn.transform, o.text_Music, o.text_Sound, o.text_Tutorial })
+                QZMove(c, o.SystemSettings_Obj);
+            QZMove(o.nomalAboutVer_Lal, o.About_Obj);
+            QZMove(o.EGameAboutVer_Lal, o.AboutEgame_Obj);
+            o.About_Obj.SetActive(false);
+            o.AboutEgame_Obj.SetActive(false);
+        });
     }
 }

@@ -21,7 +21,8 @@ public static partial class Scenes
             boost.SetActive(false);
             p.BoostAnimObj = boost;
             PanelButton(p.StartAgainBtn, p, "Invoke_RestartBtn");
-            PanelButton(PanelChild(p, "ReturnBtn"), p, "Invoke_Return");
+            // The field is the finish panel's button from Awake on; this child stays the panel's own.
+            PanelButton(p.ReturnBtn, p, "Invoke_Return");
         });
 
         Add<PKLogic>();
@@ -78,7 +79,7 @@ public static partial class Scenes
         });
 
         // Under the run's main panel: leaving it hides the comparison and the bar with it.
-        var main = ui.transform.Find("MainPanel") ?? ui.transform;
+        var main = (Engine.Roots.FirstOrDefault(g => g.GetComponent<MainPanelLogic>() != null) ?? ui.gameObject).transform;
         var contrast = Add<PKContrastPanelLogic>("PKContrastPanel", p =>
         {
             p.PlayerItem = PKContrastItem(p, "PlayerItem");

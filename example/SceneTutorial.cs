@@ -1,5 +1,5 @@
-// The game scene's tutorial objects: the steps under TutorialManager (each tip an animated object),
-// and the dialog managers with one dialog prefab per speaker and side.
+// The game scene's tutorial objects: the steps under TutorialManager (each tip a hidden animated
+// object), and the dialog managers with one dialog prefab per speaker and side.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -9,7 +9,6 @@ public static partial class Scenes
     {
         Add<TutorialManager>(setup: m =>
         {
-            m.m_Enable = true;
             m.m_Tutorials = new TutorialBase[]
             {
                 Step<TutorialSwitchRoad>(m), Step<TutorialJump>(m), Step<TutorialTurn>(m),
@@ -38,7 +37,10 @@ public static partial class Scenes
         var step = go.AddComponent<T>();
         foreach (var f in typeof(T).GetFields())
             if (f.GetValue(step) is GameObject tip)
+            {
                 tip.AddComponent<Animation>().clip = new AnimationClip { name = f.Name.Substring(2) };
+                tip.SetActive(false);
+            }
         return step;
     }
 

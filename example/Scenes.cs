@@ -3,6 +3,8 @@
 // the inspector values that the code needs.
 using System;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 
 public static partial class Scenes
@@ -12,7 +14,8 @@ public static partial class Scenes
 
     static string FindProjectDir()
     {
-        foreach (var start in new[] { AppContext.BaseDirectory, Directory.GetCurrentDirectory() })
+        var built = typeof(Scenes).Assembly.GetCustomAttributes<System.Reflection.AssemblyMetadataAttribute>().First(a => a.Key == "ProjectDir").Value;
+        foreach (var start in new[] { AppContext.BaseDirectory, Directory.GetCurrentDirectory(), built })
             for (var d = new DirectoryInfo(start); d != null; d = d.Parent)
                 if (File.Exists(Path.Combine(d.FullName, "Game.csproj"))) return d.FullName;
         return Directory.GetCurrentDirectory();

@@ -25,6 +25,7 @@ public class BossLogic
 
     public void Update(float _length)
     {
+        if (IsBeaten) return;
         if (boss == null)
         {
             if (_length >= appearLength && (!TutorialManager.m_pIns.m_Enable || TutorialManager.m_pIns.GetEnableDeathAppear())) appear();

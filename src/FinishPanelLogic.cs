@@ -35,7 +35,7 @@ public class FinishPanelLogic : MonoBehaviour
         if (GameUIController.m_pIns == null) return;
         var info = RoleRunLogic.m_pIns.CurStatisticsInfo;
         ScoreTxt.SetText(info.Score);
-        BestScoreTxt.SetText(GameRunningData.m_pIns.SingleStatisticsInfo.Score);
+        BestScoreTxt.SetText(Mathf.Max(info.Score, GameRunningData.m_pIns.SingleStatisticsInfo.Score));
         DistanceTxt.SetText((int)info.Length + "m");
         CoinTxt.SetText(info.Gold);
         MonsterTxt.SetText(info.MonsterKill);

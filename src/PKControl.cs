@@ -27,7 +27,7 @@ public class PKControl : MonoBehaviour
     private HeroModelLogic modelLogic;
     private PKCurNPC curNPC;
     private PKLogic.TurnConfig turn;
-    private string[] itemPlan = new string[0];
+    private string[] itemPlan;
     private int nextItem;
     private NPCICPDash dash;
     private NPCICPShield shield;
@@ -63,6 +63,7 @@ public class PKControl : MonoBehaviour
         modelLogic.ShowHero((int)npcType);
         CurRoleTexture = modelLogic.CurrentModel.GetComponent<RoleTexture>();
         maxHP = HP = turn.NPCHP;
+        CurSpeedManager.InitSpeed = turn.NPCSpeed;
         CurSpeedManager.Reset(true);
         NPCViewLogic.m_pIns.ShowHP(1f);
     }

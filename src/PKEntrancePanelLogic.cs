@@ -15,7 +15,7 @@ public class PKEntrancePanelLogic : BaseWin
     }
 
     /// <summary>
-    /// The entrance's button on the character screen.
+    /// The entrance's button on the title.
     /// </summary>
     public void Invoke_Open()
     {
@@ -55,8 +55,11 @@ public class PKEntrancePanelLogic : BaseWin
         UILogic.m_pIns.BringIn(PANEL_NAME.PKTREEVIEWPANEL);
     }
 
+    /// <summary>
+    /// Back to the title, where the entrance's button is.
+    /// </summary>
     public void Invoke_Return()
     {
-        UILogic.m_pIns.BringIn(PANEL_NAME.CHARACTER_PANEL);
+        UILogic.m_pIns.BringIn(PANEL_NAME.INIT_PANEL);
     }
 }

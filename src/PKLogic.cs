@@ -20,13 +20,14 @@ public class PKLogic : MonoBehaviour
     }
 
     /// <summary>
-    /// One round of a room: the rival's level and HP, the road, the replay fee, the awards ("ChipType:count"
+    /// One round of a room: the rival's level, HP and start speed, the road, the replay fee, the awards ("ChipType:count"
     /// slots split by ';') and the rival's gains per 100 m.
     /// </summary>
     public class TurnConfig
     {
         public int NPCLevel;
         public int NPCHP;
+        public float NPCSpeed;
         public float Distance;
         public CurrencyTypeValuePair ReplayFee;
         public string LoseAward;
@@ -174,6 +175,7 @@ public class PKLogic : MonoBehaviour
                 {
                     NPCLevel = int.Parse(t.GetAttribute("Level")),
                     NPCHP = int.Parse(t.GetAttribute("HP")),
+                    NPCSpeed = parse(t, "Speed"),
                     Distance = parse(t, "Distance"),
                     ReplayFee = t.GetAttribute("Replay").Conver2CurrencyTypeValuePairArr()[0],
                     LoseAward = t.GetAttribute("Lose"),

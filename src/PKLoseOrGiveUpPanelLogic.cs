@@ -32,6 +32,7 @@ public class PKLoseOrGiveUpPanelLogic : BaseWin
         showAwards(ChampionAwardIcon, ChampionAwardTxt, _awardsModel);
 
         PKLogic.m_pIns.AcceptAwards(_awardsThisTurn);
+        PKLogic.m_pIns.NPCReset(true);
         PKEntrancePanelLogic.m_pIns.RoomInfo[PKRunningLogic.m_pIns.CurModelID - 1].CloseThisModel();
         PKLogic.m_pIns.PKProgressInfoObj.SetFinish();
         PKLogic.m_pIns.PKHistoryInfo.ClearHistoryRecord();

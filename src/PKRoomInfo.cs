@@ -10,7 +10,7 @@ public class PKRoomInfo : MonoBehaviour
     public int ModelID;
     public UISprite FeeIcon;
     public UILabel FeeTxt;
-    public GameObject ProgressMark;
+    /// <summary>The mark of the PK in progress here: the round reached.</summary>
     public UILabel ProgressTxt;
 
     public void Refresh()
@@ -27,7 +27,7 @@ public class PKRoomInfo : MonoBehaviour
     public void ShowProgress()
     {
         bool inProgress = PKLogic.m_pIns.PKProgressInfoObj.CurModelID == ModelID;
-        ProgressMark.SetActive(inProgress);
+        ProgressTxt.gameObject.SetActive(inProgress);
         if (inProgress)
         {
             ProgressTxt.SetText("第" + (PKLogic.FirstTurn + 1 - PKLogic.m_pIns.PKProgressInfoObj.TurnID) + "轮");
@@ -36,7 +36,7 @@ public class PKRoomInfo : MonoBehaviour
 
     public void CloseThisModel()
     {
-        ProgressMark.SetActive(false);
+        ProgressTxt.gameObject.SetActive(false);
     }
 
     /// <summary>

@@ -210,7 +210,7 @@ public class RoleRunLogic : MonoBehaviour
     /// </summary>
     public void ReduceHP(DEATH_TYPE _deathType, int _hitHP)
     {
-        HP -= _hitHP;
+        HP = Mathf.Max(0, HP - _hitHP);
         deathType = _deathType;
         invincibleTime = HurtInvincibleTime;
         HPTipManager.m_pIns.ShowReduce("-" + _hitHP);

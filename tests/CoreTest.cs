@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using Xunit;
-using HeroType = GameLogicNew.RoleLogicNew.HeroType;
 
 public class CoreTest : GameTest
 {

@@ -1,4 +1,8 @@
 // Starts the player as the example does, with its own saved prefs, for each test.
+global using PANEL_NAME = UIEnum.PANEL_NAME;
+global using StudyItemType = StudyItemContainerShell.ItemStructs.StudyItemType;
+global using HeroType = GameLogicNew.RoleLogicNew.HeroType;
+global using ItemType = GameLogicNew.ItemLogic.ItemType;
 using System;
 using System.IO;
 using UnityEngine;

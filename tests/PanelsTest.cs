@@ -110,7 +110,7 @@ public class PanelsTest : GameTest
         Assert.Equal(3, suitChange.ThisRolePreviewSuitIndex(HeroType.BHSon));
         Assert.Equal(1, suitChange.ThisRoleNowSuitIndex(HeroType.BHSon));
         Assert.Equal(1, CharacterManager.m_pIns[0].transform.Find("BH_Huluwa_Head").childCount);
-        Assert.Equal("200", Text("SuitCandyPriceNum"));
+        Assert.Equal("0 / 100", Text("AdvTimesAndMax"));
 
         Tap("suitBtn");
         Assert.True(Shown("BuySuitCandyEnoughObj"));
@@ -118,7 +118,7 @@ public class PanelsTest : GameTest
         Assert.Equal(0, Gems);
         Assert.True(suitChange.RoleThisSuitIsUnlock(HeroType.BHSon, 3));
         Assert.Equal(3, suitChange.ThisRoleNowSuitIndex(HeroType.BHSon));
-        Assert.True(Shown("GetClothesSuccessPopTip(Clone)") || Host.Find("ExchangeClothSuccessTip") != null || GameObject.FindObjectOfType<ExchangeClothSuccessTip>() != null);
+        Assert.Equal("金刚装", Text("GetClothesSuccessPopTip/suitNameTxt"));
 
         // The default suit can be put back on.
         Tap("SuitTwoObj");
@@ -244,5 +244,32 @@ public class PanelsTest : GameTest
         Assert.Equal(29, Gems);
         Assert.Equal(10000, Gold);
         Assert.Equal("金币X10000", Text("ExchangeCoinSuccessTip/coinNumTxt"));
+    }
+
+    [Fact]
+    public void PanelsComeBackInReverseOrderAndExPanelForgetsTheLast()
+    {
+        ToGame();
+        var ui = UILogic.m_pIns;
+        ui.BringIn(PANEL_NAME.CHARACTER_PANEL);
+        ui.PushPanel(PANEL_NAME.INIT_PANEL);
+        ui.BringIn(PANEL_NAME.POWERUPS_PANEL);
+        ui.PushPanel(PANEL_NAME.CHARACTER_PANEL);
+        ui.BringIn(PANEL_NAME.UPGRADE_PANEL);
+        ui.PushPanel(PANEL_NAME.POWERUPS_PANEL);
+        ui.ExPanel();
+        ui.BringLastPanelIn();
+        Assert.Equal(PANEL_NAME.CHARACTER_PANEL, ui.CurPanelName);
+        Assert.True(Shown("CharacterPanel"));
+        Assert.False(Shown("UpgradePanel"));
+        ui.BringLastPanelIn();
+        ui.BringLastPanelIn();
+        Assert.Equal(PANEL_NAME.INIT_PANEL, ui.CurPanelName);
+        Assert.True(Shown("InitPanel"));
+
+        // The lottery slot comes from its prefab once, hidden.
+        var slot = ui.GetQZLotteryPanel();
+        Assert.False(slot.activeSelf);
+        Assert.Same(slot, ui.GetQZLotteryPanel());
     }
 }

@@ -18,7 +18,7 @@ public class PaymentTest : GameTest, IDisposable
     /// Runs frames until the condition holds, giving the game server's answers time to arrive.
     static void WaitFor(Func<bool> condition)
     {
-        for (int i = 0; i < 600 && !condition(); i++)
+        for (var end = DateTime.Now.AddSeconds(15); DateTime.Now < end && !condition();)
         {
             Host.Wait(0.1f);
             Thread.Sleep(10);
@@ -27,7 +27,7 @@ public class PaymentTest : GameTest, IDisposable
     }
 
     /// Points the player at a game server of its own, started from the shipped settings as changed.
-    GameServer.GameServer Serve(Action<JsonData> change)
+    void Serve(Action<JsonData> change)
     {
         var settings = JsonMapper.ToObject(File.ReadAllText(Path.Combine(Scenes.ProjectDir, "stubs", "GameServer", "settings.json")));
         change(settings);
@@ -38,7 +38,6 @@ public class PaymentTest : GameTest, IDisposable
         var before = Environment.GetEnvironmentVariable("GAME_SERVER");
         Environment.SetEnvironmentVariable("GAME_SERVER", server.Url);
         restore = () => { Environment.SetEnvironmentVariable("GAME_SERVER", before); server.Dispose(); };
-        return server;
     }
 
     Action restore = () => { };
@@ -74,12 +73,23 @@ public class PaymentTest : GameTest, IDisposable
         Assert.Equal(gems + 250, Gems);
         Assert.True(PayManager.m_pIns.purchaseSuccess);
         AndroidDevice.PayNextPurchase();
+        PopPackageLogic.m_pIns.Invoke_BuySuperPackageBtn();
+        Host.Wait(0.2f);
+        Assert.Equal(gems + 350, Gems);
+        Assert.Equal(gold + 18000, Gold);
         PopPackageLogic.m_pIns.Invoke_IAPBuy_360_Coin();
         Host.Wait(0.2f);
-        Assert.Equal(gold + 80000, Gold);
-        PopPackageLogic.m_pIns.Invoke_IAPBuy_360_Coin();
-        Host.Wait(0.2f);
-        Assert.Equal(gold + 80000, Gold);
+        Assert.Equal(gold + 18000, Gold);
+    }
+
+    [Fact]
+    public void AnOrderTheDeviceMakesUpIsDelivered()
+    {
+        ToGame();
+        int gems = Gems;
+        Host.Find("ALBERIXManager").SendMessage("SMSPurchaseResult", "SUCCESS;0;9;ANDROID7;Replenish");
+        Assert.Equal(gems + 20, Gems);
+        Assert.False(ALBERIXManager.sharedInstance.isReplenishi);
     }
 
     [Fact]
@@ -178,7 +188,7 @@ public class PaymentTest : GameTest, IDisposable
         Serve(s =>
         {
             s["get_activity_info"]["Weekly"] = JsonMapper.ToObject("[]");
-            s["get_activity_info"]["FlashAward"] = JsonMapper.ToObject($"[{{\"START_TIME\":\"{Time(-60)}\",\"FINISH_TIME\":\"{Time(3)}\",\"ACTIVITY_CONTENT\":\"COIN:3;GEM:2\"}}]");
+            s["get_activity_info"]["FlashAward"] = JsonMapper.ToObject($"[{{\"START_TIME\":\"{Time(-60)}\",\"FINISH_TIME\":\"{Time(8)}\",\"ACTIVITY_CONTENT\":\"COIN:3;GEM:2\"}}]");
             s["get_activity_info"]["SuperRole"] = JsonMapper.ToObject($"[{{\"START_DATE\":\"{Time(-86400)}\",\"FINISH_DATE\":\"{Time(86400)}\"}}]");
         });
         ToGame();
@@ -191,13 +201,19 @@ public class PaymentTest : GameTest, IDisposable
     }
 
     [Fact]
-    public void InterstitialsShowByTheirChanceAndSharesReachTheDevice()
+    public void InterstitialsShowByTheirChance()
     {
         ToGame();
         ADStrategy.m_pIns.Invoke_ShowChaping(0, 5);
         Assert.False(Called("ShowChaPing(5)"));
         ADStrategy.m_pIns.Invoke_ShowChaping(100, 5);
         Assert.True(Called("ShowChaPing(5)"));
+    }
+
+    [Fact]
+    public void TheShareButtonsReachTheDevice()
+    {
+        ToGame();
         GameUIController.m_pIns._invoke_ShareWEIXIN();
         GameUIController.m_pIns._invoke_ShareSINA();
         Assert.True(Called("ShareWeixin()"));

@@ -10,7 +10,7 @@ public class RunTest : GameTest
     /// A normal run (tutorial off), started as the begin panel's start button does, past its start.
     void StartRun()
     {
-        ToGame();
+        if (Engine.CurrentScene != "game") ToGame();
         GameRunningData.m_pIns.GameConfigInfo.SetTutorialState(false);
         TutorialManager.m_pIns.m_Enable = false;
         GameUIController.m_pIns._invoke_StartGame();
@@ -82,9 +82,23 @@ public class RunTest : GameTest
     {
         StartRun();
         Host.Wait(2f);
+        System.IO.File.WriteAllText("/tmp/h4/diag.txt", "pause " + GameUIController.m_pIns.m_PauseGame + " speed " + SpeedManager.m_pIns.CurSpeed + " z " + Hero.z + " dead " + DeathControl.m_pIns.IsDead + "\n" + Host.Show());
         Assert.Equal(SceneStartObj.m_pIns.StartCoinNum, Stats.Gold);
         Assert.True(Stats.Score >= Stats.Gold * RoleRunLogic.m_pIns.CoinScore);
         Assert.Equal(Stats.Gold.ToString(), Text("CoinTxt"));
+    }
+
+    [Fact]
+    public void PickupsOnTheWayAreCollectedAndAnItemBoxWorks()
+    {
+        ToGame();
+        RoleRunLogic.m_pIns.MaxHP = 9;
+        StartRun();
+        var running = GameRunningData.m_pIns.CollectionManager.RunningCollectionMap;
+        for (int i = 0; i < 600 && !running.ContainsKey(StudyItemType.Number1); i++) Host.Wait(0.1f);
+        Assert.Equal(1, (int)running[StudyItemType.Number1].ItemCount);
+        Host.Wait(0.5f);
+        Assert.True(RoleRunLogic.m_pIns.SorbCoin);
     }
 
     [Fact]
@@ -127,7 +141,7 @@ public class RunTest : GameTest
         Host.Tap("NoBtn");
         Host.Wait(1.5f);
         Assert.NotNull(Host.Find("FinishPanel"));
-        Assert.Equal(Stats.Score.ToString(), Text("FinishPanel/ScoreTxt"));
+        Assert.Equal(Stats.Score.ToString(), Text("ScoreTxt"));
         Assert.Equal(Stats.Score, GameRunningData.m_pIns.SingleStatisticsInfo.Score);
         Assert.Equal(gold + Stats.Gold, (int)GameRunningData.m_pIns.CurrencyInfoMap[CURRENCY_TYPE.GOLD].CurrencyValue);
         Host.Tap("RestartGameTxt");
@@ -155,5 +169,37 @@ public class RunTest : GameTest
         Host.Wait(4f);
         Assert.True(Hero.z > z);
         Assert.True(monster.GetComponent<Animation>().enabled);
+    }
+
+    [Fact]
+    public void TheBossComesAtItsDistanceAndThrownWeaponsBeatIt()
+    {
+        ToGame();
+        RoleRunLogic.m_pIns.MaxHP = 9;
+        BossLogicManager.m_pIns.BossSpace = 30;
+        StartRun();
+        for (int i = 0; i < 100 && !RoleControl.m_pIns.attackBoss; i++) Host.Wait(0.1f);
+        Assert.True(RoleControl.m_pIns.attackBoss);
+        Assert.True(BossViewLogic.m_pIns.HPSprite.gameObject.activeSelf);
+        for (int i = 0; i < 20 && Stats.MonsterKill == 0; i++) Swipe(0, 0);
+        Assert.Equal(1, Stats.MonsterKill);
+        Host.Wait(0.5f);
+        Assert.False(RoleControl.m_pIns.attackBoss);
+        Assert.False(BossViewLogic.m_pIns.HPSprite.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void PropsHeldAreKeptButGiftsForTheSessionAreNot()
+    {
+        ToGame();
+        var items = ItemClassManager.m_pIns;
+        Assert.True(items.GetItem(GameLogicNew.ItemLogic.ItemType.IPShield, 99));
+        Assert.False(items.GetItem(GameLogicNew.ItemLogic.ItemType.IPShield, 1));
+        Assert.True(items.GetItem(GameLogicNew.ItemLogic.ItemType.IPHealHP, 1, false));
+        Restart();
+        ToGame();
+        Assert.Equal(99, ItemClassManager.m_pIns.GetItemSurplusNumber(GameLogicNew.ItemLogic.ItemType.IPShield));
+        Assert.Equal(0, ItemClassManager.m_pIns.GetItemSurplusNumber(GameLogicNew.ItemLogic.ItemType.IPHealHP));
+        Assert.False(ItemClassManager.m_pIns.ItemRunningObj.UseItem(GameLogicNew.ItemLogic.ItemType.IPHealHP));
     }
 }

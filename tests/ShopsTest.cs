@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Threading;
-using GameLogicNew.ItemLogic;
 using UnityEngine;
 using Xunit;
 
@@ -156,16 +155,19 @@ public class ShopsTest : GameTest
         Assert.Equal(gems + 100, Gems);
         Assert.False(Shown("MonthPackageTodayTip"));
 
+        int billings = AndroidJavaObject.Calls.Count(c => c.EndsWith("Billing(5)"));
         PopPackageLogic.m_pIns.Invoke_BuyMonthPackageBtn();
         Host.Wait(0.2f);
-        Assert.DoesNotContain(AndroidJavaObject.Calls, c => c.EndsWith("Billing(5)"));
+        Assert.Equal(billings, AndroidJavaObject.Calls.Count(c => c.EndsWith("Billing(5)")));
 
         Restart();
         ToGame();
         Host.Wait(2f);
         Assert.False(Shown("MonthPackageTodayTip"));
 
-        LocalInfoLogic.m_pIns.SetString("ServerDate", DateTime.Parse(ServerTimeManager.Today).AddDays(-1).ToString("yyyy-MM-dd"));
+        string yesterday = DateTime.Parse(ServerTimeManager.Today).AddDays(-1).ToString("yyyy-MM-dd");
+        LocalInfoLogic.m_pIns.SetString("ServerDate", yesterday);
+        LocalInfoLogic.m_pIns.SetString("MonthPackageDate", yesterday);
         Restart();
         ToGame();
         WaitFor(() => Shown("MonthPackageTodayTip"));

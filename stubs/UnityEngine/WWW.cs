@@ -14,8 +14,9 @@ namespace UnityEngine
         public string url { get; }
         public string text { get; private set; } = "";
         public string error { get; private set; }
-        public bool isDone => task.IsCompleted;
-        public float progress => isDone ? 1f : 0f;
+        /// Frames run faster than the clock here, so the answer is awaited when first asked for, as
+        /// if the network were fast: runs repeat.
+        public bool isDone { get { task.Wait(); return true; } }
 
         public WWW(string url)
         {
@@ -44,8 +45,6 @@ namespace UnityEngine
             catch (Exception e) { error = e.Message; }
         }
 
-        /// Waits for the answer (the host's frames go on meanwhile in a real player).
-        public void Wait() => task.Wait();
         public void Dispose() { }
     }
 }

@@ -1,0 +1,305 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class RankPKTest : GameTest
+{
+    static PKControl Rival => PKControl.m_pIns;
+    static int Gold => GameRunningData.m_pIns.CurrencyInfoMap[CURRENCY_TYPE.GOLD].CurrencyValue;
+    static int Gems => GameRunningData.m_pIns.CurrencyInfoMap[CURRENCY_TYPE.GEM].CurrencyValue;
+    static string Text(string name) => Host.Find(name).GetComponent<UILabel>().text;
+
+    /// At the title with the tutorial done and a full purse.
+    void ToTitle()
+    {
+        ToGame();
+        GameRunningData.m_pIns.GameConfigInfo.SetTutorialState(false);
+        TutorialManager.m_pIns.m_Enable = false;
+        GameRunningData.m_pIns.UpdateGold(10000);
+        GameRunningData.m_pIns.UpdateGem(100);
+    }
+
+    /// Into a room from the title's PK button.
+    static void EnterRoom(int room)
+    {
+        Host.Tap("PKBtn");
+        Host.Tap("Room" + room);
+        Assert.NotNull(Host.Find("PKTreeViewPanel"));
+    }
+
+    /// The bracket's start, the hero's start, the begin panel's start, until the run goes.
+    static void StartRound(int maxHP = 3)
+    {
+        Host.Tap("PKTreeViewPanel/StartBtn");
+        Host.Tap("CharacterPanel/StartBtn");
+        Host.Wait(1f);
+        RoleRunLogic.m_pIns.MaxHP = maxHP;
+        Host.Tap("ItemBeginPanel", "Invoke_StartGame");
+        for (int i = 0; i < 100 && GameUIController.m_pIns.m_PauseGame; i++) Host.Wait(0.1f);
+        Assert.True(PKRunningLogic.m_pIns.IsRunning);
+    }
+
+    /// The player's weapons hit the rival until it falls.
+    static void KillRival()
+    {
+        while (Rival.HP > 0) Rival.BeAttack(30);
+        Host.Wait(1f);
+        Assert.NotNull(Host.Find("PKContrastPanel"));
+    }
+
+    /// The hero runs into the obstacles and refuses the revive (after the first-death help dialog).
+    static void DieAndGiveUp()
+    {
+        for (int i = 0; i < 900 && !DeathControl.m_pIns.IsDead; i++) Host.Wait(0.1f);
+        Host.Wait(1f);
+        for (int i = 0; i < 5 && Host.Find("ResurrectTip") == null && Host.Find("Mask") != null; i++)
+        {
+            Host.Tap("Mask");
+            Host.Wait(0.1f);
+        }
+        Host.Tap("NoBtn");
+        Host.Wait(0.5f);
+        Assert.NotNull(Host.Find("PKContrastPanel"));
+    }
+
+    static string[] RankRows() =>
+        Host.Find("RankPanel/ItemRoot").GetComponentsInChildren<RankItemInfo>().Select(r => r.Name.text).ToArray();
+
+    [Fact]
+    public void ARunsScoreRaisesTheBestRankAndPaysEachRankGainedOnce()
+    {
+        ToTitle();
+        int gold = Gold, gems = Gems;
+        // 1500 beats the rivals of ranks 5 and 4 (200, 1000), not rank 3's (5000).
+        RoleRunLogic.m_pIns.CurStatisticsInfo.Score = 1500;
+        UILogic.m_pIns.EndGameOpenPanel();
+        Assert.Equal(4, RankLogic.m_pIns.BestRank);
+        Assert.Equal("继续", Text("RestartGameTxt"));
+        Host.Tap("RestartGameTxt");
+        Host.Wait(4f);
+        Assert.Equal(gold + 500 + 1000, Gold);
+        Assert.Equal(gems + 10, Gems);
+        Assert.Equal(3, (int)GameRunningData.m_pIns.CollectionManager.PersistantCollectionMap[StudyItemType.SugarChip].ItemCount);
+
+        RankPanelLogic.m_pIns.EnterRankPanel(false);
+        Host.Wait(4f);
+        Assert.Equal(gold + 1500, Gold);
+        Restart();
+        ToGame();
+        Assert.Equal(4, RankLogic.m_pIns.BestRank);
+    }
+
+    [Fact]
+    public void TheRankPanelShowsTheRivalsAndThePlayersRowClimbing()
+    {
+        ToTitle();
+        Host.Tap("StartBtn");
+        Host.Tap("RankBtn");
+        Assert.Equal(new[] { "嘟嘟", "铁面侠", "美仙老师", "小明", "棉花糖", "你" }, RankRows());
+
+        RoleRunLogic.m_pIns.CurStatisticsInfo.Score = 6000;
+        UILogic.m_pIns.EndGameOpenPanel();
+        Host.Tap("RestartGameTxt");
+        Host.Wait(1.5f);
+        Assert.Equal(new[] { "嘟嘟", "铁面侠", "你", "美仙老师", "小明", "棉花糖" }, RankRows());
+        var rows = Host.Find("RankPanel/ItemRoot").GetComponentsInChildren<RankItemInfo>();
+        Assert.Equal(Enumerable.Range(1, 6).Select(i => "Icon_Num" + i), rows.Select(r => r.RankIcon.spriteName));
+        Assert.Equal("Head_Son", rows[2].Icon.spriteName);
+    }
+
+    [Fact]
+    public void ARoundEndsAtTheRoadsEndInTheComparisonOfItsTheme()
+    {
+        ToTitle();
+        EnterRoom(1);
+        string theme = Text("PKTreeViewPanel/ThemeName");
+        StartRound(100);
+        for (int i = 0; i < 900 && PKRunningLogic.m_pIns.IsRunning; i++) Host.Wait(0.1f);
+        Assert.True(Mathf.Max(RoleRunLogic.m_pIns.CurStatisticsInfo.Length, Rival.Length) >= 500f);
+        Host.Wait(1f);
+        Assert.NotNull(Host.Find("PKContrastPanel"));
+        Assert.Equal(theme, Text("PlayerItem/GoalName"));
+        Assert.Equal(theme, Text("NPCItem/GoalName"));
+        bool win = Host.Find("PlayerItem/WinRoot") != null;
+        Assert.Equal(!win, Host.Find("NPCItem/WinRoot") != null);
+        Assert.Equal(!win, Host.Find("AgainBtn") != null);
+    }
+
+    [Fact]
+    public void AWinGoesOnInTheBracketAndTheChampionGetsTheAwards()
+    {
+        ToTitle();
+        EnterRoom(3);
+        int gems = Gems;
+        foreach (int round in new[] { 1, 2, 3 })
+        {
+            StartRound();
+            KillRival();
+            Assert.NotNull(Host.Find("PlayerItem/WinRoot"));
+            Assert.NotNull(Host.Find("PlayerItem/OneDeathObj"));
+            Assert.Null(Host.Find("AgainBtn"));
+            Host.Tap("ContinueBtn");
+            Assert.NotNull(Host.Find("PKTreeViewPanel"));
+            Assert.NotNull(Host.Find("Rival" + round + "/Win"));
+            Assert.Equal(round < 3, Host.Find("PKTreeViewPanel/StartBtn") != null);
+        }
+        Assert.NotNull(Host.Find("PKChampingPanel"));
+        Assert.Equal("X30", Text("Award1/Count"));
+        Assert.Equal(gems + 30, Gems);
+        Assert.Equal(0, PKLogic.m_pIns.PKProgressInfoObj.CurModelID);
+        Host.Tap("PKChampingPanel/RestartBtn");
+        Assert.NotNull(Host.Find("PKEntrancePanel"));
+        Assert.Null(Host.Find("Room3/ProgressTxt"));
+    }
+
+    [Fact]
+    public void ALostRoundOffersAPaidReplayRefusedWhenShort()
+    {
+        ToTitle();
+        EnterRoom(3);
+        PKNPCType rival = PKLogic.m_pIns.NPCType;
+        StartRound();
+        DieAndGiveUp();
+        Assert.NotNull(Host.Find("NPCItem/WinRoot"));
+        Assert.Equal("5", Text("AgainCostTxt"));
+
+        GameRunningData.m_pIns.UpdateGem(3 - Gems);
+        Host.Tap("AgainBtn");
+        Assert.Equal(3, Gems);
+        Assert.NotNull(Host.Find("PKContrastPanel"));
+
+        GameRunningData.m_pIns.UpdateGem(10);
+        Host.Tap("AgainBtn");
+        Assert.Equal(8, Gems);
+        Assert.NotNull(Host.Find("CharacterPanel"));
+        Assert.Equal(rival, PKLogic.m_pIns.NPCType);
+        Assert.Equal(PKLogic.FirstTurn, PKRunningLogic.m_pIns.TurnID);
+
+        int gold = Gold;
+        Host.Tap("CharacterPanel/StartBtn");
+        Host.Wait(1f);
+        Host.Tap("ItemBeginPanel", "Invoke_StartGame");
+        DieAndGiveUp();
+        Host.Tap("ContinueBtn");
+        Assert.NotNull(Host.Find("PKLoseOrGiveUpPanel/LoseTitle"));
+        Assert.Equal(gold + 800, Gold);
+        Assert.Equal(0, PKLogic.m_pIns.PKProgressInfoObj.CurModelID);
+        Assert.False(Rival.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void EnteringARoomPaysItsFeeOrAFreeEntryAndRefusesWhenShort()
+    {
+        ToGame();
+        TutorialManager.m_pIns.m_Enable = false;
+        Host.Tap("PKBtn");
+        Host.Tap("Room1");
+        Assert.Null(Host.Find("PKTreeViewPanel"));
+        Assert.Equal(0, PKLogic.m_pIns.PKProgressInfoObj.CurModelID);
+
+        GameRunningData.m_pIns.UpdateGold(600);
+        Host.Tap("Room1");
+        Assert.Equal(100, Gold);
+        Host.Tap("PKTreeViewPanel/ReturnBtn");
+        Assert.Equal("第1轮", Text("Room1/ProgressTxt"));
+        Host.Tap("Room1");
+        Assert.Equal(100, Gold);
+
+        var vip = Singleton<VipRunningData>.Instance;
+        vip.UpdateVipLevel();
+        vip.RefreshCurVipInfo();
+        int free = vip.FreeCountPKRoom2;
+        Host.Tap("PKTreeViewPanel/ReturnBtn");
+        Assert.Equal("免费" + free + "次", Text("Room2/FeeTxt"));
+        Host.Tap("Room2");
+        Assert.Equal(100, Gold);
+        Assert.Equal(free - 1, vip.FreeCountPKRoom2);
+        Assert.Equal(2, PKLogic.m_pIns.PKProgressInfoObj.CurModelID);
+    }
+
+    [Fact]
+    public void TheRivalsDashShieldAndTitanLastTheirTime()
+    {
+        ToTitle();
+        EnterRoom(1);
+        StartRound(100);
+        float more = Rival.CurSkill is NPCSkillMoreTime4Item skill ? skill.UseMoreTime4ItemSkill(0f) : 0f;
+
+        while (Rival.Length < 40f) Host.Wait(0.1f);
+        Assert.True(Rival.BeInDash);
+        Assert.Equal(Rival.CurSpeedManager.speed * Rival.CurSpeedManager.DashRate, Rival.CurSpeedManager.CurSpeed, 3);
+        Host.Wait(2.8f + more);
+        Assert.True(Rival.BeInDash);
+        Host.Wait(0.4f);
+        Assert.False(Rival.BeInDash);
+
+        while (Rival.Length < 120f) Host.Wait(0.1f);
+        Assert.True(Rival.BeInShield);
+        int hp = Rival.HP;
+        Rival.BeAttack(10);
+        Assert.Equal(hp, Rival.HP);
+        Assert.False(Rival.BeInShield);
+        Rival.BeAttack(10);
+        Assert.Equal(hp - 10, Rival.HP);
+
+        while (Rival.Length < 200f) Host.Wait(0.1f);
+        Assert.True(Rival.BeInTitan);
+        Rival.BeAttack(10);
+        Assert.Equal(hp - 10, Rival.HP);
+        Host.Wait(3.8f + more);
+        Assert.True(Rival.BeInTitan);
+        Host.Wait(0.4f);
+        Assert.False(Rival.BeInTitan);
+    }
+
+    [Fact]
+    public void HitsFlashTheRivalsTextureAndItsHPBarFollowsIt()
+    {
+        ToTitle();
+        EnterRoom(1);
+        StartRound(100);
+        Host.Wait(3f);
+        var materials = Rival.CurRoleTexture.GetModelRendererLst().SelectMany(r => r.materials).ToArray();
+        var before = materials.Select(m => m.mainTexture).ToArray();
+        Rival.BeAttack(15);
+        Assert.All(materials, m => Assert.Same(Rival.CurRoleTexture.Texture2Change, m.mainTexture));
+        Assert.Equal(45f / 60f, NPCViewLogic.m_pIns.HPSprite.fillAmount, 3);
+        Host.Wait(1f);
+        Assert.Equal(before, materials.Select(m => m.mainTexture).ToArray());
+
+        Transform bar = NPCViewLogic.m_pIns.HPSprite.transform.parent;
+        Vector3 over = Rival.transform.position + Rival.HPBarOffset;
+        Assert.True(Rival.transform.position.z > RoleControl.m_pIns.transform.position.z);
+        Assert.True(bar.gameObject.activeSelf);
+        Assert.Equal(over.x, bar.position.x, 2);
+        Assert.Equal(over.y, bar.position.y, 2);
+    }
+}
+public class RankPKDebug : GameTest
+{
+    readonly Xunit.Abstractions.ITestOutputHelper o;
+    public RankPKDebug(Xunit.Abstractions.ITestOutputHelper o) { this.o = o; }
+    [Theory]
+    [InlineData(-1)]
+    [InlineData(1)]
+    [InlineData(0)]
+    public void Dbg(int lane)
+    {
+        ToGame();
+        GameRunningData.m_pIns.GameConfigInfo.SetTutorialState(false);
+        TutorialManager.m_pIns.m_Enable = false;
+        GameUIController.m_pIns._invoke_StartGame();
+        UILogic.m_pIns.BringIn(UIEnum.PANEL_NAME.MAIN_PANEL);
+        MainPanelLogic.m_pIns.InitShow();
+        Host.Wait(2f);
+        if (lane < 0) RoleControl.m_pIns.MoveLeft();
+        if (lane > 0) RoleControl.m_pIns.MoveRight();
+        int hp = RoleRunLogic.m_pIns.HP;
+        for (int i = 0; i < 600 && !DeathControl.m_pIns.IsDead; i++)
+        {
+            Host.Wait(0.1f);
+            if (RoleRunLogic.m_pIns.HP != hp) { hp = RoleRunLogic.m_pIns.HP; o.WriteLine($"hit at {RoleRunLogic.m_pIns.CurStatisticsInfo.Length:F0} hp {hp}"); }
+        }
+        o.WriteLine($"lane {lane} dead at {RoleRunLogic.m_pIns.CurStatisticsInfo.Length:F0} score {RoleRunLogic.m_pIns.CurStatisticsInfo.Score}");
+    }
+}
