@@ -41,7 +41,8 @@ public static class Host
         }
     }
 
-    /// Runs one command: `tap OBJECT [METHOD]`, `wait SECONDS`, `show`, `quit`. False on quit.
+    /// Runs one command: `tap OBJECT [METHOD]`, `type OBJECT TEXT`, `wait SECONDS`, `show`, `quit`.
+    /// False on quit.
     public static bool Execute(string line, TextWriter output)
     {
         var words = line.Trim().Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
@@ -51,10 +52,11 @@ public static class Host
             switch (words[0])
             {
                 case "tap" when words.Length >= 2: Tap(words[1], words.Length > 2 ? words[2] : null); break;
+                case "type" when words.Length >= 3: Type(words[1], string.Join(" ", words.Skip(2))); break;
                 case "wait" when words.Length == 2: Wait(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture)); break;
                 case "show": output.Write(Show()); break;
                 case "quit": return false;
-                default: output.WriteLine("commands: tap OBJECT [METHOD] | wait SECONDS | show | quit"); break;
+                default: output.WriteLine("commands: tap OBJECT [METHOD] | type OBJECT TEXT | wait SECONDS | show | quit"); break;
             }
         }
         catch (Exception e) { output.WriteLine("error: " + e.Message); }
@@ -79,6 +81,13 @@ public static class Host
         foreach (var c in go.GetComponents<MonoBehaviour>())
             if (new EventDelegate(c, method).Execute()) return;
         throw new ArgumentException(name + " has no method " + method);
+    }
+
+    /// Text typed into the input field of an object.
+    public static void Type(string name, string text)
+    {
+        var input = Find(name)?.GetComponent<UIInput>() ?? throw new ArgumentException(name + " has no input field");
+        input.value = text;
     }
 
     public static void Wait(float seconds) => Engine.Run(seconds);

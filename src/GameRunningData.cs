@@ -161,13 +161,13 @@ public class GameRunningData : MonoBehaviour
     }
 
     /// <summary>
-    /// Buys a hero that is for sale at its price and puts it in use; when the player is short, the
+    /// Buys a hero not yet owned at its price and puts it in use; when the player is short, the
     /// not-enough offer shows and nothing is bought.
     /// </summary>
     public void UnlockHero(int _hero)
     {
         CurrencyTypeValuePair[] need = ComputeUnlockNeed(_hero) ?? LoadedHeroInfoMap[_hero].RoleConfigInfoObj.UnlockNeedValue;
-        if (LoadedHeroInfoMap[_hero].RoleRunningInfoObj.HeroState != HERO_STATE.UNLOCK || !CurrencyInfoMap.IsCurrencyEnough(need))
+        if (LoadedHeroInfoMap[_hero].RoleRunningInfoObj.HeroState >= HERO_STATE.ACTIVE || !CurrencyInfoMap.IsCurrencyEnough(need))
         {
             return;
         }

@@ -1,6 +1,5 @@
 /// <summary>
-/// A hero's state: UNACTIVE not yet available, UNLOCK may be bought, ACTIVE owned, EQUIP the hero in
-/// use.
+/// A hero's state: UNACTIVE not owned yet, ACTIVE owned, EQUIP the hero in use.
 /// </summary>
 public enum HERO_STATE
 {

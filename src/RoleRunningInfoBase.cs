@@ -10,8 +10,7 @@ public class RoleRunningInfoBase
     public RoleRunningInfoBase(int _roleType)
     {
         roleType = _roleType;
-        HERO_STATE start = _roleType == HeroType.BHSon ? HERO_STATE.EQUIP
-            : _roleType == HeroType.IronFaceMan ? HERO_STATE.UNACTIVE : HERO_STATE.UNLOCK;
+        HERO_STATE start = _roleType == HeroType.BHSon ? HERO_STATE.EQUIP : HERO_STATE.UNACTIVE;
         HeroState = (HERO_STATE)LocalInfoLogic.m_pIns.GetInt("HeroState" + _roleType, (int)start);
     }
 

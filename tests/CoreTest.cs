@@ -31,7 +31,7 @@ public class CoreTest : GameTest
         Assert.False(data.CurrencyInfoMap.IsCurrencyEnough(new CurrencyTypeValuePair(CURRENCY_TYPE.GOLD, 101)));
         data.UnlockHero(HeroType.BHMother);
         Assert.Equal(100, (int)data.CurrencyInfoMap[CURRENCY_TYPE.GOLD].CurrencyValue);
-        Assert.Equal(HERO_STATE.UNLOCK, data.LoadedHeroInfoMap[HeroType.BHMother].RoleRunningInfoObj.HeroState);
+        Assert.Equal(HERO_STATE.UNACTIVE, data.LoadedHeroInfoMap[HeroType.BHMother].RoleRunningInfoObj.HeroState);
         Assert.True(data.CurrencyInfoMap.IsCurrencyEnough(new CurrencyTypeValuePair(CURRENCY_TYPE.GOLD, 100)));
     }
 

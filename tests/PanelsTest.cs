@@ -47,7 +47,9 @@ public class PanelsTest : GameTest
         Assert.Equal(HeroType.Panada, Seen);
         Assert.Equal("熊猫", Text("HeroNameTxt"));
         Assert.True(Shown("UnlockCharacter"));
-        Assert.Equal("150", Text("HeroUnlockGemText"));
+        Assert.True(Shown("button_Unlock"));
+        Assert.False(Shown("button_Upgrade"));
+        Assert.Equal("150", Text("text_PanelUnlockCost"));
         Assert.Equal("0", Text("text_CurRoleChipNum"));
         Assert.Equal("/50", Text("text_CurRoleNeedChipNum"));
 
