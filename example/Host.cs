@@ -4,6 +4,8 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
 
@@ -26,19 +28,24 @@ public static class Host
 
     public static void Stop() { }
 
-    /// As a new process starts without them: the game's shared instances (Singleton<T>) and the
-    /// handlers of its static events are dropped.
+    static Dictionary<FieldInfo, object> firstStatics;
+
+    /// As a new process has them: the game's static fields (instances, flags, event handlers) are set
+    /// back to their values before the first start, and its shared instances (Singleton<T>) dropped.
     static void DropSharedState()
     {
-        const BindingFlags statics = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
-        foreach (var type in typeof(GameRunningData).Assembly.GetTypes())
+        const BindingFlags statics = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+        var types = typeof(GameRunningData).Assembly.GetTypes()
+            .Where(t => !t.IsGenericTypeDefinition && t.Namespace != "UnityEngine" && t.Namespace != "GameServer").ToList();
+        if (firstStatics == null)
         {
-            if (type.IsClass && !type.IsGenericTypeDefinition)
-                typeof(Singleton<>).MakeGenericType(type).GetField("instance", statics).SetValue(null, null);
-            if (type.Namespace == "UnityEngine" || type.IsGenericTypeDefinition) continue;
-            foreach (var e in type.GetEvents(statics))
-                type.GetField(e.Name, statics)?.SetValue(null, null);
+            foreach (var t in types) RuntimeHelpers.RunClassConstructor(t.TypeHandle);
+            firstStatics = types.SelectMany(t => t.GetFields(statics)).Where(f => !f.IsInitOnly && !f.IsLiteral)
+                .ToDictionary(f => f, f => f.GetValue(null));
         }
+        foreach (var pair in firstStatics) pair.Key.SetValue(null, pair.Value);
+        foreach (var t in types.Where(t => t.IsClass))
+            typeof(Singleton<>).MakeGenericType(t).GetField("instance", statics).SetValue(null, null);
     }
 
     /// Runs one command: `tap OBJECT [METHOD]`, `type OBJECT TEXT`, `wait SECONDS`, `show`, `quit`.

@@ -32,7 +32,7 @@ public class GiftAwardLogic : MonoBehaviour
             item.SetActive(true);
             UISprite icon = item.GetComponent<UISprite>();
             MailAwardIconTools.m_pIns.SetSprite(ref icon, award.Key, ATTACHICON_TYPE.MAIN);
-            item.GetComponentInChildren<UILabel>().SetText("X" + award.Value);
+            item.GetComponentsInChildren<UILabel>(true)[0].SetText("X" + award.Value);
             items.Add(item);
         }
     }

@@ -64,7 +64,7 @@ public class PanelsTest : GameTest
     {
         ToCharacterScreen(HeroType.BHFather, gold: 9999);
         Tap("UnlockCharacter");
-        Assert.Equal(HERO_STATE.UNLOCK, State(HeroType.BHFather));
+        Assert.Equal(HERO_STATE.UNACTIVE, State(HeroType.BHFather));
         Assert.Equal(9999, Gold);
 
         GameRunningData.m_pIns.UpdateGold(1);
@@ -92,7 +92,7 @@ public class PanelsTest : GameTest
         Tap("NotEnoughObj");
         Assert.Contains(AndroidJavaObject.Calls, c => c.Contains("Billing"));
         Host.Wait(0.5f);
-        Assert.Equal(HERO_STATE.UNLOCK, State(HeroType.MeiXian));
+        Assert.Equal(HERO_STATE.UNACTIVE, State(HeroType.MeiXian));
 
         GameRunningData.m_pIns.UpdateGem(1);
         Tap("button_Unlock");

@@ -275,31 +275,3 @@ public class RankPKTest : GameTest
         Assert.Equal(over.y, bar.position.y, 2);
     }
 }
-public class RankPKDebug : GameTest
-{
-    readonly Xunit.Abstractions.ITestOutputHelper o;
-    public RankPKDebug(Xunit.Abstractions.ITestOutputHelper o) { this.o = o; }
-    [Theory]
-    [InlineData(-1)]
-    [InlineData(1)]
-    [InlineData(0)]
-    public void Dbg(int lane)
-    {
-        ToGame();
-        GameRunningData.m_pIns.GameConfigInfo.SetTutorialState(false);
-        TutorialManager.m_pIns.m_Enable = false;
-        GameUIController.m_pIns._invoke_StartGame();
-        UILogic.m_pIns.BringIn(UIEnum.PANEL_NAME.MAIN_PANEL);
-        MainPanelLogic.m_pIns.InitShow();
-        Host.Wait(2f);
-        if (lane < 0) RoleControl.m_pIns.MoveLeft();
-        if (lane > 0) RoleControl.m_pIns.MoveRight();
-        int hp = RoleRunLogic.m_pIns.HP;
-        for (int i = 0; i < 600 && !DeathControl.m_pIns.IsDead; i++)
-        {
-            Host.Wait(0.1f);
-            if (RoleRunLogic.m_pIns.HP != hp) { hp = RoleRunLogic.m_pIns.HP; o.WriteLine($"hit at {RoleRunLogic.m_pIns.CurStatisticsInfo.Length:F0} hp {hp}"); }
-        }
-        o.WriteLine($"lane {lane} dead at {RoleRunLogic.m_pIns.CurStatisticsInfo.Length:F0} score {RoleRunLogic.m_pIns.CurStatisticsInfo.Score}");
-    }
-}

@@ -1,16 +1,20 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using GameLogicNew.ItemLogic;
 
 public class RunTest : GameTest
 {
     static Vector3 Hero => RoleControl.m_pIns.transform.position;
     static StatisticsInfo Stats => RoleRunLogic.m_pIns.CurStatisticsInfo;
 
-    /// A normal run (tutorial off), started as the begin panel's start button does, past its start.
+    /// A normal run (tutorial off, no start items held), started as the begin panel's start button
+    /// does, past its start.
     void StartRun()
     {
         if (Engine.CurrentScene != "game") ToGame();
+        foreach (int item in new[] { ItemType.IBDash, ItemType.IBPlane, ItemType.IBMoreHP })
+            while (ItemClassManager.m_pIns.ItemRunningObj.UseItem(item)) { }
         GameRunningData.m_pIns.GameConfigInfo.SetTutorialState(false);
         TutorialManager.m_pIns.m_Enable = false;
         GameUIController.m_pIns._invoke_StartGame();
@@ -82,7 +86,6 @@ public class RunTest : GameTest
     {
         StartRun();
         Host.Wait(2f);
-        System.IO.File.WriteAllText("/tmp/h4/diag.txt", "pause " + GameUIController.m_pIns.m_PauseGame + " speed " + SpeedManager.m_pIns.CurSpeed + " z " + Hero.z + " dead " + DeathControl.m_pIns.IsDead + "\n" + Host.Show());
         Assert.Equal(SceneStartObj.m_pIns.StartCoinNum, Stats.Gold);
         Assert.True(Stats.Score >= Stats.Gold * RoleRunLogic.m_pIns.CoinScore);
         Assert.Equal(Stats.Gold.ToString(), Text("CoinTxt"));
@@ -145,6 +148,7 @@ public class RunTest : GameTest
         Assert.Equal(Stats.Score, GameRunningData.m_pIns.SingleStatisticsInfo.Score);
         Assert.Equal(gold + Stats.Gold, (int)GameRunningData.m_pIns.CurrencyInfoMap[CURRENCY_TYPE.GOLD].CurrencyValue);
         Host.Tap("RestartGameTxt");
+        if (Host.Find("RankPanel") != null) Host.Tap("RankPanel", "Invoke_RestartBtn");
         Assert.NotNull(Host.Find("MainPanel"));
         Assert.Equal(0f, Stats.Length);
         Host.Wait(3f);
@@ -193,13 +197,13 @@ public class RunTest : GameTest
     {
         ToGame();
         var items = ItemClassManager.m_pIns;
-        Assert.True(items.GetItem(GameLogicNew.ItemLogic.ItemType.IPShield, 99));
-        Assert.False(items.GetItem(GameLogicNew.ItemLogic.ItemType.IPShield, 1));
-        Assert.True(items.GetItem(GameLogicNew.ItemLogic.ItemType.IPHealHP, 1, false));
+        Assert.True(items.GetItem(ItemType.IPShield, 99));
+        Assert.False(items.GetItem(ItemType.IPShield, 1));
+        Assert.True(items.GetItem(ItemType.IPHealHP, 1, false));
         Restart();
         ToGame();
-        Assert.Equal(99, ItemClassManager.m_pIns.GetItemSurplusNumber(GameLogicNew.ItemLogic.ItemType.IPShield));
-        Assert.Equal(0, ItemClassManager.m_pIns.GetItemSurplusNumber(GameLogicNew.ItemLogic.ItemType.IPHealHP));
-        Assert.False(ItemClassManager.m_pIns.ItemRunningObj.UseItem(GameLogicNew.ItemLogic.ItemType.IPHealHP));
+        Assert.Equal(99, ItemClassManager.m_pIns.GetItemSurplusNumber(ItemType.IPShield));
+        Assert.Equal(0, ItemClassManager.m_pIns.GetItemSurplusNumber(ItemType.IPHealHP));
+        Assert.False(ItemClassManager.m_pIns.ItemRunningObj.UseItem(ItemType.IPHealHP));
     }
 }

@@ -104,34 +104,39 @@ public class ShopsTest : GameTest
     }
 
     [Fact]
-    public void LanternsBuyASuitAndAGiftAndTooFewShowTheFailure()
+    public void LanternsBuyASuitAndGiftsAndTooFewShowTheFailure()
     {
         ToGame();
-        var suit = Singleton<LanternLogic>.Instance.RoleClothesMap[0];
-        var gift = Singleton<LanternLogic>.Instance.LanternGiftMap[2];
-        GameRunningData.m_pIns.CollectionManager.GetItem(StudyItemType.LANTERN, suit.LanternNeed + gift.Key - Lanterns);
+        var lanterns = Singleton<LanternLogic>.Instance;
+        var suit = lanterns.RoleClothesMap[0];
+        var gift1 = lanterns.LanternGiftMap[0];
+        var gift3 = lanterns.LanternGiftMap[2];
+        GameRunningData.m_pIns.CollectionManager.GetItem(StudyItemType.LANTERN, suit.LanternNeed + gift1.Key + gift3.Key - Lanterns);
         Open(PANEL_NAME.LANTERNSHOPPANEL, "LanternShopPanel");
 
         Host.Tap("Suit1/ExchangeBtn");
-        Assert.Equal(gift.Key, Lanterns);
+        Assert.Equal(gift1.Key + gift3.Key, Lanterns);
         Assert.True(Singleton<ChangeSuitManager>.Instance.RoleThisSuitIsUnlock(suit.RoleNum, suit.SuitNum));
         Assert.False(Shown("Suit1"));
 
         int gold = Gold, gems = Gems;
         Host.Tap("SpringFestivalGiftTab");
+        Host.Tap("Gift1/ExchangeBtn");
+        Assert.Equal(new[] { "X" + gift1.Value[ChipType.Coin] }, AwardsShown("ExchangeAwardSuccessTip"));
+        Host.Tap("ExchangeAwardSuccessTip", "Invoke_CloseExPanel");
         Host.Tap("Gift3/ExchangeBtn");
         Assert.Equal(0, Lanterns);
-        Assert.Equal(gold + gift.Value[ChipType.Coin], Gold);
-        Assert.Equal(gems + gift.Value[ChipType.Gem], Gems);
+        Assert.Equal(gold + gift1.Value[ChipType.Coin] + gift3.Value[ChipType.Coin], Gold);
+        Assert.Equal(gems + gift3.Value[ChipType.Gem], Gems);
+        Assert.True(Shown("Gift1"));
         Assert.False(Shown("Gift3"));
-        Assert.Equal(new[] { "X" + gift.Value[ChipType.Coin], "X" + gift.Value[ChipType.Gem] },
-            Host.Find("ExchangeAwardSuccessTip").GetComponentsInChildren<UILabel>().Select(l => l.text).Where(t => t.StartsWith("X")));
+        Assert.Equal(new[] { "X" + gift3.Value[ChipType.Coin], "X" + gift3.Value[ChipType.Gem] }, AwardsShown("ExchangeAwardSuccessTip"));
 
         Host.Tap("ExchangeAwardSuccessTip", "Invoke_CloseExPanel");
+        gold = Gold;
         Host.Tap("Gift1/ExchangeBtn");
         Assert.True(Shown("ExchangeFailTip"));
-        Assert.Equal(gold + gift.Value[ChipType.Coin], Gold);
-        Assert.True(Shown("Gift1"));
+        Assert.Equal(gold, Gold);
 
         Restart();
         ToGame();
@@ -139,6 +144,9 @@ public class ShopsTest : GameTest
         Host.Tap("SpringFestivalGiftTab");
         Assert.False(Shown("Gift3"));
     }
+
+    static string[] AwardsShown(string tip) =>
+        Host.Find(tip).GetComponentsInChildren<UILabel>().Select(l => l.text).Where(t => t.StartsWith("X")).ToArray();
 
     [Fact]
     public void TheMonthCardPaysOnceADayForEachDayAfterItIsBought()
@@ -209,7 +217,7 @@ public class ShopsTest : GameTest
         Assert.Equal(gold + 1000, Gold);
         Assert.Equal(gems + 20, Gems);
         Assert.False(Shown("RedeemGiftTip"));
-        Assert.Equal(2, Host.Find("RedeemGiftSuccessTip").GetComponentsInChildren<UISprite>().Count(s => s.name == "AwardItem"));
+        Assert.Equal(new[] { "X1000", "X20" }, AwardsShown("RedeemGiftSuccessTip"));
         Host.Tap("RedeemGiftSuccessTip", "Invoke_CloseRedeemGiftSuccess");
 
         Redeem("WRONG");
