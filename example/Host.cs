@@ -48,7 +48,8 @@ public static class Host
             typeof(Singleton<>).MakeGenericType(t).GetField("instance", statics).SetValue(null, null);
     }
 
-    /// Runs one command: `tap OBJECT [METHOD]`, `type OBJECT TEXT`, `wait SECONDS`, `show`, `quit`.
+    /// Runs one command: `tap OBJECT [METHOD]`, `touch [DIRECTION]`, `type OBJECT TEXT`, `wait SECONDS`,
+    /// `show`, `quit`.
     /// False on quit.
     public static bool Execute(string line, TextWriter output)
     {
@@ -59,11 +60,12 @@ public static class Host
             switch (words[0])
             {
                 case "tap" when words.Length >= 2: Tap(words[1], words.Length > 2 ? words[2] : null); break;
+                case "touch": Touch(words.Length > 1 ? words[1] : null); break;
                 case "type" when words.Length >= 3: Type(words[1], string.Join(" ", words.Skip(2))); break;
                 case "wait" when words.Length == 2: Wait(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture)); break;
                 case "show": output.Write(Show()); break;
                 case "quit": return false;
-                default: output.WriteLine("commands: tap OBJECT [METHOD] | type OBJECT TEXT | wait SECONDS | show | quit"); break;
+                default: output.WriteLine("commands: tap OBJECT [METHOD] | touch [left|right|up|down] | type OBJECT TEXT | wait SECONDS | show | quit"); break;
             }
         }
         catch (Exception e) { output.WriteLine("error: " + e.Message); }
@@ -88,6 +90,22 @@ public static class Host
         foreach (var c in go.GetComponents<MonoBehaviour>())
             if (new EventDelegate(c, method).Execute()) return;
         throw new ArgumentException(name + " has no method " + method);
+    }
+
+    /// A finger on the screen: a touch in place, or a swipe of 200 pixels left, right, up or down.
+    public static void Touch(string direction = null)
+    {
+        var centre = new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
+        var move = direction switch
+        {
+            null => Vector3.zero, "left" => Vector3.left, "right" => Vector3.right, "up" => Vector3.up, "down" => Vector3.down,
+            _ => throw new ArgumentException("touch left, right, up or down"),
+        };
+        Input.Press(centre);
+        Engine.Frame();
+        Input.Move(centre + move * 200f);
+        Input.Release();
+        Engine.Frame();
     }
 
     /// Text typed into the input field of an object.

@@ -117,6 +117,7 @@ public static partial class Scenes
             PanelButton(PanelChild(p, "CloseBtn"), p, "Invoke_CloseVipinfoPanel");
         });
         vip.gameObject.SetActive(false);
+        PanelButton(ui.transform.Find("CharacterPanel/VipBtn").gameObject, vip, "Invoke_Open");
     }
 
     /// A start item for sale on the start item screen, priced in gold and gems.

@@ -12,6 +12,10 @@ public class GameRunningData : MonoBehaviour
     public static GameRunningData m_pIns;
 
     public const int RoleLevelMaxValue = 30;
+    /// <summary>
+    /// Level L of a hero's property costs L times this many coins.
+    /// </summary>
+    public const int UpgradeCoinStep = 1000;
 
     // Channel flags of the build.
     public bool m_bIsUnityVer;
@@ -244,7 +248,16 @@ public class GameRunningData : MonoBehaviour
     }
 
     /// <summary>
-    /// How many more levels of the property the hero can take.
+    /// The price of the property's next level.
+    /// </summary>
+    public CurrencyTypeValuePair[] GetUpgradeNeed(int _hero, RolePropertyType _type)
+    {
+        int level = LoadedHeroInfoMap[_hero].RoleRunningInfoObj.GetPropertyCurLevel(_type);
+        return new[] { new CurrencyTypeValuePair(CURRENCY_TYPE.GOLD, level * UpgradeCoinStep) };
+    }
+
+    /// <summary>
+    /// How many levels of the property the player can pay for now, for an owned hero.
     /// </summary>
     public int GetCanUpgradeHeroSkillNum(int _hero, RolePropertyType _type)
     {
@@ -252,7 +265,14 @@ public class GameRunningData : MonoBehaviour
         {
             return 0;
         }
-        return RoleLevelMaxValue - LoadedHeroInfoMap[_hero].RoleRunningInfoObj.GetPropertyCurLevel(_type);
+        int gold = CurrencyInfoMap[CURRENCY_TYPE.GOLD].CurrencyValue;
+        int num = 0;
+        for (int level = LoadedHeroInfoMap[_hero].RoleRunningInfoObj.GetPropertyCurLevel(_type); level < RoleLevelMaxValue && gold >= level * UpgradeCoinStep; level++)
+        {
+            gold -= level * UpgradeCoinStep;
+            num++;
+        }
+        return num;
     }
 
     /// <summary>

@@ -24,5 +24,6 @@ public class UIEnum
         QINZI_PANEL,
         QINZIRESULT_PANEL,
         OPTION_PANEL,
+        VIPSYSTEM_PANEL,
     }
 }

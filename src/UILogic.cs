@@ -20,7 +20,7 @@ public class UILogic : MonoBehaviour
         {PANEL_NAME.LANTERNSHOPPANEL, "LanternShopPanel"}, {PANEL_NAME.PKENTERANCEPANEL, "PKEntrancePanel"},
         {PANEL_NAME.PKTREEVIEWPANEL, "PKTreeViewPanel"}, {PANEL_NAME.PKLOSEORGIVEUPPANEL, "PKLoseOrGiveUpPanel"},
         {PANEL_NAME.QINZI_PANEL, "QinZiPanel"}, {PANEL_NAME.QINZIRESULT_PANEL, "QinZiResultPanel"},
-        {PANEL_NAME.OPTION_PANEL, "OptionPanel"},
+        {PANEL_NAME.OPTION_PANEL, "OptionPanel"}, {PANEL_NAME.VIPSYSTEM_PANEL, "VipSystemPanel"},
     };
 
     readonly Dictionary<PANEL_NAME, GameObject> panelMap = new Dictionary<PANEL_NAME, GameObject>();

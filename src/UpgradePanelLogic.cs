@@ -30,16 +30,9 @@ public class UpgradePanelLogic : BaseWin
         refresh();
     }
 
-    /// <summary>Raising a hero from level L costs L * UpgradeCoinStep coins.</summary>
-    public int UpgradeCoinStep = 1000;
-
     CurrencyTypeValuePair[] upgradeNeed
     {
-        get
-        {
-            int level = GameRunningData.m_pIns.LoadedHeroInfoMap[role].RoleRunningInfoObj.GetPropertyCurLevel(RolePropertyType.HP);
-            return new[] { new CurrencyTypeValuePair(CURRENCY_TYPE.GOLD, level * UpgradeCoinStep) };
-        }
+        get { return GameRunningData.m_pIns.GetUpgradeNeed(role, RolePropertyType.HP); }
     }
 
     void refresh()

@@ -131,6 +131,15 @@ public class VipSystemPanelLogic : BaseWin {
         SoundController.m_pIns.PlaySoundByName("Button", false);
     }
 
+    /// <summary>
+    /// Opens the panel over the one shown, which Invoke_CloseVipinfoPanel brings back.
+    /// </summary>
+    public void Invoke_Open() {
+        UILogic.m_pIns.PushPanel(UILogic.m_pIns.CurPanelName);
+        UILogic.m_pIns.BringIn(PANEL_NAME.VIPSYSTEM_PANEL);
+        SoundController.m_pIns.PlaySoundByName("Button", false);
+    }
+
     public void Invoke_CloseVipinfoPanel() {
         UILogic.m_pIns.BringLastPanelIn();
         m_bIsVipInfoPanel = false;

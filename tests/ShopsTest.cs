@@ -250,8 +250,8 @@ public class ShopsTest : GameTest
     public void TheVipPanelShowsTheTierAndSellsTheNext()
     {
         ToGame();
-        VipSystemPanelLogic.m_pIns?.gameObject.SetActive(false);
-        Host.Find("UILogic").transform.Find("VipSystemPanel").gameObject.SetActive(true);
+        UILogic.m_pIns.BringIn(PANEL_NAME.CHARACTER_PANEL);
+        Host.Tap("VipBtn");
         var vip = VipSystemPanelLogic.m_pIns;
         Assert.Equal("Icon_Gold Vip", vip.ViplevelLogoSprite.spriteName);
         Assert.Equal("仅需6元即可获得 黄金VIP", vip.BtnDec_Text.text);
@@ -265,8 +265,9 @@ public class ShopsTest : GameTest
         Host.Wait(0.2f);
         Assert.Equal(1, Singleton<VipRunningData>.Instance.CurVipLevel);
         Assert.True(Shown("VipUpgradeSuccessTip"));
-        vip.gameObject.SetActive(false);
-        vip.gameObject.SetActive(true);
+        Host.Tap("VipSystemPanel/CloseBtn");
+        Assert.Equal(PANEL_NAME.CHARACTER_PANEL, UILogic.m_pIns.CurPanelName);
+        Host.Tap("VipBtn");
         Assert.Equal("仅需6元升级 白金VIP", vip.BtnDec_Text.text);
         Assert.True(vip.VIpEffect_Objs[1].activeSelf);
     }
