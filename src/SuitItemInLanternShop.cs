@@ -43,6 +43,7 @@ public class SuitItemInLanternShop : MonoBehaviour {
         if (GameRunningData.m_pIns.CollectionManager.PersistantCollectionMap[StudyItemType.LANTERN].ItemCount >= lanternLogic.RoleClothesMap[index].LanternNeed)
         {
             GameRunningData.m_pIns.LanternExchange(StudyItemType.LANTERN, lanternLogic.RoleClothesMap[index].LanternNeed);
+            LocalInfoLogic.m_pIns.SetInt("Clothes" + index, 1);
 			lanternShopPanelLogic.RefreshLanternNum ();
             Singleton<ChangeSuitManager>.Instance.UnlockRoleOneSuit(lanternLogic.RoleClothesMap[index].RoleNum, lanternLogic.RoleClothesMap[index].SuitNum);
             lanternShopPanelLogic.ClothesExchangeStateInit();

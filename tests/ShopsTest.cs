@@ -114,7 +114,9 @@ public class ShopsTest : GameTest
         GameRunningData.m_pIns.CollectionManager.GetItem(StudyItemType.LANTERN, suit.LanternNeed + gift1.Key + gift3.Key - Lanterns);
         Open(PANEL_NAME.LANTERNSHOPPANEL, "LanternShopPanel");
 
+        Assert.Equal("7", CharacterPanelLogic.m_pIns.CanExchangeTypeNumText.text);
         Host.Tap("Suit1/ExchangeBtn");
+        Assert.Equal("6", CharacterPanelLogic.m_pIns.CanExchangeTypeNumText.text);
         Assert.Equal(gift1.Key + gift3.Key, Lanterns);
         Assert.True(Singleton<ChangeSuitManager>.Instance.RoleThisSuitIsUnlock(suit.RoleNum, suit.SuitNum));
         Assert.False(Shown("Suit1"));
