@@ -43,7 +43,7 @@ public class FinishPanelLogic : MonoBehaviour
         IsFinishFlag = true;
         CouldExitFinishPanel = false;
         Invoke("couldExit", ShowTime);
-        if (PKRunningLogic.m_pIns.BeInPKModel || TutorialManager.m_pIns.m_Enable) return;
+        if (PKRunningLogic.m_pIns.BeInPKModel || QinZiLogic.m_pIns.IsInQinZiMode || TutorialManager.m_pIns.m_Enable) return;
         RankLogic.m_pIns.WhetherRankingRise();
         if (RankLogic.m_pIns.ForceSeeRank) RankPanelLogic.m_pIns.RankRiseChange();
     }

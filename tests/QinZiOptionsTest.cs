@@ -48,7 +48,7 @@ public class QinZiOptionsTest : GameTest
     }
 
     /// One player's run: into the run from the goal screen, the goal's pickups (and one of the other
-    /// kind), death without revive, and on from the results.
+    /// kind), a fatal hit without revive, and on from the results.
     static void PlayRun(int _goalItems, System.Action<int> _afterPickup = null)
     {
         Tap("QinZiPanel", "Invoke_ContinueIntoQinZiGame");
@@ -62,7 +62,7 @@ public class QinZiOptionsTest : GameTest
             Pickup(fruit ? StudyItemType.Apple : StudyItemType.Number1);
             _afterPickup?.Invoke(i);
         }
-        for (int i = 0; i < 900 && !DeathControl.m_pIns.IsDead; i++) Host.Wait(0.1f);
+        RoleRunLogic.m_pIns.ReduceHP(DEATH_TYPE.DType_BLOCK, 99);
         Host.Wait(1f);
         for (int i = 0; i < 5 && !Shown("ResurrectTip") && Shown("Mask"); i++) Tap("Mask");
         Tap("NoBtn");
