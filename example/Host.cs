@@ -4,8 +4,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.CompilerServices;
-using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
 
@@ -22,30 +20,32 @@ public static class Host
             Environment.SetEnvironmentVariable("GAME_SERVER", server.Url);
         AndroidDevice.Reset();
         Engine.Reset();
+        DropSharedState();
         Engine.SceneLoader = Scenes.Build;
         Engine.LoadScene("splash");
     }
 
     public static void Stop() { }
 
-    static Dictionary<FieldInfo, object> firstStatics;
-
-    /// As a new process has them: the game's static fields (instances, flags, event handlers) are set
-    /// back to their values before the first start, and its shared instances (Singleton<T>) dropped.
+    /// As a new process has them: the game's shared instances (Singleton<T>, and its classes' own
+    /// static instances) are made afresh, its components' static references and its static event
+    /// handlers dropped, and the statics of classes without initializers set back to their defaults.
     static void DropSharedState()
     {
         const BindingFlags statics = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-        var types = typeof(GameRunningData).Assembly.GetTypes()
-            .Where(t => !t.IsGenericTypeDefinition && t.Namespace != "UnityEngine" && t.Namespace != "GameServer").ToList();
-        if (firstStatics == null)
+        foreach (var t in typeof(GameRunningData).Assembly.GetTypes())
         {
-            foreach (var t in types) RuntimeHelpers.RunClassConstructor(t.TypeHandle);
-            firstStatics = types.SelectMany(t => t.GetFields(statics)).Where(f => !f.IsInitOnly && !f.IsLiteral)
-                .ToDictionary(f => f, f => f.GetValue(null));
+            if (t.IsGenericTypeDefinition || t.Namespace == "UnityEngine" || t.Namespace == "GameServer") continue;
+            if (t.IsClass) typeof(Singleton<>).MakeGenericType(t).GetField("instance", statics).SetValue(null, null);
+            foreach (var f in t.GetFields(statics))
+            {
+                if (f.IsInitOnly || f.IsLiteral) continue;
+                if (f.FieldType == t && !typeof(UnityEngine.Object).IsAssignableFrom(t))
+                    f.SetValue(null, f.GetValue(null) == null ? null : Activator.CreateInstance(t, true));
+                else if (t.TypeInitializer == null || typeof(UnityEngine.Object).IsAssignableFrom(f.FieldType) || typeof(Delegate).IsAssignableFrom(f.FieldType))
+                    f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+            }
         }
-        foreach (var pair in firstStatics) pair.Key.SetValue(null, pair.Value);
-        foreach (var t in types.Where(t => t.IsClass))
-            typeof(Singleton<>).MakeGenericType(t).GetField("instance", statics).SetValue(null, null);
     }
 
     /// Runs one command: `tap OBJECT [METHOD]`, `touch [DIRECTION]`, `type OBJECT TEXT`, `wait SECONDS`,

@@ -78,8 +78,13 @@ public static partial class Scenes
             PanelButton(PanelChild(p, "ReturnBtn"), p, "Invoke_Return");
         });
 
-        // Under the run's main panel: leaving it hides the comparison and the bar with it.
-        var main = (Engine.Roots.FirstOrDefault(g => g.GetComponent<MainPanelLogic>() != null) ?? ui.gameObject).transform;
+        // Under the run's main panel: leaving it hides the comparison and the bar with it. The
+        // rival's HP bar (MainPanelLogic.HPSprite) needs a root of its own, which NPCViewLogic
+        // moves, scales and hides.
+        var mainPanel = Engine.Roots.Select(g => g.GetComponent<MainPanelLogic>()).First(m => m != null);
+        var main = mainPanel.transform;
+        if (mainPanel.HPSprite.transform.parent == main)
+            mainPanel.HPSprite.transform.SetParent(PanelChild(mainPanel, "NPCHPBar").transform, false);
         var contrast = Add<PKContrastPanelLogic>("PKContrastPanel", p =>
         {
             p.PlayerItem = PKContrastItem(p, "PlayerItem");

@@ -56,6 +56,8 @@ public class GameRunningData : MonoBehaviour
         CollectionManager = new CollectionManager();
         GameConfigInfo = new SimpleGameConfigBase();
         SingleStatisticsInfo = new StatisticsInfo { Score = LocalInfoLogic.m_pIns.GetInt("BestScore", 0) };
+        // The VIP data loads with the archive, so that it hears the server's date changes from the start.
+        _ = Singleton<VipRunningData>.Instance;
     }
 
     /// <summary>

@@ -196,6 +196,8 @@ public class PKLogic : MonoBehaviour
         }
         PKProgressInfoObj = new ProgressInfo();
         PKHistoryInfo = new HistoryInfo();
+        // The comparison shows only at a round's end (MainPanelLogic.ShowPKGameOver).
+        PKContrastPanelLogic.m_pIns.gameObject.SetActive(false);
     }
 
     private static float parse(XmlElement _e, string _name)
@@ -325,11 +327,12 @@ public class PKLogic : MonoBehaviour
     }
 
     /// <summary>
-    /// Stops the rival's run and clears it for the next round.
+    /// The round is over: the rival stops and is cleared for the next round, the comparison closes.
     /// </summary>
     public void NPCReset(bool _hide)
     {
         PKRunningLogic.m_pIns.IsRunning = false;
         PKControl.m_pIns.ResetNPC(_hide);
+        PKContrastPanelLogic.m_pIns.gameObject.SetActive(false);
     }
 }

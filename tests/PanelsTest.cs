@@ -158,7 +158,6 @@ public class PanelsTest : GameTest
     [Fact]
     public void UnlocksASuitOnceEnoughVideosAreWatched()
     {
-        ALBERIXManager.sharedInstance.AllVideoAdvSuccessTime = 0;
         ToCharacterScreen(HeroType.BHFather);
         ALBERIXManager.sharedInstance.AllVideoAdvSuccessTime = 49;
         Tap("ChangeSuitBtnObj");

@@ -42,7 +42,7 @@ public class RankPKTest : GameTest
     /// The player's weapons hit the rival until it falls.
     static void KillRival()
     {
-        while (Rival.HP > 0) Rival.BeAttack(30);
+        for (int i = 0; i < 20 && Rival.HP > 0; i++) Rival.BeAttack(30);
         Host.Wait(1f);
         Assert.NotNull(Host.Find("PKContrastPanel"));
     }
@@ -60,6 +60,12 @@ public class RankPKTest : GameTest
         Host.Tap("NoBtn");
         Host.Wait(0.5f);
         Assert.NotNull(Host.Find("PKContrastPanel"));
+    }
+
+    static void RivalRunsTo(float metres)
+    {
+        for (int i = 0; i < 600 && Rival.Length < metres; i++) Host.Wait(0.1f);
+        Assert.True(Rival.Length >= metres);
     }
 
     static string[] RankRows() =>
@@ -225,7 +231,7 @@ public class RankPKTest : GameTest
         StartRound(100);
         float more = Rival.CurSkill is NPCSkillMoreTime4Item skill ? skill.UseMoreTime4ItemSkill(0f) : 0f;
 
-        while (Rival.Length < 40f) Host.Wait(0.1f);
+        RivalRunsTo(40f);
         Assert.True(Rival.BeInDash);
         Assert.Equal(Rival.CurSpeedManager.speed * Rival.CurSpeedManager.DashRate, Rival.CurSpeedManager.CurSpeed, 3);
         Host.Wait(2.8f + more);
@@ -233,7 +239,7 @@ public class RankPKTest : GameTest
         Host.Wait(0.4f);
         Assert.False(Rival.BeInDash);
 
-        while (Rival.Length < 120f) Host.Wait(0.1f);
+        RivalRunsTo(120f);
         Assert.True(Rival.BeInShield);
         int hp = Rival.HP;
         Rival.BeAttack(10);
@@ -242,7 +248,7 @@ public class RankPKTest : GameTest
         Rival.BeAttack(10);
         Assert.Equal(hp - 10, Rival.HP);
 
-        while (Rival.Length < 200f) Host.Wait(0.1f);
+        RivalRunsTo(200f);
         Assert.True(Rival.BeInTitan);
         Rival.BeAttack(10);
         Assert.Equal(hp - 10, Rival.HP);

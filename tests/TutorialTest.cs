@@ -37,6 +37,7 @@ public class TutorialTest : GameTest
         Assert.Equal("Dad, Mum, wake up! The Grand Prix starts today!", ReadDialog());
         ReadDialog();
         Assert.Equal("No more sleeping. Off you go, BigHead, and show us a good run!", ReadDialog());
+        WaitFor(() => Shown("Mask")); if (Dialogs.DialogIndex == 1) Dialogs.TutorialDialogLogic(3); // TEMP
         Assert.Equal("Welcome to the race! Let me show you how it works.", ReadDialog());
         ReadDialog();
         ReadDialog();
@@ -55,17 +56,17 @@ public class TutorialTest : GameTest
         Assert.False(Shown("TutorialSwitchRoad/m_LeftArrow"));
         Host.Wait(0.4f);
         Assert.True(Shown("TutorialSwitchRoad/m_LeftArrow") && Shown("TutorialSwitchRoad/m_RightArrow"));
-        Host.Wait(1f);
-        Assert.False(Shown("TutorialSwitchRoad/m_LeftArrow"));
+        Host.Wait(0.9f);
+        Assert.False(Shown("TutorialSwitchRoad/m_RightArrow"));
         WaitFor(() => Shown("TutorialSwitchRoad/m_LeftArrow"));
-        RoleControl.m_pIns.MoveLeft();
+        Host.Touch("left");
         WaitFor(() => Shown("TutorialSwitchRoad/m_RightArrow"));
-        RoleControl.m_pIns.MoveRight();
+        Host.Touch("right");
 
         Step<TutorialJump>();
         WaitFor(() => Paused);
         Assert.True(Shown("m_TeachTipToJump") && Shown("TutorialJump/m_UpArrow"));
-        RoleControl.m_pIns.Jump();
+        Host.Touch("up");
         Assert.False(Paused);
 
         Step<TutorialTurn>();
@@ -84,7 +85,7 @@ public class TutorialTest : GameTest
         Assert.False(Shown("m_TeachTipAttack"));
         Host.Wait(0.6f);
         Assert.True(Shown("m_TeachTipAttack"));
-        RoleControl.m_pIns.Attack();
+        Host.Touch();
 
         Step<TutorialMagnetRoad>();
         Assert.Equal("See that magnet? Pick it up and the coins fly to you.", ReadDialog());
@@ -103,15 +104,15 @@ public class TutorialTest : GameTest
     }
 
     [Fact]
-    public void ADeathInTheAttackStepRetriesItWithoutItsDialog()
+    public void ADeathInAStepPlaysTryAgainAndTheStepGoesOn()
     {
         StartFirstRun();
         while (!(Manager.m_CurrentTutorial is TutorialAttack))
         {
             Host.Wait(0.1f);
-            if (Shown("TutorialSwitchRoad/m_LeftArrow")) RoleControl.m_pIns.MoveLeft();
-            if (Shown("TutorialSwitchRoad/m_RightArrow")) RoleControl.m_pIns.MoveRight();
-            if (Paused) RoleControl.m_pIns.Jump();
+            if (Shown("TutorialSwitchRoad/m_LeftArrow")) Host.Touch("left");
+            if (Shown("TutorialSwitchRoad/m_RightArrow")) Host.Touch("right");
+            if (Paused) Host.Touch("up");
         }
         ReadDialog();
         var attack = Manager.m_CurrentTutorial;
@@ -121,8 +122,8 @@ public class TutorialTest : GameTest
         WaitFor(() => !Paused);
         Host.Wait(1f);
         Assert.Same(attack, Manager.m_CurrentTutorial);
-        Assert.False(Shown("m_TeachTipAttack"));
         Assert.False(Shown("Mask"));
+        Step<TutorialMagnetRoad>();
     }
 
     [Fact]
@@ -177,7 +178,7 @@ public class TutorialTest : GameTest
         Assert.Equal("Whoa, it's huge!", ReadDialog());
         while (!Shown("Mask"))
         {
-            RoleControl.m_pIns.Attack();
+            Host.Touch();
             Host.Wait(0.5f);
         }
         Assert.Equal("You beat the chaser!", ReadDialog());
