@@ -75,7 +75,7 @@ public static class Host
     /// The active object of that name (or path ending in it): the last made wins, as the newest
     /// is the one on top.
     public static GameObject Find(string name) =>
-        Engine.AllObjects().LastOrDefault(g => g.activeInHierarchy && (g.name == name || Scenes.PathOf(g).EndsWith("/" + name)));
+        Engine.AllObjects().LastOrDefault(g => g.activeInHierarchy && (g.name == name || ("/" + Scenes.PathOf(g)).EndsWith("/" + name)));
 
     /// A tap on an object: its button's onClick, or METHOD called on it as an editor-wired button does.
     public static void Tap(string name, string method = null)
