@@ -1,6 +1,7 @@
 // The host's part of the engine: starts the player, and turns a user's commands into taps, frames and
 // a printout of the screen.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -21,6 +22,7 @@ public static class Host
         AndroidDevice.Reset();
         Engine.Reset();
         DropSharedState();
+        drawnSinceShow.Clear();
         Engine.SceneLoader = Scenes.Build;
         Engine.LoadScene("splash");
     }
@@ -115,15 +117,33 @@ public static class Host
         input.value = text;
     }
 
-    public static void Wait(float seconds) => Engine.Run(seconds);
+    /// The textures OnGUI drew since the last `show`, each once, in the order first drawn.
+    static readonly List<string> drawnSinceShow = new List<string>();
 
-    /// The screen: every active object with its label text, sprite and button, then what OnGUI drew.
+    public static void Wait(float seconds)
+    {
+        int frames = (int)Math.Ceiling(seconds / Engine.FrameTime - 1e-4);
+        for (int i = 0; i < frames; i++)
+        {
+            Engine.Frame();
+            foreach (var d in Engine.Drawn)
+            {
+                var texture = d.Substring(0, d.IndexOf(' '));
+                if (!drawnSinceShow.Contains(texture)) drawnSinceShow.Add(texture);
+            }
+        }
+    }
+
+    /// The screen: every active object with its label text, sprite and button, then what OnGUI drew
+    /// in the last frame and since the last show.
     public static string Show()
     {
         var b = new StringBuilder();
         b.AppendLine($"scene {Engine.CurrentScene}, time {Time.time:F2}s");
         foreach (var root in Engine.Roots) Print(root, 0, b);
         foreach (var d in Engine.Drawn) b.AppendLine("drawn: " + d);
+        if (drawnSinceShow.Count > 0) b.AppendLine("drawn since the last show: " + string.Join(", ", drawnSinceShow));
+        drawnSinceShow.Clear();
         return b.ToString();
     }
 

@@ -37,7 +37,6 @@ public class TutorialTest : GameTest
         Assert.Equal("Dad, Mum, wake up! The Grand Prix starts today!", ReadDialog());
         ReadDialog();
         Assert.Equal("No more sleeping. Off you go, BigHead, and show us a good run!", ReadDialog());
-        WaitFor(() => Shown("Mask")); if (Dialogs.DialogIndex == 1) Dialogs.TutorialDialogLogic(3); // TEMP
         Assert.Equal("Welcome to the race! Let me show you how it works.", ReadDialog());
         ReadDialog();
         ReadDialog();
