@@ -29,24 +29,31 @@ public static class Host
 
     public static void Stop() { }
 
+    static Dictionary<FieldInfo, object> firstValues;
+
     /// As a new process has them: the game's shared instances (Singleton<T>, and its classes' own
     /// static instances) are made afresh, its components' static references and its static event
-    /// handlers dropped, and the statics of classes without initializers set back to their defaults.
+    /// handlers dropped, and its static flags, numbers and texts set back to their first values.
     static void DropSharedState()
     {
         const BindingFlags statics = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-        foreach (var t in typeof(GameRunningData).Assembly.GetTypes())
+        var types = typeof(GameRunningData).Assembly.GetTypes()
+            .Where(t => !t.IsGenericTypeDefinition && t.Namespace != "UnityEngine" && t.Namespace != "GameServer").ToList();
+        var fields = types.SelectMany(t => t.GetFields(statics)).Where(f => !f.IsInitOnly && !f.IsLiteral).ToList();
+        if (firstValues == null)
         {
-            if (t.IsGenericTypeDefinition || t.Namespace == "UnityEngine" || t.Namespace == "GameServer") continue;
-            if (t.IsClass) typeof(Singleton<>).MakeGenericType(t).GetField("instance", statics).SetValue(null, null);
-            foreach (var f in t.GetFields(statics))
-            {
-                if (f.IsInitOnly || f.IsLiteral) continue;
-                if (f.FieldType == t && !typeof(UnityEngine.Object).IsAssignableFrom(t))
-                    f.SetValue(null, f.GetValue(null) == null ? null : Activator.CreateInstance(t, true));
-                else if (t.TypeInitializer == null || typeof(UnityEngine.Object).IsAssignableFrom(f.FieldType) || typeof(Delegate).IsAssignableFrom(f.FieldType))
-                    f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-            }
+            ExMethod.Init();
+            firstValues = fields.Where(f => f.FieldType.IsValueType || f.FieldType == typeof(string)).ToDictionary(f => f, f => f.GetValue(null));
+        }
+        foreach (var t in types.Where(t => t.IsClass))
+            typeof(Singleton<>).MakeGenericType(t).GetField("instance", statics).SetValue(null, null);
+        foreach (var f in fields)
+        {
+            if (firstValues.TryGetValue(f, out var first)) f.SetValue(null, first);
+            else if (f.FieldType == f.DeclaringType && !typeof(UnityEngine.Object).IsAssignableFrom(f.FieldType))
+                f.SetValue(null, f.GetValue(null) == null ? null : Activator.CreateInstance(f.FieldType, true));
+            else if (f.DeclaringType.TypeInitializer == null || typeof(UnityEngine.Object).IsAssignableFrom(f.FieldType) || typeof(Delegate).IsAssignableFrom(f.FieldType))
+                f.SetValue(null, null);
         }
     }
 

@@ -175,7 +175,8 @@ public class RoleControl : MonoBehaviour
         if (TutorialManager.m_pIns.m_Enable && !TutorialDialogManager.m_pIns.FinishKeyNode())
         {
             GameUIController.m_pIns.PauseGame(true);
-            TutorialDialogManager.m_pIns.TutorialDialogLogic(-1);
+            // The run's opening dialog (the title's story is 0 to 2).
+            TutorialDialogManager.m_pIns.TutorialDialogLogic(3);
             return;
         }
         MainCameraAnimController.m_pIns.StartGameTruly();

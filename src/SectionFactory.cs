@@ -19,6 +19,8 @@ public static class SectionFactory
         section.transform.localScale = _info.m_localScale;
         foreach (var item in roads.GetRoadItems(_road))
         {
+            // A road is long enough for its farthest item.
+            _info.m_length = Mathf.Max(_info.m_length, float.Parse(item[3], System.Globalization.CultureInfo.InvariantCulture) + 3f);
             if (ItemLogic.ItemType.GetTypeByName(item[1]) > 0 && !RoleLogic.m_pIns.BeCanCreateItem((int)_road)) continue;
             var obj = Object.Instantiate(roads.GetPrefab(item[0]));
             obj.tag = item[1];
