@@ -127,19 +127,14 @@ public static class Host
     /// The textures OnGUI drew since the last `show`, each once, in the order first drawn.
     static readonly List<string> drawnSinceShow = new List<string>();
 
-    public static void Wait(float seconds)
+    public static void Wait(float seconds) => Engine.Run(seconds, () =>
     {
-        int frames = (int)Math.Ceiling(seconds / Engine.FrameTime - 1e-4);
-        for (int i = 0; i < frames; i++)
+        foreach (var d in Engine.Drawn)
         {
-            Engine.Frame();
-            foreach (var d in Engine.Drawn)
-            {
-                var texture = d.Substring(0, d.IndexOf(' '));
-                if (!drawnSinceShow.Contains(texture)) drawnSinceShow.Add(texture);
-            }
+            var texture = d.Substring(0, d.IndexOf(' '));
+            if (!drawnSinceShow.Contains(texture)) drawnSinceShow.Add(texture);
         }
-    }
+    });
 
     /// The screen: every active object with its label text, sprite and button, then what OnGUI drew
     /// in the last frame and since the last show.

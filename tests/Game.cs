@@ -22,5 +22,11 @@ public abstract class GameTest : IDisposable
     /// Runs the splash scene until the game scene is loaded.
     protected void ToGame() { Host.Wait(3f); Assert.Equal("game", Engine.CurrentScene); }
 
+    protected static int Gold => GameRunningData.m_pIns.CurrencyInfoMap[CURRENCY_TYPE.GOLD].CurrencyValue;
+    protected static int Gems => GameRunningData.m_pIns.CurrencyInfoMap[CURRENCY_TYPE.GEM].CurrencyValue;
+    /// The text of the active label of that name.
+    protected static string Text(string name) => Host.Find(name).GetComponent<UILabel>().text;
+    protected static bool Shown(string name) => Host.Find(name) != null;
+
     public void Dispose() { Engine.Reset(); File.Delete(Prefs); }
 }

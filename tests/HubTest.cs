@@ -4,7 +4,6 @@ using Xunit;
 /// The game scene's start-up and the jobs of the hub files, as a user runs them.
 public class HubTest : GameTest
 {
-    static bool Shown(string name) => Host.Find(name) != null;
 
     [Fact]
     public void TheGameSceneStartsOnTheTitlePanelReadyForAFirstTutorialRun()

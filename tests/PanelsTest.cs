@@ -5,11 +5,7 @@ using Xunit;
 
 public class PanelsTest : GameTest
 {
-    static int Gold => GameRunningData.m_pIns.CurrencyInfoMap[CURRENCY_TYPE.GOLD].CurrencyValue;
-    static int Gems => GameRunningData.m_pIns.CurrencyInfoMap[CURRENCY_TYPE.GEM].CurrencyValue;
     static HERO_STATE State(int hero) => GameRunningData.m_pIns.LoadedHeroInfoMap[hero].RoleRunningInfoObj.HeroState;
-    static string Text(string name) => Host.Find(name).GetComponent<UILabel>().text;
-    static bool Shown(string name) => Host.Find(name) != null;
     static int Seen => CharacterPanelLogic.m_pIns.PreSeeRoleType;
 
     static void Tap(string name, string method = null)

@@ -11,8 +11,6 @@ using Xunit;
 
 public class PaymentTest : GameTest, IDisposable
 {
-    static int Gold => GameRunningData.m_pIns.CurrencyInfoMap[CURRENCY_TYPE.GOLD].CurrencyValue;
-    static int Gems => GameRunningData.m_pIns.CurrencyInfoMap[CURRENCY_TYPE.GEM].CurrencyValue;
     static bool Called(string method) => AndroidJavaObject.Calls.Any(c => c.EndsWith("." + method));
 
     /// Runs frames until the condition holds, giving the game server's answers time to arrive.

@@ -5,10 +5,6 @@ using Xunit;
 public class QinZiOptionsTest : GameTest
 {
     static QinZiLogic QZ => QinZiLogic.m_pIns;
-    static int Gold => GameRunningData.m_pIns.CurrencyInfoMap[CURRENCY_TYPE.GOLD].CurrencyValue;
-    static int Gems => GameRunningData.m_pIns.CurrencyInfoMap[CURRENCY_TYPE.GEM].CurrencyValue;
-    static string Text(string name) => Host.Find(name).GetComponent<UILabel>().text;
-    static bool Shown(string name) => Host.Find(name) != null;
 
     static void Tap(string name, string method = null)
     {

@@ -5,9 +5,6 @@ using Xunit;
 public class RankPKTest : GameTest
 {
     static PKControl Rival => PKControl.m_pIns;
-    static int Gold => GameRunningData.m_pIns.CurrencyInfoMap[CURRENCY_TYPE.GOLD].CurrencyValue;
-    static int Gems => GameRunningData.m_pIns.CurrencyInfoMap[CURRENCY_TYPE.GEM].CurrencyValue;
-    static string Text(string name) => Host.Find(name).GetComponent<UILabel>().text;
 
     /// At the title with the tutorial done and a full purse.
     void ToTitle()

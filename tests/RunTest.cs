@@ -47,7 +47,6 @@ public class RunTest : GameTest
         Assert.NotNull(Host.Find("ResurrectTip"));
     }
 
-    static string Text(string name) => Host.Find(name).GetComponent<UILabel>().text;
 
     [Fact]
     public void TheHeroRunsOnRoadsLaidAheadAndTakenAwayBehind()

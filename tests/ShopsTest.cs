@@ -6,10 +6,7 @@ using Xunit;
 
 public class ShopsTest : GameTest
 {
-    static int Gold => GameRunningData.m_pIns.CurrencyInfoMap[CURRENCY_TYPE.GOLD].CurrencyValue;
-    static int Gems => GameRunningData.m_pIns.CurrencyInfoMap[CURRENCY_TYPE.GEM].CurrencyValue;
     static int Lanterns => GameRunningData.m_pIns.CollectionManager.PersistantCollectionMap[StudyItemType.LANTERN].ItemCount;
-    static bool Shown(string name) => Host.Find(name) != null;
 
     static void SetCurrency(CURRENCY_TYPE type, int value) =>
         GameRunningData.m_pIns.CurrencyInfoMap[type].AddCurrency(value - GameRunningData.m_pIns.CurrencyInfoMap[type].CurrencyValue);

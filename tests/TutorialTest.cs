@@ -9,9 +9,6 @@ public class TutorialTest : GameTest
     static TutorialManager Manager => TutorialManager.m_pIns;
     static TutorialDialogManager Dialogs => TutorialDialogManager.m_pIns;
     static bool Paused => GameUIController.m_pIns.m_PauseGame;
-    static int Gold => GameRunningData.m_pIns.CurrencyInfoMap[CURRENCY_TYPE.GOLD].CurrencyValue;
-    static bool Shown(string name) => Host.Find(name) != null;
-    static string Text(string name) => Host.Find(name).GetComponent<UILabel>().text;
 
     static void WaitFor(Func<bool> done, float seconds = 60f)
     {

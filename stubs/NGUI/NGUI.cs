@@ -15,7 +15,6 @@ public class UIWidget : MonoBehaviour
     [SerializeField] protected int mHeight = 100;
     [SerializeField] protected int mDepth;
     public Color color { get => mColor; set => mColor = value; }
-    public float alpha { get => mColor.a; set => mColor.a = value; }
     public int width { get => mWidth; set => mWidth = value; }
     public int height { get => mHeight; set => mHeight = value; }
     public int depth { get => mDepth; set => mDepth = value; }
@@ -191,12 +190,6 @@ public class TweenPosition : UITweener
 {
     public Vector3 from = Vector3.zero, to = Vector3.zero;
     protected override void Apply(float f) => transform.localPosition = from + (to - from) * f;
-}
-
-public class TweenAlpha : UITweener
-{
-    public float from = 1f, to = 1f;
-    protected override void Apply(float f) { var w = GetComponent<UIWidget>(); if (w != null) w.alpha = from + (to - from) * f; }
 }
 
 public static class NGUITools

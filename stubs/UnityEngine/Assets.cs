@@ -42,7 +42,6 @@ namespace UnityEngine
         public Material(Material source) { shader = source.shader; mainTexture = source.mainTexture; colors = new Dictionary<string, Color>(source.colors); }
         public bool HasProperty(string property) => colors.ContainsKey(property);
         public void SetColor(string property, Color c) => colors[property] = c;
-        public Color GetColor(string property) => colors.TryGetValue(property, out var c) ? c : Color.clear;
     }
 
     public class Renderer : Component
@@ -52,7 +51,6 @@ namespace UnityEngine
         public Material material { get => mats[0]; set => mats[0] = value; }
         public Material sharedMaterial { get => mats[0]; set => mats[0] = value; }
         public Material[] materials { get => mats; set => mats = value; }
-        public Material[] sharedMaterials { get => mats; set => mats = value; }
     }
     public class MeshRenderer : Renderer { }
     public class SkinnedMeshRenderer : Renderer { }
@@ -222,6 +220,5 @@ namespace UnityEngine
             AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name) ?? a.GetType("UnityEngine." + name)).FirstOrDefault(t => t != null);
 
         public static void UnloadAsset(Object asset) { }
-        public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation { isDone = true, progress = 1f };
     }
 }

@@ -64,10 +64,11 @@ namespace UnityEngine
             return loading;
         }
 
-        public static void Run(float seconds)
+        /// Runs the frames of that much game time, calling afterFrame after each.
+        public static void Run(float seconds, Action afterFrame = null)
         {
             int frames = (int)Math.Ceiling(seconds / FrameTime - 1e-4);
-            for (int i = 0; i < frames; i++) Frame();
+            for (int i = 0; i < frames; i++) { Frame(); afterFrame?.Invoke(); }
         }
 
         public static void Frame()
@@ -110,8 +111,6 @@ namespace UnityEngine
             timers.Add(new Timer { time = time, owner = owner, action = action, name = name });
         internal static void Unschedule(MonoBehaviour owner, string name) =>
             timers.RemoveAll(t => t.owner == (object)owner && (name == null || t.name == name));
-        internal static bool IsScheduled(MonoBehaviour owner, string name) =>
-            timers.Any(t => t.owner == (object)owner && (name == null || t.name == name));
 
         static void RunTimers()
         {
@@ -186,7 +185,5 @@ namespace UnityEngine
         public static float time { get; internal set; }
         public static float deltaTime { get; internal set; } = 1f / 30f;
         public static int frameCount { get; internal set; }
-        public static float realtimeSinceStartup => time;
-        public static float timeSinceLevelLoad => time;
     }
 }

@@ -34,7 +34,6 @@ namespace UnityEngine
             else if (obj is Component c) c.gameObject.RemoveComponent(c);
             else obj.destroyed = true;
         }
-        public static void DestroyImmediate(Object obj) => Destroy(obj);
         public static void DontDestroyOnLoad(Object obj)
         {
             var go = obj as GameObject ?? (obj as Component)?.gameObject;
@@ -58,10 +57,6 @@ namespace UnityEngine
             asset.destroyed = false;
             return asset;
         }
-
-        public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
-        public static Object FindObjectOfType(Type type) =>
-            Engine.AllObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components).FirstOrDefault(type.IsInstanceOfType);
     }
 
     public sealed class GameObject : Object
@@ -252,7 +247,6 @@ namespace UnityEngine
                 if (value) Enable(); else Disable();
             }
         }
-        public bool isActiveAndEnabled => enabledField && gameObject.activeInHierarchy;
         internal virtual void Enable() { isEnabled = true; }
         internal virtual void Disable() { isEnabled = false; }
     }
@@ -287,7 +281,6 @@ namespace UnityEngine
         }
         public void CancelInvoke() => Engine.Unschedule(this, null);
         public void CancelInvoke(string method) => Engine.Unschedule(this, method);
-        public bool IsInvoking(string method) => Engine.IsScheduled(this, method);
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
@@ -298,8 +291,6 @@ namespace UnityEngine
             return r.handle;
         }
         public Coroutine StartCoroutine(string method) => StartCoroutine((IEnumerator)Call(method));
-        public void StopCoroutine(Coroutine c) => routines.RemoveAll(r => r.handle == c);
-        public void StopCoroutine(string method) => routines.Clear();
         public void StopAllCoroutines() => routines.Clear();
     }
 }

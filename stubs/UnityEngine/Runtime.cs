@@ -38,7 +38,6 @@ namespace UnityEngine
         public static RuntimePlatform platform = RuntimePlatform.Android;
         public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         public static bool QuitCalled { get; private set; }
-        public static string loadedLevelName => Engine.CurrentScene;
         public static AsyncOperation LoadLevelAsync(string name) => Engine.LoadSceneAsync(name);
         public static void LoadLevel(string name) => Engine.LoadScene(name);
         public static void Quit() { QuitCalled = true; Debug.Log("Application.Quit"); }
@@ -60,7 +59,6 @@ namespace UnityEngine
         public static bool multiTouchEnabled { get; set; } = true;
         public static Touch[] touches => Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer
             ? (down ? new[] { new Touch { position = mousePosition } } : new Touch[0]) : new Touch[0];
-        public static int touchCount => touches.Length;
         public static bool GetMouseButton(int button) => button == 0 && down;
         public static bool GetMouseButtonDown(int button) => button == 0 && down && !wasDown;
         public static bool GetMouseButtonUp(int button) => button == 0 && !down && wasDown;

@@ -52,7 +52,6 @@ namespace UnityEngine
             return t;
         }
         public Transform FindChild(string path) => Find(path);
-        public bool IsChildOf(Transform p) => this == p || parentField != null && parentField.IsChildOf(p);
 
         internal void Walk(Action<GameObject> action)
         {
@@ -85,8 +84,6 @@ namespace UnityEngine
             var s = lossyScale;
             return new Vector3(s.x == 0 ? 0 : local.x / s.x, s.y == 0 ? 0 : local.y / s.y, s.z == 0 ? 0 : local.z / s.z);
         }
-        public void Translate(Vector3 delta) => localPosition += localRotation * delta;
-        public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z));
         public void Rotate(Vector3 euler) => localRotation = localRotation * Quaternion.Euler(euler);
         public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
     }
