@@ -87,6 +87,7 @@ public static class Host
         Engine.AllObjects().LastOrDefault(g => g.activeInHierarchy && (g.name == name || ("/" + Scenes.PathOf(g)).EndsWith("/" + name)));
 
     /// A tap on an object: its button's onClick, or METHOD called on it as an editor-wired button does.
+    /// It reaches only what a player could tap: a shown button, or a handler of a shown panel or tip.
     public static void Tap(string name, string method = null)
     {
         var go = Find(name) ?? throw new ArgumentException("no active object " + name);
@@ -97,9 +98,15 @@ public static class Host
             return;
         }
         foreach (var c in go.GetComponents<MonoBehaviour>())
-            if (new EventDelegate(c, method).Execute()) return;
-        throw new ArgumentException(name + " has no method " + method);
+            if (IsHandler(c, method) && new EventDelegate(c, method).Execute()) return;
+        throw new ArgumentException(name + " has no handler " + method);
     }
+
+    /// A panel's or tip's button handler (Invoke_…), not a manager's method nor a delivery that a
+    /// video answers (…VideoSuccess).
+    static bool IsHandler(MonoBehaviour c, string method) =>
+        (c.GetType().Name.Contains("Panel") || c.GetType().Name.EndsWith("Tip")) && !method.EndsWith("VideoSuccess")
+        && new[] { "Invoke_", "Inovke_", "_invoke_" }.Any(method.StartsWith);
 
     /// A finger on the screen: a touch in place, or a swipe of 200 pixels left, right, up or down.
     public static void Touch(string direction = null)

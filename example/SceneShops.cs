@@ -29,6 +29,7 @@ public static partial class Scenes
             PanelButton(PanelChild(p.RedeemNetFailedPanel.transform, "CloseBtn"), p, "Invoke_CloseRedeemFailedPanel");
             PanelButton(PanelChild(p.MonthPackage.transform, "BuyBtn"), p, "Invoke_BuyMonthPackageBtn");
             PanelButton(PanelChild(p.MonthPackage.transform, "CloseBtn"), p, "Invoke_CloseMonthPackage");
+            PanelButton(PanelChild(p.IconFaceMainPackage.transform, "CloseBtn"), p, "Invoke_CloseIconFacePackage");
         });
         Add<TimeLimitView>(setup: v =>
         {

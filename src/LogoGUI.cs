@@ -166,7 +166,7 @@ public class LogoGUI : MonoBehaviour
                 // Geometric mean of the height and width ratios. A screen twice the reference size
                 // in both gives √4 = 2. It is cached on first use and not updated if the
                 // resolution changes.
-                fitRate = Mathf.Sqrt(Screen.height / UIBackgroundFit.ManualHeight * Screen.width / UIBackgroundFit.ManualWidth);
+                fitRate = Mathf.Sqrt((float)Screen.height / UIBackgroundFit.ManualHeight * Screen.width / UIBackgroundFit.ManualWidth);
             }
             return fitRate;
         }

@@ -45,18 +45,20 @@ public class HubTest : GameTest
         Host.Tap("InitPanel/StartBtn");
         foreach (var (open, tip, close) in new[]
         {
-            ("ShowSpecialOfferPackage", "SpecialOfferPackageTip", "Invoke_CloseSpecialOfferPackage"),
-            ("ShowOverValuePackage", "OverValuePackageTip", "Invoke_CloseOverValuePackage"),
-            ("OpenAllHeroPackage", "AllHeroPackageTip", "Invoke_Close"),
+            ("CharacterPanel/SpecialOfferBtn", "SpecialOfferPackageTip", "Invoke_CloseSpecialOfferPackage"),
+            ("CharacterPanel/OverValueBtn", "OverValuePackageTip", "Invoke_CloseOverValuePackage"),
+            ("AllHeroBtn", "AllHeroPackageTip", "Invoke_Close"),
             ("Invoke_OpenLimitActivityIntro", "LimitActivityTip", "Invoke_CloseLimitActivityIntro"),
             ("Invoke_OpenIconFacePackage", "NewYearPackageTip", "Invoke_CloseNewYearPackage"),
-            ("ShowIconFacePackage", "IconFaceMainPackage", null),
+            ("CharacterPanel/IconFacePackageBtn_Obj", "IconFaceMainPackage", null),
         })
         {
-            Host.Tap("CharacterPanel", open);
+            if (open.StartsWith("Invoke_")) Host.Tap("CharacterPanel", open);
+            else Host.Tap(open);
             Host.Wait(0.5f);
             Assert.True(Shown(tip), tip);
-            Host.Tap(close == null ? "PopPackageLogic" : tip, close ?? "Invoke_CloseIconFacePackage");
+            if (close == null) Host.Tap(tip + "/CloseBtn");
+            else Host.Tap(tip, close);
             Assert.False(Shown(tip), tip);
             Assert.Equal(PANEL_NAME.CHARACTER_PANEL, UILogic.m_pIns.CurPanelName);
         }

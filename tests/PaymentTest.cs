@@ -58,6 +58,11 @@ public class PaymentTest : GameTest, IDisposable
         Assert.True(PopPackageLogic.m_pIns.FailureBuyPackage.activeSelf);
         Assert.Equal(gems, Gems);
         Assert.False(PayManager.m_pIns.purchaseSuccess);
+        // A user's tap reaches no delivery and no manager.
+        int gold = Gold;
+        Assert.Throws<ArgumentException>(() => Host.Tap("PopPackageLogic", "GetMonthPackage"));
+        Assert.Throws<ArgumentException>(() => Host.Tap("PopPackageLogic", "Invoke_CloseMonthPackageToday"));
+        Assert.Equal((gold, gems), (Gold, Gems));
     }
 
     [Fact]

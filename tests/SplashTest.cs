@@ -16,4 +16,18 @@ public class SplashTest : GameTest
         Assert.Equal("game", Engine.CurrentScene);
         Assert.Null(Host.Find("LogoGUI"));
     }
+
+    [Fact]
+    public void TheLoadingBarFitsTheScreen()
+    {
+        Screen.width = 960;
+        Screen.height = 540;
+        try
+        {
+            Restart();
+            Host.Wait(2.1f);
+            Assert.Contains(Engine.Drawn, d => d.StartsWith("SliderTex ") && d.EndsWith(", 48x48)"));
+        }
+        finally { (Screen.width, Screen.height) = (1280, 720); }
+    }
 }
