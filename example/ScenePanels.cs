@@ -126,6 +126,7 @@ public static partial class Scenes
         PanelButton(p.button_Unlock, p, "HandUnlockHero");
         PanelButton(p.FullTxt.gameObject, p, "Invoke_FullLevelBtn");
         PanelButton(p.AllHeroBtn, p, "OpenAllHeroPackage");
+        PanelButton(p.OverValueBtn, p, "ShowOverValuePackage");
         PanelButton((GameObject)PrivateField(p, "goldObj").GetValue(p), p, "Invoke_AddCoin");
         PanelButton((GameObject)PrivateField(p, "candyObj").GetValue(p), p, "Invoke_AddCandy");
         foreach (var (name, method) in new[] { ("StartBtn", "Invoke_StartGame"), ("ReturnBtn", "Invoke_Return"), ("PowerupsBtn", "Invoke_Powerups"),

@@ -25,6 +25,7 @@ public static partial class Scenes
                 p.RedeemFailedPanel, p.RedeemNetFailedPanel, p.BuyingPopPackage, (GameObject)PrivateField(p, "blackLastRankMask").GetValue(p) })
                 pop.SetActive(false);
             PanelButton(PanelChild(p.FailureBuyPackage.transform, "CloseBtn"), p, "Invoke_CloseFailureBuy");
+            PanelButton(PanelChild(p.SuccessBuyAllHeroPop.transform, "CloseBtn"), p, "Invoke_CloseSuccessBuyAllHeroPop");
             PanelButton(PanelChild(p.RedeemFailedPanel.transform, "CloseBtn"), p, "Invoke_CloseRedeemFailedPanel");
             PanelButton(PanelChild(p.RedeemNetFailedPanel.transform, "CloseBtn"), p, "Invoke_CloseRedeemFailedPanel");
             PanelButton(PanelChild(p.MonthPackage.transform, "BuyBtn"), p, "Invoke_BuyMonthPackageBtn");

@@ -162,13 +162,19 @@ public class MainPanelLogic : MonoBehaviour
     }
 
     /// <summary>
-    /// The revive the help dialog offers is free; else the first revive of a run is paid with a
-    /// video where videos are on, else with gems.
+    /// The revive the help dialog offers is free, and so are a VIP's free revives; else the first
+    /// revive of a run is paid with a video where videos are on, else with gems.
     /// </summary>
     public void Invoke_ResurrectYes()
     {
         if (GameUIController.m_pIns.IsTutorialRevive)
         {
+            Invoke_ResurrectYesGoOn();
+            return;
+        }
+        if (Singleton<VipRunningData>.Instance.CanRevive())
+        {
+            Singleton<VipRunningData>.Instance.FreeRevive();
             Invoke_ResurrectYesGoOn();
             return;
         }

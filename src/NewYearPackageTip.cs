@@ -1,5 +1,6 @@
 /// <summary>
-/// The limited new-year package (the discounted iron-face hero) with the count of packages left.
+/// The limited new-year package (the discounted iron-face hero) with the count of packages left;
+/// once paid PayManager gives the hero and calls PopPackageLogic.BuyPreferencePackageSuccess.
 /// </summary>
 public class NewYearPackageTip : PopTip
 {
@@ -13,6 +14,12 @@ public class NewYearPackageTip : PopTip
     public void RefreshNewYearPackageNum(bool _isOver, int _showNum)
     {
         PackageNumTxt.SetText(_isOver ? "已售罄" : "仅剩" + _showNum + "份");
+    }
+
+    public void Invoke_BuyNewYearPackage()
+    {
+        SoundController.m_pIns.PlaySoundByName("Button");
+        PayManager.m_pIns.callPluginPurchase(PayType.Item30);
     }
 
     public void Invoke_CloseNewYearPackage()

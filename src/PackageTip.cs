@@ -8,6 +8,11 @@ public class PackageTip : PopTip
     public GameObject PackageGetBtn;
     public GameObject PackageGotObj;
 
+    void Awake()
+    {
+        ShowPackageGet(true);
+    }
+
     public void ShowPackageGet(bool _state)
     {
         PackageGetBtn.SetActive(_state);

@@ -120,6 +120,20 @@ public class PayManager : MonoBehaviour
             case PayType.Item5:
                 PopPackageLogic.m_pIns.GetMonthPackage();
                 break;
+            case PayType.Item100:
+                foreach (HeroInfoBase _hero in GameRunningData.m_pIns.LoadedHeroInfoMap.Values)
+                {
+                    if (_hero.RoleRunningInfoObj.HeroState < HERO_STATE.ACTIVE)
+                    {
+                        _hero.RoleRunningInfoObj.ChangeState(HERO_STATE.ACTIVE);
+                    }
+                }
+                PopPackageLogic.m_pIns.GetAllHeroPackage();
+                break;
+            case PayType.Item30:
+                CharacterPanelLogic.m_pIns.BuyIconFaceSuccess();
+                PopPackageLogic.m_pIns.BuyPreferencePackageSuccess();
+                break;
             case PayType.Item15:
                 GameRunningData.m_pIns.UpgradeRoleToMax(CharacterPanelLogic.m_pIns.PreSeeRoleType);
                 CharacterPanelLogic.m_pIns.RefreshUpdateAndUnlockState();

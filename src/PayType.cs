@@ -1,6 +1,7 @@
 /// <summary>
 /// The products bought from the game, valued as the pay channel's product index
-/// (ALBERIXManager.payInfo[(int)type]). Item23 is the 250-candy pack, sold as product 17.
+/// (ALBERIXManager.payInfo[(int)type]). Item23 is the 250-candy pack, sold as product 17; Item100 is the
+/// all-hero package and Item30 the new-year package (the iron-face hero), products 100 and 230.
 /// </summary>
 public enum PayType
 {
@@ -16,6 +17,8 @@ public enum PayType
     Item16 = 16,
     Item17 = 17,
     Item23 = 17,
+    Item100 = 100,
+    Item30 = 230,
     Item31 = 231,
     Item32 = 232,
     Item33 = 233,

@@ -141,11 +141,12 @@ public class RoleRunLogic : MonoBehaviour
     private void applyItem(int _itemType)
     {
         float effect = ItemClassManager.m_pIns.GetEffectValue(_itemType);
+        float time = effect * Singleton<VipRunningData>.Instance.GetVipInfo().PropExTimeLongRate;
         if (_itemType == ItemType.IPHealHP) HealHP((int)effect);
         else if (_itemType == ItemType.IBMoreHP) HP += (int)effect;
-        else if (_itemType == ItemType.IBPlane || _itemType == ItemType.ICPPlane) FlyControl.m_pIns.StartFly(effect);
-        else if (_itemType == ItemType.IBDash || _itemType == ItemType.IPDash || _itemType == ItemType.ICPDash) SpeedManager.m_pIns.StartDash(effect);
-        else itemTimeMap[_itemType] = effect;
+        else if (_itemType == ItemType.IBPlane || _itemType == ItemType.ICPPlane) FlyControl.m_pIns.StartFly(time);
+        else if (_itemType == ItemType.IBDash || _itemType == ItemType.IPDash || _itemType == ItemType.ICPDash) SpeedManager.m_pIns.StartDash(time);
+        else itemTimeMap[_itemType] = time;
         MainPanelLogic.m_pIns.RefreshHP();
     }
 
@@ -239,12 +240,13 @@ public class RoleRunLogic : MonoBehaviour
     }
 
     /// <summary>
-    /// Hands the finished run to the saved data: its score for the best run, its coins.
+    /// Hands the finished run to the saved data: its score for the best run, its coins (more at a
+    /// VIP's coin rate).
     /// </summary>
     public void UpdateCurStatisticsInfo()
     {
         GameRunningData.m_pIns.SubmitStatistics(CurStatisticsInfo);
-        GameRunningData.m_pIns.UpdateGold(CurStatisticsInfo.Gold);
+        GameRunningData.m_pIns.UpdateGold((int)(CurStatisticsInfo.Gold * Singleton<VipRunningData>.Instance.GetVipInfo().UPCoinRate));
     }
 
     /// <summary>
