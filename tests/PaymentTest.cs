@@ -81,6 +81,54 @@ public class PaymentTest : GameTest, IDisposable
     }
 
     [Fact]
+    public void TheAllHeroPackageUnlocksEveryHeroOnlyWhenPaid()
+    {
+        ToGame();
+        Host.Tap("InitPanel/StartBtn");
+        Host.Tap("AllHeroBtn");
+        Host.Tap("AllHeroPackageTip", "Invoke_BuyAllHeroPackage");
+        Host.Wait(0.2f);
+        Assert.True(Called("Billing(100)"));
+        Assert.True(Shown("FailureBuyPackage"));
+        Assert.False(GameRunningData.m_pIns.IsAllHeroUnlcok());
+        Host.Tap("FailureBuyPackage/CloseBtn");
+
+        AndroidDevice.PayNextPurchase();
+        Host.Tap("AllHeroPackageTip", "Invoke_BuyAllHeroPackage");
+        Host.Wait(0.2f);
+        Assert.True(GameRunningData.m_pIns.IsAllHeroUnlcok());
+        Assert.False(Shown("AllHeroPackageTip"));
+        Host.Tap("SuccessBuyAllHeroPop/CloseBtn");
+        Assert.False(Shown("AllHeroBtn"));
+        Restart();
+        ToGame();
+        Assert.True(GameRunningData.m_pIns.IsAllHeroUnlcok());
+    }
+
+    [Fact]
+    public void TheNewYearPackageGivesTheIronFaceHeroOnlyWhenPaid()
+    {
+        ToGame();
+        Host.Tap("InitPanel/StartBtn");
+        var ironFace = GameRunningData.m_pIns.LoadedHeroInfoMap[HeroType.IronFaceMan].RoleRunningInfoObj;
+        Host.Tap("TimeLimitView/IconFacePackageBtn_Obj");
+        Host.Tap("NewYearPackageTip", "Invoke_BuyNewYearPackage");
+        Host.Wait(0.2f);
+        Assert.True(Called("Billing(230)"));
+        Assert.True(Shown("FailureBuyPackage"));
+        Assert.Equal(HERO_STATE.UNACTIVE, ironFace.HeroState);
+        Host.Tap("FailureBuyPackage/CloseBtn");
+
+        AndroidDevice.PayNextPurchase();
+        Host.Tap("NewYearPackageTip", "Invoke_BuyNewYearPackage");
+        Host.Wait(0.2f);
+        Assert.True(ironFace.HeroState >= HERO_STATE.ACTIVE);
+        Assert.Equal(1, LocalInfoLogic.m_pIns.GetInt("IconFaceHasBuy", 0));
+        Assert.False(Shown("NewYearPackageTip"));
+        Assert.False(Shown("TimeLimitView/IconFacePackageBtn_Obj"));
+    }
+
+    [Fact]
     public void AnOrderTheDeviceMakesUpIsDelivered()
     {
         ToGame();

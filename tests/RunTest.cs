@@ -104,6 +104,54 @@ public class RunTest : GameTest
     }
 
     [Fact]
+    public void LanternsPickedUpInARunAreKeptWhenItEnds()
+    {
+        StartRun();
+        var lanterns = GameRunningData.m_pIns.CollectionManager.PersistantCollectionMap[StudyItemType.LANTERN];
+        int kept = lanterns.ItemCount;
+        RunToDeath();
+        int picked = GameRunningData.m_pIns.CollectionManager.RunningCollectionMap[StudyItemType.LANTERN].ItemCount;
+        Assert.True(picked > 0);
+        Host.Tap("NoBtn");
+        Host.Wait(1.5f);
+        Assert.Equal(kept + picked, (int)lanterns.ItemCount);
+        Restart();
+        ToGame();
+        Assert.Equal(kept + picked, (int)GameRunningData.m_pIns.CollectionManager.PersistantCollectionMap[StudyItemType.LANTERN].ItemCount);
+    }
+
+    [Fact]
+    public void AVipRevivesFreeItsItemsLastLongerAndItsCoinsCountMore()
+    {
+        ToGame();
+        var vip = Singleton<VipRunningData>.Instance;
+        vip.UpdateVipLevel();
+        LocalInfoLogic.m_pIns.SetInt("ReviveCount4Tutorial", 1);
+        float rate = vip.GetVipInfo().PropExTimeLongRate, shield = ItemClassManager.m_pIns.GetEffectValue(ItemType.ICPShield);
+        StartRun();
+        RoleRunLogic.m_pIns.AddItem(ItemType.ICPShield);
+        Host.Wait(shield + 0.2f);
+        Assert.True(RoleRunLogic.m_pIns.IsItemActive(ItemType.ICPShield));
+        Host.Wait(shield * (rate - 1));
+        Assert.False(RoleRunLogic.m_pIns.IsItemActive(ItemType.ICPShield));
+
+        int gems = Gems, videos = AndroidJavaObject.Calls.Count(c => c.Contains("ShowIncentiveVideoAdv"));
+        RunToDeath();
+        Host.Tap("YesBtn");
+        Host.Wait(0.2f);
+        Assert.False(DeathControl.m_pIns.IsDead);
+        Assert.Equal(gems, Gems);
+        Assert.Equal(videos, AndroidJavaObject.Calls.Count(c => c.Contains("ShowIncentiveVideoAdv")));
+        Assert.False(vip.CanRevive());
+
+        int gold = Gold;
+        RunToDeath();
+        Host.Tap("NoBtn");
+        Host.Wait(1.5f);
+        Assert.Equal(gold + (int)(Stats.Gold * vip.GetVipInfo().UPCoinRate), Gold);
+    }
+
+    [Fact]
     public void AnObstacleTakesHpAndDeathBringsTheReviveOffer()
     {
         StartRun();

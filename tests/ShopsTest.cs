@@ -207,6 +207,26 @@ public class ShopsTest : GameTest
     }
 
     [Fact]
+    public void TheOverValueTipOpensOnItsBuyButtonAndShowsTheGotMarkOncePaid()
+    {
+        ToGame();
+        Host.Tap("InitPanel/StartBtn");
+        Host.Tap("CharacterPanel/OverValueBtn");
+        var tip = Host.Find("OverValuePackageTip").GetComponent<OverValuePackageTip>();
+        Assert.True(tip.PackageGetBtn.activeSelf);
+        Assert.False(tip.PackageGotObj.activeSelf);
+
+        int gold = Gold, gems = Gems;
+        AndroidDevice.PayNextPurchase();
+        Host.Tap("OverValuePackageTip", "Invoke_BuyOverValuePackage");
+        Host.Wait(0.2f);
+        Assert.Equal(gold + 80000, Gold);
+        Assert.Equal(gems + 250, Gems);
+        Assert.False(tip.PackageGetBtn.activeSelf);
+        Assert.True(tip.PackageGotObj.activeSelf);
+    }
+
+    [Fact]
     public void AGoodRedeemCodePaysAndAWrongOneOrNoServerShowsWhy()
     {
         ToGame();
