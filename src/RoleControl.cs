@@ -78,23 +78,25 @@ public class RoleControl : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// The switch step's slow-down ends only with the move its arrow asks for, which is then done.
+    /// </summary>
     public void MoveLeft()
     {
         changeLane(-1);
-        MoveLeftTutorialFinishFlag = true;
+        if (TutorialSwitchRoad.LeftTutorialFlag && !MoveLeftTutorialFinishFlag) { m_SlowDown = null; MoveLeftTutorialFinishFlag = true; }
     }
 
     public void MoveRight()
     {
         changeLane(1);
-        MoveRightTutorialFinishFlag = true;
+        if (TutorialSwitchRoad.RightTutorialFlag && !MoveRightTutorialFinishFlag) { m_SlowDown = null; MoveRightTutorialFinishFlag = true; }
     }
 
     private void changeLane(int _dir)
     {
         if (!canMove || Mathf.Abs(Lane + _dir) > 1) return;
         Lane += _dir;
-        m_SlowDown = null;
         playAnim(_dir < 0 ? "left" : "right");
     }
 
@@ -108,8 +110,7 @@ public class RoleControl : MonoBehaviour
             GameUIController.m_pIns.PauseGame(false);
         }
         if (!canMove || State == CharacterState.Jumping || FlyControl.m_pIns.BeInAir) return;
-        JumpTutorialFinishFlag = true;
-        m_SlowDown = null;
+        JumpTutorialFinishFlag |= TutorialJump.JumpTutorialFlag;
         m_VerticalSpeed = JumpSpeed;
         State = CharacterState.Jumping;
         playAnim("jump");

@@ -100,6 +100,28 @@ public class TutorialTest : GameTest
     }
 
     [Fact]
+    public void TheSwitchStepWaitsForTheMoveItsArrowAsks()
+    {
+        StartFirstRun();
+        Host.Wait(3.1f);
+        WaitFor(() => Shown("TutorialSwitchRoad/m_LeftArrow"));
+        Host.Wait(2f);
+        float z = RoleControl.m_pIns.transform.position.z;
+        Host.Touch("right");
+        Host.Touch("up");
+        Host.Wait(2f);
+        Assert.Equal(z, RoleControl.m_pIns.transform.position.z);
+        Assert.IsType<TutorialSwitchRoad>(Manager.m_CurrentTutorial);
+        Host.Touch("left");
+        Host.Touch("left");
+        WaitFor(() => Shown("TutorialSwitchRoad/m_RightArrow"));
+        Host.Touch("right");
+        Step<TutorialJump>();
+        WaitFor(() => Shown("m_TeachTipToJump"));
+        Assert.True(Paused);
+    }
+
+    [Fact]
     public void ADeathInAStepPlaysTryAgainAndTheStepGoesOn()
     {
         StartFirstRun();
