@@ -149,7 +149,6 @@ public class MainPanelLogic : MonoBehaviour
             ItemClassManager.m_pIns.GetItem(ItemType.IPShield, 1, false);
         }
         use(IPShieldShop);
-        GameUIController.m_pIns.PauseGame(false);
     }
     #endregion
 

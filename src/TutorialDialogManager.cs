@@ -178,6 +178,7 @@ public class TutorialDialogManager : MonoBehaviour
 						{
 							destroyDialog();
                             MainPanelLogic.m_pIns.ForceUseShield();
+                            GameUIController.m_pIns.PauseGame(false);
 						}),
                     new Content(_tutorialCsvLst[12], () => 
 						{

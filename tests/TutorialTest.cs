@@ -86,6 +86,9 @@ public class TutorialTest : GameTest
         Step<TutorialMagnetRoad>();
         Assert.Equal("See that magnet? Pick it up and the coins fly to you.", ReadDialog());
         Assert.Equal("Props like this take you further. Keep running!", ReadDialog());
+        WaitFor(() => Shown("Mask"));
+        Host.Wait(2f);
+        Assert.True(Paused);
         Assert.Equal("Watch out! Use your shield now.", ReadDialog());
         Assert.False(Paused);
         WaitFor(Manager.CanGeneralCommonRoad);
