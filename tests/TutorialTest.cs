@@ -215,28 +215,30 @@ public class TutorialTest : GameTest
     }
 
     [Fact]
-    public void NewPlayerGiftPaysItsGoldDoubledByAVideo()
+    public void NewPlayerGiftPaysItsGoldOrADoubleByAVideoNeverBoth()
     {
         ToGame();
         int gold = Gold;
         var tip = PopPackageLogic.m_pIns.LoadTip<NewPlayerPackageTip>("NewPlayerPackageTip");
         tip.ShowNewPlayerPackage();
+        Assert.True(Shown("NewPlayerPackageTip/Unclaimed/Button_BeforeDouble"));
+        Assert.False(Shown("NewPlayerPackageTip/Claimed"));
         Host.Tap("NewPlayerPackageTip", "Invoke_GetNewPlayerPackage");
         Assert.Equal(gold + 5000, Gold);
-        Assert.Equal("X5000", tip.coinNumber.text);
-        Assert.False(Shown("NewPlayerPackageTip/Unclaimed"));
-        Assert.True(Shown("NewPlayerPackageTip/Claimed"));
+        Assert.Equal("X5000", Text("NewPlayerPackageTip/Claimed/coinNumber"));
+        Assert.False(Shown("Button_BeforeDouble"));
         Host.Tap("NewPlayerPackageTip", "Invoke_CloseNewPlayerPackage");
         Assert.False(Shown("NewPlayerPackageTip"));
         Assert.Equal("Here you upgrade your hero's attributes.", Dialogs.ContentLst[14].TalkStr);
         Assert.Equal(15, Dialogs.DialogIndex);
 
-        tip = PopPackageLogic.m_pIns.LoadTip<NewPlayerPackageTip>("NewPlayerPackageTip");
-        tip.ShowNewPlayerPackage();
-        Host.Tap("NewPlayerPackageTip", "ShowVideo");
+        gold = Gold;
+        PopPackageLogic.m_pIns.LoadTip<NewPlayerPackageTip>("NewPlayerPackageTip").ShowNewPlayerPackage();
+        Host.Tap("Button_BeforeDouble");
         Host.Wait(0.2f);
-        Assert.Equal(gold + 15000, Gold);
-        Assert.Equal("X10000", tip.coinNumber.text);
+        Assert.Equal(gold + 10000, Gold);
+        Assert.Equal("X10000", Text("NewPlayerPackageTip/Claimed/coinNumber"));
+        Assert.False(Shown("NewPlayerPackageTip/Unclaimed"));
     }
 
     /// A run after the tutorial, started as the begin panel's start does, until the hero dies.

@@ -101,6 +101,9 @@ public class EventDelegate
 
     public EventDelegate(Callback call) { callback = call; }
     public EventDelegate(MonoBehaviour target, string methodName) { this.target = target; this.methodName = methodName; }
+    /// The same call on the copy of its target, as Instantiate points a copied button at the copy.
+    internal EventDelegate Remapped(Dictionary<object, object> map) =>
+        target != null && map.TryGetValue(target, out var copy) ? new EventDelegate((MonoBehaviour)copy, methodName) : this;
 
     public bool Execute()
     {

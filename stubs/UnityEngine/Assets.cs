@@ -169,7 +169,8 @@ namespace UnityEngine
         }
 
         /// A prefab: a GameObject outside the scene with the listed components (a line
-        /// `Child/Path: Type` puts a component on a child object; `Type.field = Child, ...` sets a reference).
+        /// `Child/Path: Type` puts a component on a child object, `Child/Path: inactive` saves it hidden;
+        /// `Type.field = Child, ...` sets a reference; `Child/Path/NGUIButton.onClick = Type.Method` wires a button).
         static GameObject Prefab(string name, string[] lines)
         {
             var go = new GameObject(name);
@@ -192,6 +193,7 @@ namespace UnityEngine
                     }
                 }
                 if (typeName.Length == 0) continue;
+                if (typeName == "inactive") { target.SetActive(false); continue; }
                 var type = FindType(typeName) ?? throw new InvalidOperationException("Prefab " + name + ": no type " + typeName);
                 if (target.GetComponent(type) == null) target.AddComponent(type);
             }
@@ -204,9 +206,19 @@ namespace UnityEngine
         {
             var sides = line.Split('=');
             var left = sides[0].Trim();
-            int dot = left.LastIndexOf('.');
-            var comp = go.GetComponent(FindType(left.Substring(0, dot)));
+            int dot = left.LastIndexOf('.'), slash = left.LastIndexOf('/');
+            var owner = slash < 0 ? go : go.transform.Find(left.Substring(0, slash)).gameObject;
+            var comp = owner.GetComponent(FindType(left.Substring(slash + 1, dot - slash - 1)));
             var field = comp.GetType().GetField(left.Substring(dot + 1), System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+            if (field.GetValue(comp) is List<EventDelegate> onClick)
+            {
+                var handler = sides[1].Trim().Split('.');
+                onClick.Add(new EventDelegate((MonoBehaviour)go.GetComponent(FindType(handler[0])), handler[1]));
+                return;
+            }
+            // The blank placeholder that the reference replaces is no part of the prefab.
+            var blank = field.GetValue(comp) as GameObject ?? (field.GetValue(comp) as Component)?.gameObject;
+            if (blank != null && blank.name == field.Name && blank.transform.parent == comp.transform) blank.DestroyNow();
             var type = field.FieldType.IsArray ? field.FieldType.GetElementType() : field.FieldType;
             var refs = sides[1].Split(',').Select(p => go.transform.Find(p.Trim()).gameObject)
                 .Select(g => type == typeof(GameObject) ? g : type == typeof(Transform) ? g.transform : (object)g.GetComponent(type)).ToArray();

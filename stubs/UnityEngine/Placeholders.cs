@@ -55,7 +55,7 @@ namespace UnityEngine
 
         internal static void CopyFields(Component src, Component dst, Dictionary<object, object> map)
         {
-            object Remap(object v) => v != null && map.TryGetValue(v, out var m) ? m : v;
+            object Remap(object v) => v is EventDelegate d ? d.Remapped(map) : v != null && map.TryGetValue(v, out var m) ? m : v;
             foreach (var f in Serialized(src.GetType()))
             {
                 var v = f.GetValue(src);
