@@ -86,6 +86,9 @@ public class TutorialTest : GameTest
         Step<TutorialMagnetRoad>();
         Assert.Equal("See that magnet? Pick it up and the coins fly to you.", ReadDialog());
         Assert.Equal("Props like this take you further. Keep running!", ReadDialog());
+        WaitFor(() => Shown("Mask"));
+        Host.Wait(2f);
+        Assert.True(Paused);
         Assert.Equal("Watch out! Use your shield now.", ReadDialog());
         Assert.False(Paused);
         WaitFor(Manager.CanGeneralCommonRoad);
@@ -97,6 +100,28 @@ public class TutorialTest : GameTest
         Assert.Equal(PANEL_NAME.UPGRADE_PANEL, UILogic.m_pIns.CurPanelName);
         Assert.True(Shown("NewPlayerPackageTip"));
         Assert.Equal(14, Dialogs.DialogIndex);
+    }
+
+    [Fact]
+    public void TheSwitchStepWaitsForTheMoveItsArrowAsks()
+    {
+        StartFirstRun();
+        Host.Wait(3.1f);
+        WaitFor(() => Shown("TutorialSwitchRoad/m_LeftArrow"));
+        Host.Wait(2f);
+        float z = RoleControl.m_pIns.transform.position.z;
+        Host.Touch("right");
+        Host.Touch("up");
+        Host.Wait(2f);
+        Assert.Equal(z, RoleControl.m_pIns.transform.position.z);
+        Assert.IsType<TutorialSwitchRoad>(Manager.m_CurrentTutorial);
+        Host.Touch("left");
+        Host.Touch("left");
+        WaitFor(() => Shown("TutorialSwitchRoad/m_RightArrow"));
+        Host.Touch("right");
+        Step<TutorialJump>();
+        WaitFor(() => Shown("m_TeachTipToJump"));
+        Assert.True(Paused);
     }
 
     [Fact]
@@ -190,28 +215,30 @@ public class TutorialTest : GameTest
     }
 
     [Fact]
-    public void NewPlayerGiftPaysItsGoldDoubledByAVideo()
+    public void NewPlayerGiftPaysItsGoldOrADoubleByAVideoNeverBoth()
     {
         ToGame();
         int gold = Gold;
         var tip = PopPackageLogic.m_pIns.LoadTip<NewPlayerPackageTip>("NewPlayerPackageTip");
         tip.ShowNewPlayerPackage();
+        Assert.True(Shown("NewPlayerPackageTip/Unclaimed/Button_BeforeDouble"));
+        Assert.False(Shown("NewPlayerPackageTip/Claimed"));
         Host.Tap("NewPlayerPackageTip", "Invoke_GetNewPlayerPackage");
         Assert.Equal(gold + 5000, Gold);
-        Assert.Equal("X5000", tip.coinNumber.text);
-        Assert.False(Shown("NewPlayerPackageTip/Unclaimed"));
-        Assert.True(Shown("NewPlayerPackageTip/Claimed"));
+        Assert.Equal("X5000", Text("NewPlayerPackageTip/Claimed/coinNumber"));
+        Assert.False(Shown("Button_BeforeDouble"));
         Host.Tap("NewPlayerPackageTip", "Invoke_CloseNewPlayerPackage");
         Assert.False(Shown("NewPlayerPackageTip"));
         Assert.Equal("Here you upgrade your hero's attributes.", Dialogs.ContentLst[14].TalkStr);
         Assert.Equal(15, Dialogs.DialogIndex);
 
-        tip = PopPackageLogic.m_pIns.LoadTip<NewPlayerPackageTip>("NewPlayerPackageTip");
-        tip.ShowNewPlayerPackage();
-        Host.Tap("NewPlayerPackageTip", "ShowVideo");
+        gold = Gold;
+        PopPackageLogic.m_pIns.LoadTip<NewPlayerPackageTip>("NewPlayerPackageTip").ShowNewPlayerPackage();
+        Host.Tap("Button_BeforeDouble");
         Host.Wait(0.2f);
-        Assert.Equal(gold + 15000, Gold);
-        Assert.Equal("X10000", tip.coinNumber.text);
+        Assert.Equal(gold + 10000, Gold);
+        Assert.Equal("X10000", Text("NewPlayerPackageTip/Claimed/coinNumber"));
+        Assert.False(Shown("NewPlayerPackageTip/Unclaimed"));
     }
 
     /// A run after the tutorial, started as the begin panel's start does, until the hero dies.
