@@ -76,8 +76,8 @@ public class RankPanelLogic : BaseWin  {
     }
     /// <summary>
     /// Builds Count+1 rows, one per configured rank plus the player. Rows after the player read
-    /// config i-1. With 5 configs and BestRank 3, rows 0-1 use config 0-1, row 2 is the player, and
-    /// rows 3-5 use config 2-4. BestRank must be 1..Count+1, or the last row reads config[Count].
+    /// config i-1. With 5 configs and LastRank 3, rows 0-1 use config 0-1, row 2 is the player, and
+    /// rows 3-5 use config 2-4. LastRank must be 1..Count+1, or the last row reads config[Count].
     /// </summary>
     private void initItemList()
     {
@@ -89,7 +89,7 @@ public class RankPanelLogic : BaseWin  {
 
             item = Instantiate(RankItem,Vector3.zero,Quaternion.identity);
 
-            if (RankLogic.m_pIns.BestRank - 1 == i)
+            if (RankLogic.m_pIns.LastRank - 1 == i)
             {
                 item.InitItemDec("Icon_Num"+(i+1),"Head_Son","你",GameRunningData.m_pIns.SingleStatisticsInfo.Score,true);
                 roleCount = 1;
@@ -176,6 +176,7 @@ public class RankPanelLogic : BaseWin  {
         showMode();
         string roleIcon = IconTool.GetRoleIconName(RankLogic.m_pIns.BestRole);
         itemList[RankLogic.m_pIns.LastRank-1].UpdateIcon(roleIcon);
+        UpdatePlayerScore();
 
         // changeRankAnim must run before the swap loop because it reparents rows by their old
         // positions. The loop bubbles the player row up. With LastRank 5 and BestRank 2, row 4
