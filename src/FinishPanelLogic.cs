@@ -87,6 +87,7 @@ public class FinishPanelLogic : MonoBehaviour
         {
             UILogic.m_pIns.RegistPanel(PANEL_NAME.RANK_PANEL, "RankPanel");
             UILogic.m_pIns.BringIn(PANEL_NAME.RANK_PANEL);
+            UILogic.m_pIns.PushPanel(PANEL_NAME.FINISH_PANEL);
             RankPanelLogic.m_pIns.EnterRankPanel(false);
             return;
         }
