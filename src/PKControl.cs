@@ -90,7 +90,7 @@ public class PKControl : MonoBehaviour
 
     void Update()
     {
-        CurSpeedManager.Pause(!PKRunningLogic.m_pIns.IsRunning || GameUIController.m_pIns.m_PauseGame);
+        CurSpeedManager.Pause(!PKRunningLogic.m_pIns.IsRunning || GameUIController.m_pIns.m_PauseGame || DeathControl.m_pIns.IsDead);
         if (CurSpeedManager.CurSpeed <= 0f)
         {
             return;
