@@ -3,8 +3,9 @@ using GameLogicNew.ItemLogic;
 
 /// <summary>
 /// The PK rival's run, on the object tagged Rival: it runs on its own SpeedManager beside the
-/// player, uses the round's items (dash, shield, titan) at their distances, takes the player's
-/// hits while unprotected, flashes its texture when hit, and its HP bar follows it.
+/// player, uses the round's items (dash, shield, titan) at their distances, throws its weapon back
+/// at the player while ahead, takes the player's hits while unprotected, flashes its texture when
+/// hit, and its HP bar follows it.
 /// </summary>
 public class PKControl : MonoBehaviour
 {
@@ -12,6 +13,9 @@ public class PKControl : MonoBehaviour
 
     /// <summary>Where the HP bar sits above the rival.</summary>
     public Vector3 HPBarOffset = new Vector3(0f, 2.5f, 0f);
+    /// <summary>Seconds between the rival's throws while it is ahead, and their attack.</summary>
+    public float ThrowSpace = 2f;
+    public float WeaponAttack = 10f;
 
     public SpeedManager CurSpeedManager { get; private set; }
     public NPCSkillBase CurSkill { get; private set; }
@@ -32,6 +36,7 @@ public class PKControl : MonoBehaviour
     private NPCICPDash dash;
     private NPCICPShield shield;
     private NPCICPTitanDrug titan;
+    private float throwTime;
 
     void Awake()
     {
@@ -81,6 +86,7 @@ public class PKControl : MonoBehaviour
         switchTextureLogic.Reset();
         Length = 0f;
         nextItem = 0;
+        throwTime = 0f;
         if (_hide)
         {
             NPCViewLogic.m_pIns.HideHP();
@@ -110,6 +116,27 @@ public class PKControl : MonoBehaviour
             NPCViewLogic.m_pIns.ShowHPObj();
         }
         NPCViewLogic.m_pIns.UpdateNPCHP(ahead, transform.position + HPBarOffset);
+        throwTime += Time.deltaTime;
+        if (ahead > 0f && throwTime >= ThrowSpace) throwWeapon();
+    }
+
+    /// <summary>
+    /// Throws the rival's weapon from its hand back at the player, as the player's hero throws its
+    /// own; the manager takes it back 2 s later. The type, direction and mass are the values a
+    /// saved weapon prefab would hold.
+    /// </summary>
+    private void throwWeapon()
+    {
+        throwTime = 0f;
+        PKNPCType npcType = PKLogic.m_pIns.NPCType;
+        WeaponType type = (WeaponType)((int)npcType - 1);
+        NPCWeapon weapon = NPCWeaponManager.m_pIns.GetWeapon(type);
+        weapon.WeaponType = type;
+        weapon.ForceDirect = Vector3.back * 10f;
+        weapon.GetComponent<Rigidbody>().mass = WeaponManager.m_pIns.WeaponMass;
+        weapon.Init(npcType, modelLogic.CurrentModel.GetComponent<Hero>().WeaponRoot.transform, WeaponAttack);
+        weapon.ThrowAway();
+        NPCWeaponManager.m_pIns.CollectWeapon(weapon, 2f);
     }
 
     /// <summary>

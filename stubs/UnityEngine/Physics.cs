@@ -1,7 +1,8 @@
 // Stand-in for Unity's physics: axis-aligned boxes. Each frame, bodies (a Rigidbody or a
 // CharacterController) move by their velocity and every new overlap of a body with another collider
 // sends OnTriggerEnter (when either is a trigger) or OnCollisionEnter to both objects; an ended one
-// sends OnTriggerExit. Raycasts hit the boxes. No forces beyond velocity and gravity.
+// sends OnTriggerExit. Raycasts hit the boxes. No forces beyond velocity and gravity. An ignored pair
+// is forgotten once either collider is deactivated, as in Unity.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -102,6 +103,7 @@ namespace UnityEngine
         internal static void Step()
         {
             var all = Live();
+            ignored.RemoveWhere(p => !all.Contains(p.Item1) || !all.Contains(p.Item2));
             foreach (var body in all.Select(c => c.attachedRigidbody).Where(r => r != null && !r.isKinematic).Distinct())
             {
                 if (body.useGravity) body.velocity += gravity * Time.deltaTime;
