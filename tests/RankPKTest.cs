@@ -44,11 +44,15 @@ public class RankPKTest : GameTest
         Assert.NotNull(Host.Find("PKContrastPanel"));
     }
 
-    /// The hero runs into the obstacles and refuses the revive (after the first-death help dialog).
+    /// The hero falls, the rival stopping there and its HP bar gone, and refuses the revive (after
+    /// the first-death help dialog).
     static void DieAndGiveUp()
     {
         for (int i = 0; i < 900 && !DeathControl.m_pIns.IsDead; i++) Host.Wait(0.1f);
+        float rival = Rival.Length;
         Host.Wait(1f);
+        Assert.Equal(rival, Rival.Length);
+        Assert.False(NPCViewLogic.m_pIns.HPSprite.transform.parent.gameObject.activeSelf);
         for (int i = 0; i < 5 && Host.Find("ResurrectTip") == null && Host.Find("Mask") != null; i++)
         {
             Host.Tap("Mask");
@@ -108,6 +112,62 @@ public class RankPKTest : GameTest
         var rows = Host.Find("RankPanel/ItemRoot").GetComponentsInChildren<RankItemInfo>();
         Assert.Equal(Enumerable.Range(1, 6).Select(i => "Icon_Num" + i), rows.Select(r => r.RankIcon.spriteName));
         Assert.Equal("Head_Son", rows[2].Icon.spriteName);
+    }
+
+    [Fact]
+    public void ABoardFirstBuiltAfterARiseHighlightsOnlyThePlayerAndReturnsToTheResults()
+    {
+        ToTitle();
+        RoleRunLogic.m_pIns.CurStatisticsInfo.Score = 6000;
+        GameUIController.m_pIns.RealDeath();
+        Host.Tap("RestartGameTxt");
+        Host.Wait(1.5f);
+        var rows = Host.Find("RankPanel/ItemRoot").GetComponentsInChildren<RankItemInfo>();
+        Assert.Equal(new[] { "嘟嘟", "铁面侠", "你", "美仙老师", "小明", "棉花糖" }, RankRows());
+        Assert.Equal(new[] { "你" }, rows.Where(r => r.transform.GetChild(0).GetComponent<UISprite>().spriteName == "Panel_Yellow").Select(r => r.Name.text));
+
+        Host.Tap("RankPanel/ReturnBtn");
+        Assert.NotNull(Host.Find("FinishPanel/ReturnBtn"));
+        Assert.Equal("重新开始", Text("RestartGameTxt"));
+    }
+
+    [Fact]
+    public void ThePlayersRowShowsTheBestScoreWhenTheBoardOpensAgain()
+    {
+        ToTitle();
+        foreach (int score in new[] { 150, 180 })
+        {
+            RoleRunLogic.m_pIns.CurStatisticsInfo.Score = score;
+            GameUIController.m_pIns.RealDeath();
+            Host.Tap("FinishPanel/ReturnBtn");
+            Host.Tap("InitPanel/StartBtn");
+            Host.Tap("RankBtn");
+            Assert.Equal(score.ToString(), Host.Find("RankPanel/ItemRoot").GetComponentsInChildren<RankItemInfo>()[5].Score.text);
+            Host.Tap("RankPanel/ReturnBtn");
+            Host.Tap("CharacterPanel/ReturnBtn");
+        }
+    }
+
+    [Fact]
+    public void TheRivalAheadThrowsItsWeaponBackAndEachHitHurtsThePlayer()
+    {
+        ToTitle();
+        EnterRoom(1);
+        StartRound(100);
+        // Obstacles take 1 or 2 HP; the rival's weapon (attack 10) takes 10/5 × 0.8-1.2 + 3. The
+        // second hit is a weapon the manager took back and handed out again.
+        int hits = 0, hp = RoleRunLogic.m_pIns.HP;
+        for (int i = 0; i < 150 && hits < 2; i++)
+        {
+            Host.Wait(0.1f);
+            int lost = hp - RoleRunLogic.m_pIns.HP;
+            hp = RoleRunLogic.m_pIns.HP;
+            if (lost <= 2) continue;
+            Assert.InRange(lost, 4, 5);
+            Assert.True(Rival.Length > RoleRunLogic.m_pIns.CurStatisticsInfo.Length);
+            hits++;
+        }
+        Assert.Equal(2, hits);
     }
 
     [Fact]
