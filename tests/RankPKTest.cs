@@ -123,7 +123,7 @@ public class RankPKTest : GameTest
         Host.Tap("RestartGameTxt");
         Host.Wait(1.5f);
         var rows = Host.Find("RankPanel/ItemRoot").GetComponentsInChildren<RankItemInfo>();
-        Assert.Equal(new[] { "嘟嘟", "铁面侠", "你", "美仙老师", "小明", "棉花糖" }, RankRows());
+        Assert.Equal(new[] { "嘟嘟", "铁面侠", "你", "美仙老师", "小明", "棉花糖" }, rows.Select(r => r.Name.text));
         Assert.Equal(new[] { "你" }, rows.Where(r => r.transform.GetChild(0).GetComponent<UISprite>().spriteName == "Panel_Yellow").Select(r => r.Name.text));
 
         Host.Tap("RankPanel/ReturnBtn");
