@@ -651,7 +651,18 @@ public class CharacterPanelLogic : BaseWin
     //对解锁事件
     public void Invoke_UnlockCharacter()
     {
-        GameRunningData.m_pIns.UnlockHero(PreSeeRoleType);
+        // A hero with no price is sold only in his package, as the unlock window does.
+        if (GameRunningData.m_pIns.ComputeUnlockNeed(PreSeeRoleType) == null)
+        {
+            Invoke_OpenIconFacePackage();
+        }
+        else if (GameRunningData.m_pIns.UnlockHero(PreSeeRoleType))
+        {
+            PopPackageLogic.m_pIns.HandRoleSucesss(PreSeeRoleType);
+            CollectInfoManager.instance.UnlockRole(PreSeeRoleType);
+            ShowUnlockPanel(PreSeeRoleType);
+            showCurHeroModel();
+        }
     }
 
     /// <summary>

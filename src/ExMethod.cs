@@ -126,7 +126,7 @@ public static class ExMethod
             {ChipType.Coin, "金币"}, {ChipType.Gem, "棒棒糖"}, {ChipType.Cu, "铜牌"}, {ChipType.Ag, "银牌"}, {ChipType.Au, "金牌"},
             {ChipType.SonCloth, "儿子新装"}, {ChipType.SonCloth_JG, "儿子金刚装"}, {ChipType.BHFatherCloth, "爸爸新装"},
             {ChipType.MotherCloth, "妈妈新装"}, {ChipType.SuagrCloth, "棉花糖新装"}, {ChipType.XiaoMingCloth, "小明新装"},
-            {ChipType.MeiXianCloth, "美仙新装"}, {ChipType.MeiXianCloth_Alice, "美仙爱丽丝装"}, {ChipType.IronFaceManCloth, "铁脸侠新装"},
+            {ChipType.MeiXianCloth, "美仙新装"}, {ChipType.MeiXianCloth_Alice, "美仙爱丽丝装"}, {ChipType.IronFaceManCloth, "铁面侠新装"},
             {ChipType.PandaCloth, "熊猫新装"},
         };
     }

@@ -168,18 +168,20 @@ public class GameRunningData : MonoBehaviour
 
     /// <summary>
     /// Buys a hero not yet owned at its price and puts it in use; when the player is short, the
-    /// not-enough offer shows and nothing is bought.
+    /// not-enough offer shows and nothing is bought. A hero with no price (the iron-face hero) is not
+    /// sold for currency. Returns whether the hero was bought.
     /// </summary>
-    public void UnlockHero(int _hero)
+    public bool UnlockHero(int _hero)
     {
-        CurrencyTypeValuePair[] need = ComputeUnlockNeed(_hero) ?? LoadedHeroInfoMap[_hero].RoleConfigInfoObj.UnlockNeedValue;
-        if (LoadedHeroInfoMap[_hero].RoleRunningInfoObj.HeroState >= HERO_STATE.ACTIVE || !CurrencyInfoMap.IsCurrencyEnough(need))
+        CurrencyTypeValuePair[] need = ComputeUnlockNeed(_hero);
+        if (need == null || LoadedHeroInfoMap[_hero].RoleRunningInfoObj.HeroState >= HERO_STATE.ACTIVE || !CurrencyInfoMap.IsCurrencyEnough(need))
         {
-            return;
+            return false;
         }
         CurrencyInfoMap.UseCurrency(need);
         LoadedHeroInfoMap[_hero].RoleRunningInfoObj.ChangeState(HERO_STATE.ACTIVE);
         ActiveHero(_hero);
+        return true;
     }
 
     /// <summary>

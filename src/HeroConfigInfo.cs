@@ -18,9 +18,9 @@ public class HeroConfigInfo
             case HeroType.BHMother: set("围裙妈妈", "GOLD:20000", SkillType.MoreHP); break;
             case HeroType.Sugar: set("棉花糖", "GOLD:30000", SkillType.MoreScore); break;
             case HeroType.XiaoMing: set("小明", "GOLD:30000", SkillType.MoreLantern); break;
-            case HeroType.MeiXian: set("美仙", "GEM:100", SkillType.SlowDown); break;
-            case HeroType.IronFaceMan: set("铁脸侠", "GEM:200", SkillType.MoreAttack); break;
-            case HeroType.Panada: set("熊猫", "GEM:150", SkillType.MoreChip); break;
+            case HeroType.MeiXian: set("美仙老师", "GEM:100", SkillType.SlowDown); break;
+            case HeroType.IronFaceMan: set("铁面侠", "GEM:200", SkillType.MoreAttack); break;
+            case HeroType.Panada: set("熊猫嘟嘟", "GEM:150", SkillType.MoreChip); break;
         }
     }
 

@@ -4,7 +4,7 @@ using GameLogicNew.RoleLogicNew;
 
 /// <summary>
 /// The hero model the run shows: one instance of Resources/Prefabs/Heroes/&lt;hero name&gt; per hero,
-/// under the hero, only the current one active.
+/// under the hero, only the current one active, wearing the hero's saved suit.
 /// </summary>
 public class HeroModelLogic
 {
@@ -32,6 +32,7 @@ public class HeroModelLogic
         }
         CurrentModel = current;
         CurrentModel.SetActive(true);
+        CurrentModel.GetComponent<HeroSuitManager>().ChangeSuit(Singleton<ChangeSuitManager>.Instance.ThisRoleNowSuitIndex(_heroType));
         SetHeroRender();
     }
 

@@ -33,6 +33,7 @@ public class HubTest : GameTest
         Assert.Equal(PANEL_NAME.ITEMBEGIN_PANEL, UILogic.m_pIns.CurPanelName);
         Host.Tap("ItemBeginPanel/StartBtn");
         Assert.Equal(PANEL_NAME.MAIN_PANEL, UILogic.m_pIns.CurPanelName);
+        Assert.Equal("小头爸爸", Text("LockRoleTxt"));
         float z = RoleControl.m_pIns.transform.position.z;
         Host.Wait(5f);
         Assert.True(RoleControl.m_pIns.transform.position.z > z + 10);

@@ -41,7 +41,7 @@ public class PanelsTest : GameTest
 
         Tap("NextRoleBtn");
         Assert.Equal(HeroType.Panada, Seen);
-        Assert.Equal("熊猫", Text("HeroNameTxt"));
+        Assert.Equal("熊猫嘟嘟", Text("HeroNameTxt"));
         Assert.True(Shown("UnlockCharacter"));
         Assert.True(Shown("button_Unlock"));
         Assert.False(Shown("button_Upgrade"));
@@ -68,12 +68,25 @@ public class PanelsTest : GameTest
         Assert.Equal(HERO_STATE.EQUIP, State(HeroType.BHFather));
         Assert.Equal(0, Gold);
         Assert.Equal(HeroType.BHFather, GameRunningData.m_pIns.CurHeroType);
+        Assert.Equal("恭喜获得小头爸爸", Text("UnlockSuccessTip/RoleNameTxt"));
+        Assert.False(Shown("button_Unlock"));
+        Assert.True(Shown("EquipCharacter"));
 
         // Going back to an owned hero puts it in use again.
         Tap("LastRoleBtn");
         Tap("LastRoleBtn");
         Assert.Equal(HeroType.BHSon, GameRunningData.m_pIns.CurHeroType);
         Assert.Equal(HERO_STATE.ACTIVE, State(HeroType.BHFather));
+    }
+
+    [Fact]
+    public void TheIronFaceHeroIsNotSoldForCandyButLeadsToHisPackage()
+    {
+        ToCharacterScreen(HeroType.IronFaceMan, gems: 200);
+        Tap("UnlockCharacter");
+        Assert.Equal(200, Gems);
+        Assert.Equal(HERO_STATE.UNACTIVE, State(HeroType.IronFaceMan));
+        Assert.True(Shown("NewYearPackageTip"));
     }
 
     [Fact]
@@ -149,6 +162,24 @@ public class PanelsTest : GameTest
         Assert.Contains(AndroidJavaObject.Calls, c => c.EndsWith("Billing(17)"));
         Assert.False(Singleton<ChangeSuitManager>.Instance.RoleThisSuitIsUnlock(HeroType.BHSon, 3));
         Assert.Equal(10, Gems);
+
+        // Once the candy is held, the pop-up offers the suit alone.
+        GameRunningData.m_pIns.UpdateGem(190);
+        Tap("suitBtn");
+        Assert.True(Shown("BuySuitCandyEnoughObj"));
+        Assert.DoesNotContain("棒棒糖不足", Host.Show());
+    }
+
+    [Fact]
+    public void TheRunsHeroWearsTheSuitUnlockedByVideos()
+    {
+        ToCharacterScreen();
+        ALBERIXManager.sharedInstance.AllVideoAdvSuccessTime = 100;
+        Tap("SuitTwoObj");
+        Tap("AdvUnlockAchieveBtn");
+        Tap("CharacterPanel/StartBtn");
+        Tap("ItemBeginPanel/StartBtn");
+        Assert.Equal(1, Host.Find("RoleControl/BHSon/BH_Huluwa_Head").transform.childCount);
     }
 
     [Fact]
