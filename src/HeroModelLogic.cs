@@ -37,8 +37,8 @@ public class HeroModelLogic
     }
 
     /// <summary>
-    /// Gives the model its suits: a body texture each (Resources/Textures/Suits/&lt;hero&gt;_&lt;suit&gt;) and
-    /// a root for each accessory, named after the accessory's prefab.
+    /// Gives the model its suits: a body texture each (Resources/Textures/Suits/&lt;hero&gt;_&lt;suit&gt;, and
+    /// the panda's bamboo one) and a root for each accessory, named after the accessory's prefab.
     /// </summary>
     private void setSuits(HeroSuitManager _suits, int _heroType)
     {
@@ -47,6 +47,7 @@ public class HeroModelLogic
         for (int suit = 1; suit <= config.GetRoleSuitNumber(_heroType); suit++)
         {
             _suits.HeroSuitText.Add(Resources.Load<Texture>("Textures/Suits/" + _heroType + "_" + suit));
+            (_suits as PandaSuitManager)?.BambooText.Add(Resources.Load<Texture>("Textures/Suits/Bamboo" + suit));
             for (int part = 1; suit > 1 && part <= config.ConfigInfo.SuitConfigInfoMap[_heroType + "_" + suit].ModelNum; part++)
             {
                 var partRoot = new GameObject(_suits.HeroSuitNameMap[_heroType + "_" + suit + "_" + part]);
