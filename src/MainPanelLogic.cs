@@ -240,7 +240,7 @@ public class MainPanelLogic : MonoBehaviour
         curUnlockRole = System.Array.Find(HeroType.All, h => GameRunningData.m_pIns.LoadedHeroInfoMap[h].RoleRunningInfoObj.HeroState < HERO_STATE.ACTIVE);
         if (curUnlockRole == 0) curUnlockRole = -1;
         LockBtn.SetActive(curUnlockRole != -1);
-        if (curUnlockRole != -1) LockRoleTxt.SetText(RolePropertyManager.m_pIns.GetRoleName(curUnlockRole));
+        LockRoleTxt.SetText(curUnlockRole == -1 ? string.Empty : RolePropertyManager.m_pIns.GetRoleName(curUnlockRole));
     }
 
     public int GetCurUnlockRole()
