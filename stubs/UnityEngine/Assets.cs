@@ -216,15 +216,12 @@ namespace UnityEngine
                 onClick.Add(new EventDelegate((MonoBehaviour)go.GetComponent(FindType(handler[0])), handler[1]));
                 return;
             }
-            // The blank placeholder that the reference replaces is no part of the prefab.
-            var blank = field.GetValue(comp) as GameObject ?? (field.GetValue(comp) as Component)?.gameObject;
-            if (blank != null && blank.name == field.Name && blank.transform.parent == comp.transform) blank.DestroyNow();
             var type = field.FieldType.IsArray ? field.FieldType.GetElementType() : field.FieldType;
             var refs = sides[1].Split(',').Select(p => go.transform.Find(p.Trim()).gameObject)
                 .Select(g => type == typeof(GameObject) ? g : type == typeof(Transform) ? g.transform : (object)g.GetComponent(type)).ToArray();
             // The blank placeholder that the reference takes the place of goes, as a saved prefab holds none.
             var old = field.GetValue(comp) is Component oc ? oc.gameObject : field.GetValue(comp) as GameObject;
-            if (old != null && old.transform.parent == go.transform && old.name == field.Name && sides[1].Trim() != field.Name) old.DestroyNow();
+            if (old != null && old.transform.parent == comp.transform && old.name == field.Name && sides[1].Trim() != field.Name) old.DestroyNow();
             if (!field.FieldType.IsArray) { field.SetValue(comp, refs[0]); return; }
             var array = Array.CreateInstance(type, refs.Length);
             for (int i = 0; i < refs.Length; i++) array.SetValue(refs[i], i);
