@@ -4,8 +4,8 @@ using GameLogicNew.ItemLogic;
 /// <summary>
 /// The PK rival's run, on the object tagged Rival: it runs on its own SpeedManager beside the
 /// player, uses the round's items (dash, shield, titan) at their distances, throws its weapon back
-/// at the player while ahead, takes the player's hits while unprotected, flashes its texture when
-/// hit, and its HP bar follows it.
+/// at the player while ThrowDistance ahead, takes the player's hits while unprotected, flashes its
+/// texture when hit, and its HP bar follows it.
 /// </summary>
 public class PKControl : MonoBehaviour
 {
@@ -16,6 +16,8 @@ public class PKControl : MonoBehaviour
     /// <summary>Seconds between the rival's throws while it is ahead, and their attack.</summary>
     public float ThrowSpace = 2f;
     public float WeaponAttack = 10f;
+    /// <summary>Metres the rival must be ahead to throw, so that a player sees the throw coming.</summary>
+    public float ThrowDistance = 20f;
 
     public SpeedManager CurSpeedManager { get; private set; }
     public NPCSkillBase CurSkill { get; private set; }
@@ -117,13 +119,14 @@ public class PKControl : MonoBehaviour
         }
         NPCViewLogic.m_pIns.UpdateNPCHP(ahead, transform.position + HPBarOffset);
         throwTime += Time.deltaTime;
-        if (ahead > 0f && throwTime >= ThrowSpace) throwWeapon();
+        if (ahead > ThrowDistance && throwTime >= ThrowSpace) throwWeapon();
     }
 
     /// <summary>
     /// Throws the rival's weapon from its hand back at the player, as the player's hero throws its
-    /// own; the manager takes it back 2 s later. The type, direction and mass are the values a
-    /// saved weapon prefab would hold.
+    /// own, level and slower than the player's, so that a change of lane or a jump avoids it; the
+    /// manager takes it back 2 s later. The type, direction, mass and gravity are the values a saved
+    /// weapon prefab would hold.
     /// </summary>
     private void throwWeapon()
     {
@@ -132,8 +135,9 @@ public class PKControl : MonoBehaviour
         WeaponType type = (WeaponType)((int)npcType - 1);
         NPCWeapon weapon = NPCWeaponManager.m_pIns.GetWeapon(type);
         weapon.WeaponType = type;
-        weapon.ForceDirect = Vector3.back * 10f;
+        weapon.ForceDirect = Vector3.back * 5f;
         weapon.GetComponent<Rigidbody>().mass = WeaponManager.m_pIns.WeaponMass;
+        weapon.GetComponent<Rigidbody>().useGravity = false;
         weapon.Init(npcType, modelLogic.CurrentModel.GetComponent<Hero>().WeaponRoot.transform, WeaponAttack);
         weapon.ThrowAway();
         NPCWeaponManager.m_pIns.CollectWeapon(weapon, 2f);

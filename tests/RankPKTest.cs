@@ -25,12 +25,11 @@ public class RankPKTest : GameTest
     }
 
     /// The bracket's start, the hero's start, the begin panel's start, until the run goes.
-    static void StartRound(int maxHP = 3)
+    static void StartRound()
     {
         Host.Tap("PKTreeViewPanel/StartBtn");
         Host.Tap("CharacterPanel/StartBtn");
         Host.Wait(1f);
-        RoleRunLogic.m_pIns.MaxHP = maxHP;
         Host.Tap("ItemBeginPanel", "Invoke_StartGame");
         for (int i = 0; i < 100 && GameUIController.m_pIns.m_PauseGame; i++) Host.Wait(0.1f);
         Assert.True(PKRunningLogic.m_pIns.IsRunning);
@@ -63,9 +62,27 @@ public class RankPKTest : GameTest
         Assert.NotNull(Host.Find("PKContrastPanel"));
     }
 
+    /// A moment of the round; a fall is revived (after the first-death help dialog).
+    static void RunOn(float seconds = 0.1f)
+    {
+        Host.Wait(seconds);
+        if (Host.Find("ResurrectTip") != null) Host.Tap("YesBtn");
+        else if (DeathControl.m_pIns.IsDead && Host.Find("Mask") != null) Host.Tap("Mask");
+    }
+
+    /// That much of the rival's running time, which stops while the player is down.
+    static void RivalRunsFor(float seconds)
+    {
+        for (float run = 0f; run < seconds - 1e-4f; )
+        {
+            RunOn(Time.deltaTime);
+            if (Rival.CurSpeedManager.CurSpeed > 0f) run += Time.deltaTime;
+        }
+    }
+
     static void RivalRunsTo(float metres)
     {
-        for (int i = 0; i < 600 && Rival.Length < metres; i++) Host.Wait(0.1f);
+        for (int i = 0; i < 900 && Rival.Length < metres; i++) RunOn();
         Assert.True(Rival.Length >= metres);
     }
 
@@ -148,26 +165,56 @@ public class RankPKTest : GameTest
         }
     }
 
+    static Vector3 Hero => RoleControl.m_pIns.transform.position;
+
+    /// Runs on until the rival's weapon flies back at the player from within those metres.
+    static Transform ThrowWithin(float metres)
+    {
+        for (int i = 0; i < 900; i++)
+        {
+            RunOn(0.05f);
+            NPCWeapon weapon = Engine.Roots.Select(r => r.GetComponent<NPCWeapon>()).FirstOrDefault(w => w != null && w.gameObject.activeSelf
+                && !w.GetComponent<Rigidbody>().isKinematic && w.transform.position.z > Hero.z + 1f && w.transform.position.z < Hero.z + metres);
+            if (weapon != null && !DeathControl.m_pIns.IsDead) return weapon.transform;
+        }
+        throw new Xunit.Sdk.XunitException("no throw came");
+    }
+
+    /// Runs until the weapon is behind the player, is stopped, or the player falls; the HP it took.
+    static int RunPast(Transform weapon)
+    {
+        int hp = RoleRunLogic.m_pIns.HP;
+        for (int i = 0; i < 60 && weapon.gameObject.activeSelf && weapon.position.z > Hero.z - 1f && !DeathControl.m_pIns.IsDead; i++)
+            Host.Wait(0.05f);
+        return hp - RoleRunLogic.m_pIns.HP;
+    }
+
     [Fact]
-    public void TheRivalAheadThrowsItsWeaponBackAndEachHitHurtsThePlayer()
+    public void AChangeOfLaneOrAJumpAvoidsTheRivalsThrowAndAPlayerWhoStaysFalls()
     {
         ToTitle();
         EnterRoom(1);
-        StartRound(100);
-        // Obstacles take 1 or 2 HP; the rival's weapon (attack 10) takes 10/5 × 0.8-1.2 + 3. The
-        // second hit is a weapon the manager took back and handed out again.
-        int hits = 0, hp = RoleRunLogic.m_pIns.HP;
-        for (int i = 0; i < 150 && hits < 2; i++)
-        {
-            Host.Wait(0.1f);
-            int lost = hp - RoleRunLogic.m_pIns.HP;
-            hp = RoleRunLogic.m_pIns.HP;
-            if (lost <= 2) continue;
-            Assert.InRange(lost, 4, 5);
-            Assert.True(Rival.Length > RoleRunLogic.m_pIns.CurStatisticsInfo.Length);
-            hits++;
-        }
-        Assert.Equal(2, hits);
+        StartRound();
+        // The first throw, from 20 m ahead in the player's lane.
+        Transform weapon = ThrowWithin(30f);
+        Assert.Equal(Hero.x, weapon.position.x, 2);
+        Assert.True(weapon.position.z > Hero.z + 15f);
+        Host.Touch("left");
+        Assert.Equal(0, RunPast(weapon));
+        Assert.True(weapon.position.z < Hero.z);
+        Assert.True(PKRunningLogic.m_pIns.IsRunning);
+
+        weapon = ThrowWithin(8f);
+        Host.Touch("up");
+        Assert.Equal(0, RunPast(weapon));
+        Assert.True(weapon.position.z < Hero.z);
+
+        // A hit takes Attack 10 / 5 × 0.8-1.2 + 3, more than the 3 HP a run starts with; none while
+        // the player is still unhurtable after a revive.
+        for (int i = 0; i < 5 && !DeathControl.m_pIns.IsDead; i++) RunPast(ThrowWithin(4f));
+        Assert.True(DeathControl.m_pIns.IsDead);
+        Assert.Equal("HP 0", Text("HPTxt"));
+        Assert.InRange(int.Parse(Text("HPTipReduceTxt")), -5, -4);
     }
 
     [Fact]
@@ -176,8 +223,8 @@ public class RankPKTest : GameTest
         ToTitle();
         EnterRoom(1);
         string theme = Text("PKTreeViewPanel/ThemeName");
-        StartRound(100);
-        for (int i = 0; i < 900 && PKRunningLogic.m_pIns.IsRunning; i++) Host.Wait(0.1f);
+        StartRound();
+        for (int i = 0; i < 1500 && PKRunningLogic.m_pIns.IsRunning; i++) RunOn();
         Assert.True(Mathf.Max(RoleRunLogic.m_pIns.CurStatisticsInfo.Length, Rival.Length) >= 500f);
         Host.Wait(1f);
         Assert.NotNull(Host.Find("PKContrastPanel"));
@@ -285,15 +332,15 @@ public class RankPKTest : GameTest
     {
         ToTitle();
         EnterRoom(1);
-        StartRound(100);
+        StartRound();
         float more = Rival.CurSkill is NPCSkillMoreTime4Item skill ? skill.UseMoreTime4ItemSkill(0f) : 0f;
 
         RivalRunsTo(40f);
         Assert.True(Rival.BeInDash);
         Assert.Equal(Rival.CurSpeedManager.speed * Rival.CurSpeedManager.DashRate, Rival.CurSpeedManager.CurSpeed, 3);
-        Host.Wait(2.8f + more);
+        RivalRunsFor(2.8f + more);
         Assert.True(Rival.BeInDash);
-        Host.Wait(0.4f);
+        RivalRunsFor(0.4f);
         Assert.False(Rival.BeInDash);
 
         RivalRunsTo(120f);
@@ -309,9 +356,9 @@ public class RankPKTest : GameTest
         Assert.True(Rival.BeInTitan);
         Rival.BeAttack(10);
         Assert.Equal(hp - 10, Rival.HP);
-        Host.Wait(3.8f + more);
+        RivalRunsFor(3.8f + more);
         Assert.True(Rival.BeInTitan);
-        Host.Wait(0.4f);
+        RivalRunsFor(0.4f);
         Assert.False(Rival.BeInTitan);
     }
 
@@ -320,7 +367,7 @@ public class RankPKTest : GameTest
     {
         ToTitle();
         EnterRoom(1);
-        StartRound(100);
+        StartRound();
         Host.Wait(3f);
         var materials = Rival.CurRoleTexture.GetModelRendererLst().SelectMany(r => r.materials).ToArray();
         var before = materials.Select(m => m.mainTexture).ToArray();
