@@ -27,6 +27,8 @@ public abstract class GameTest : IDisposable
     /// The text of the active label of that name.
     protected static string Text(string name) => Host.Find(name).GetComponent<UILabel>().text;
     protected static bool Shown(string name) => Host.Find(name) != null;
+    /// Where the running hero is.
+    protected static Vector3 Hero => RoleControl.m_pIns.transform.position;
 
     public void Dispose() { Engine.Reset(); File.Delete(Prefs); }
 }

@@ -165,8 +165,6 @@ public class RankPKTest : GameTest
         }
     }
 
-    static Vector3 Hero => RoleControl.m_pIns.transform.position;
-
     /// Runs on until the rival's weapon flies back at the player from within those metres.
     static Transform ThrowWithin(float metres)
     {

@@ -5,7 +5,6 @@ using GameLogicNew.ItemLogic;
 
 public class RunTest : GameTest
 {
-    static Vector3 Hero => RoleControl.m_pIns.transform.position;
     static StatisticsInfo Stats => RoleRunLogic.m_pIns.CurStatisticsInfo;
 
     /// A normal run (tutorial off, no start items held), started as the begin panel's start button
