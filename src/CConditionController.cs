@@ -99,8 +99,8 @@ public class ConditionController : MonoBehaviour {
 		RenderSettings.fogColor = new Color(  0/255f, 193/255f, 244/255f);
 		RenderSettings.fogStartDistance  = 40f;
 		RenderSettings.fogEndDistance = 60f;
-		RenderSettings.skybox.SetColor("_Tint",new Color(0.57f,0.57f,0.57f));
 		RenderSettings.skybox = m_pSkySea;
+		RenderSettings.skybox.SetColor("_Tint",new Color(0.57f,0.57f,0.57f));
 		RenderSettings.ambientLight = Color.white;
 		SetSunColor(Color.white);
 		// The water is loaded from Resources the first time a sea condition is set and reused

@@ -201,9 +201,10 @@ public class CharacterBase : MonoBehaviour {
     static readonly Vector3 upgradePanelPos = new Vector3(1.28f, 1.1f, 0);
     public void ChangeModel()
     {
-        // Shrinks only when scale x is above 3. ResetModel always divides by 0.55: for example 4
-        // becomes 2.2 here and 4 again there.
-        if (RoleModelObj.transform.localScale.x > 3)
+        // Shrinks only when scale x is above 3, and ResetModel undoes only that shrink: for example
+        // 4 becomes 2.2 here and 4 again there, while 2 stays 2.
+        modelShrunk = RoleModelObj.transform.localScale.x > 3;
+        if (modelShrunk)
         {
             RoleModelObj.transform.localScale = RoleModelObj.transform.localScale * 0.55f;
         }
@@ -215,9 +216,10 @@ public class CharacterBase : MonoBehaviour {
     }
 
     static readonly Vector3 upgradePanelPos_fullScr = new Vector3(0.84f, 1.1f, 0);
+    bool modelShrunk;
     public void ResetModel()
     {
-        RoleModelObj.transform.localScale = RoleModelObj.transform.localScale / 0.55f;
+        if (modelShrunk) RoleModelObj.transform.localScale = RoleModelObj.transform.localScale / 0.55f;
         RoleModelObj.transform.localPosition = characterPanelpos;
         RoleModelObj.transform.localRotation = Quaternion.identity;
     }

@@ -96,7 +96,8 @@ public class NPCSwitchRoleTextureLogic
     System.Collections.IEnumerator restoreTexture(float _delay)
     {
         yield return new WaitForSeconds(_delay);
-        restoreTexture();
+        // A covered look that came in meanwhile is left to its own full restore.
+        if (ShaderBackLst.Count == 0) restoreTexture();
     }
     void restoreTexture()
     {
@@ -190,6 +191,8 @@ public class NPCSwitchRoleTextureLogic
     {
         if (TextureBackLst.Count <= 0)
         {
+            ShaderBackLst.Clear();
+            ColorBackLst.Clear();
             return;
         }
 
