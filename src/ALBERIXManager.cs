@@ -301,9 +301,11 @@ public class ALBERIXManager : ALBERIXManagerBase
     public bool IsNewDay()
     {
         int advloginDays = LocalInfoLogic.m_pIns.GetInt("advloginDays", -1);
-        if (advloginDays != thisLoginDate.Day)
+        // The whole date is kept, so the same day of another month is a new day too.
+        int today = thisLoginDate.Year * 10000 + thisLoginDate.Month * 100 + thisLoginDate.Day;
+        if (advloginDays != today)
         {
-            LocalInfoLogic.m_pIns.SetInt("advloginDays", thisLoginDate.Day);
+            LocalInfoLogic.m_pIns.SetInt("advloginDays", today);
             return true;
         }
         return false;

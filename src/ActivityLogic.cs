@@ -72,6 +72,9 @@ public class ActivityLogic : MonoBehaviour
                 this._curActivityContent = value;
                 this.activityView.OnActivityChangeEvent(this._curActivityContent, this.activityStartTime, this.activityFinishTime);
 
+                // A rate the new content does not name goes back to 1.
+                this.CoinRate = 1.0f;
+                this.GemRate = 1.0f;
                 string[] _contentArr = this._curActivityContent.Split(';');
                 for (int i = 0; i < _contentArr.Length; i++)
                 {
@@ -85,11 +88,11 @@ public class ActivityLogic : MonoBehaviour
                         ActivityType _type = _type_value[0].Convert2EnumType<ActivityType>();
                         if (_type == ActivityType.COIN)
                         {
-                            this.CoinRate = float.Parse(_type_value[1]);
+                            this.CoinRate = float.Parse(_type_value[1], System.Globalization.CultureInfo.InvariantCulture);
                         }
                         else if (_type == ActivityType.GEM)
                         {
-                            this.GemRate = float.Parse(_type_value[1]);
+                            this.GemRate = float.Parse(_type_value[1], System.Globalization.CultureInfo.InvariantCulture);
                         }
                         else
                         {

@@ -176,9 +176,14 @@ public class CharacterPanelLogic : BaseWin
         UIBackgroundFit.AdaptiveCoinGem(goldObj);
         UIBackgroundFit.AdaptiveCoinGem(candyObj);
 
-        // Subscribed once for the panel's lifetime. OnEnable also calls the handler directly, so
-        // the badge is correct before the first change event fires.
+        // Subscribed once for the panel's lifetime and removed in OnDestroy. OnEnable also calls
+        // the handler directly, so the badge is correct before the first change event fires.
         Singleton<PowerupLogic>.Instance.OnCouldUpgradeNumChangeEvent += onCouldUpgradeNumChangeHandler;
+    }
+
+    void OnDestroy()
+    {
+        Singleton<PowerupLogic>.Instance.OnCouldUpgradeNumChangeEvent -= onCouldUpgradeNumChangeHandler;
     }
 
     public void ShowEffect()
@@ -479,7 +484,7 @@ public class CharacterPanelLogic : BaseWin
         button_OneClickMax.SetActive(false);
 
         //满级就不显示任何东西了
-        if (GameRunningData.m_pIns.RoleLevelMax(PreSeeRoleType))
+        if (GameRunningData.m_pIns.RoleLevelMax(_roleType))
         {
             button_Upgrade.SetActive(false);
             button_MaxSee.SetActive(false);
@@ -488,7 +493,7 @@ public class CharacterPanelLogic : BaseWin
         if (_roleType == HeroType.BHSon)
         {
             button_Upgrade.SetActive(true);
-            if (GameRunningData.m_pIns.RoleLevelMax(PreSeeRoleType))
+            if (GameRunningData.m_pIns.RoleLevelMax(_roleType))
             {
                 button_Upgrade.SetActive(false);
             }
@@ -527,11 +532,11 @@ public class CharacterPanelLogic : BaseWin
             button_Upgrade.SetActive(true);
             button_Unlock.SetActive(false);
 
-            if (GameRunningData.m_pIns.RoleLevelMax(PreSeeRoleType))
+            if (GameRunningData.m_pIns.RoleLevelMax(_roleType))
             {
                 button_Upgrade.SetActive(false);
             }
-            else if (LocalInfoLogic.m_pIns.GetInt("ThisRoleClickFullLevel" + PreSeeRoleType,0)==1)
+            else if (LocalInfoLogic.m_pIns.GetInt("ThisRoleClickFullLevel" + _roleType,0)==1)
             {
                 button_Upgrade.SetActive(false);
                 button_OneClickMax.SetActive(true);
@@ -552,7 +557,7 @@ public class CharacterPanelLogic : BaseWin
             button_Upgrade.SetActive(false);
         }
 
-        CurrencyTypeValuePair[] needArray = GameRunningData.m_pIns.ComputeUnlockNeed(PreSeeRoleType);
+        CurrencyTypeValuePair[] needArray = GameRunningData.m_pIns.ComputeUnlockNeed(_roleType);
         if (needArray != null)
         {
             for (int i = 0; i < needArray.Length; i++)
@@ -967,7 +972,7 @@ public class CharacterPanelLogic : BaseWin
 
         onCouldUpgradeNumChangeHandler(Singleton<PowerupLogic>.Instance.CouldUpgradeItemNumbers);
 
-        if (PopPackageLogic.m_pIns != null && HaveBuySpecialOfferPackage == 1)
+        if (HaveBuySpecialOfferPackage == 1)
         {
             SpecialOfferBtn.SetActive(false);
         }

@@ -237,6 +237,7 @@ public class CharacterPanelRolePossAnim : MonoBehaviour {
         if (TutorialManager.m_pIns.m_Enable == false)
             CharacterPanelLogic.m_pIns.PlayNowHeroSound(curRoleType, "Characteristic");
 
+        m_Animation.Play(animName_Appear);
         init();
     }
 

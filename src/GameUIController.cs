@@ -556,10 +556,11 @@ public class GameUIController : MonoBehaviour
         realYouke = info.enable_true_youke;
         ALBERIXManager.sharedInstance.GetRealName();
 
-        PayThreeNet payInfo = (PayThreeNet)ALBERIXManager.sharedInstance.payInfo;
+        PayThreeNet payInfo = ALBERIXManager.sharedInstance.payInfo as PayThreeNet;
         UILogic.m_pIns.ShowYKLoginBtn();
-        // PayChannel must parse as an int, or int.Parse throws on this last step.
-        payInfo.SetPayChannelID(int.Parse(info.PayChannel));
+        // Only the three-net pay SDK takes a pay channel. PayChannel must parse as an int, or
+        // int.Parse throws on this last step.
+        if (payInfo != null) payInfo.SetPayChannelID(int.Parse(info.PayChannel));
     }
 
     void OnGetServerControlFailed()

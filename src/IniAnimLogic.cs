@@ -7,7 +7,8 @@ public class IniAnimLogic : MonoBehaviour
 		TigerAnim.Play("InitTigerAnim");
 		SoundController.m_pIns.PlaySoundByName("Tiger", false);
 		// The idle loop is scheduled for the intro clip's length, so a retimed clip shifts the
-		// switch with it.
+		// switch with it. A tap during the intro drops the switch it had queued.
+		CancelInvoke("tigerPlayIdle");
 		Invoke("tigerPlayIdle", TigerAnim["InitTigerAnim"].length);
 	}
 
@@ -20,7 +21,8 @@ public class IniAnimLogic : MonoBehaviour
 	{
 		TomatoesAnim.Play("InitTomatoesAnim");
 		SoundController.m_pIns.PlaySoundByName("Suger", false);
-		// Each call schedules another idle switch, so repeated taps queue several of them.
+		// Each call replaces the idle switch that an earlier tap queued.
+		CancelInvoke("tomatoesPlayIdle");
 		Invoke("tomatoesPlayIdle", TomatoesAnim["InitTomatoesAnim"].length);
 	}
 

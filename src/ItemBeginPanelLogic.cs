@@ -165,6 +165,10 @@ public class ItemBeginPanelLogic : BaseWin {
     /// <returns><c>true</c>, 可以购买, <c>false</c>, 不能购买.</returns>
     private bool couldBuyIBItem(int _itemType, int _itemNum = 1) {
         var _currencyPair = ItemClassManager.m_pIns.GetCurrencyNeed4Purchase(_itemType, _itemNum);
+        // A player who already holds the item's MaxNum is not charged.
+        if (ItemClassManager.m_pIns.GetItemSurplusNumber(_itemType) + _itemNum > ItemClassManager.m_pIns.ItemConfigObj.MaxNumMap[_itemType]) {
+            return false;
+        }
         if (!GameRunningData.m_pIns.CurrencyInfoMap.IsCurrencyEnough(_currencyPair)) {
             MyDebug.LogError(string.Format("Currency Not Enough To Buy {0} Item(s)", _itemNum));
             SoundController.m_pIns.PlaySoundByName("Button", false);

@@ -61,11 +61,14 @@ public abstract class ItemInShopBase : MonoBehaviour {
     }
 
     /// <summary>
-    /// Deducts the price when it returns true. This base version plays no sound;
-    /// ItemInMainPanelShop adds one.
+    /// Deducts the price when it returns true. A player who already holds the item's MaxNum is not
+    /// charged. This base version plays no sound; ItemInMainPanelShop adds one.
     /// </summary>
     protected virtual bool couldBuyIPItem(int _itemType, int _itemNum = 1) {
         var _currencyPair = ItemClassManager.m_pIns.GetCurrencyNeed4Purchase(_itemType, _itemNum);
+        if (ItemClassManager.m_pIns.GetItemSurplusNumber(_itemType) + _itemNum > ItemClassManager.m_pIns.ItemConfigObj.MaxNumMap[_itemType]) {
+            return false;
+        }
 
         if (!GameRunningData.m_pIns.CurrencyInfoMap.IsCurrencyEnough(_currencyPair)) {
             return false;

@@ -36,9 +36,8 @@ public class LogoGUI : MonoBehaviour
         // chosen.
         curTexture = tipLst[Random.Range(0, tipLst.Count)];
 
-        // Screen.width / curTexture.width is integer division. For example, 1280 / 500 gives 2
-        // before dividing by the fit.
-        float max = Screen.width / curTexture.width / getWidthFit();
+        // For example, a 1280 wide screen and a 500 wide tip give 2.56 before dividing by the fit.
+        float max = (float)Screen.width / curTexture.width / getWidthFit();
         if (scaleRate > max)
         {
             scaleRate = max;

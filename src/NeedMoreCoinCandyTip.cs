@@ -113,7 +113,7 @@ public class NeedMoreCoinCandyTip : MonoBehaviour
                 CoinNum_Text.SetText(_coinNum);
                 BuyGemIAPBtn.SetActive(false);
                 GemExCoinBtn.SetActive(true);
-                AdvBton.SetActive(true);
+                AdvBton.SetActive(Singleton<ADStrategy>.Instance.isVideoRevive());
 
                 BuyGemIAPDes_Obj.SetActive(false);
 

@@ -1793,6 +1793,8 @@ public class PopPackageLogic : MonoBehaviour
 
     void onDateChangeGetDailyAwardEventHandler(System.DateTime _newDate)
     {
+        // A new day's award is not yet accepted.
+        hasAcceptThisDayVipAward = false;
         acceptVipAward();
         if (LocalInfoLogic.m_pIns.GetInt("HaveBuyMonthPackage", 0) == 1 && GamePlayerPrefsData.Instance.HaveGetTodayMonthPackage == 0)
         {
@@ -1810,7 +1812,7 @@ public class PopPackageLogic : MonoBehaviour
         {
             return;
         }
-        if (Singleton<VipRunningData>.Instance.CurVipLevel == 1)
+        if (Singleton<VipRunningData>.Instance.CurVipLevel == 1 && !hasAcceptThisDayVipAward)
         {
             GameRunningData.m_pIns.UpdateGem(50);
         }

@@ -188,6 +188,7 @@ public partial class ServerControl : MonoBehaviour
 		}
 		if (!wwwPost.isDone)
 		{
+			wwwPost.Dispose();
 			dataString = string.Empty;
 		} else if (wwwPost.error != null)
 		{

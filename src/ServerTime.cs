@@ -56,6 +56,7 @@ public class ServerTime : MonoBehaviour
 		}
 		if (!wwwPost.isDone)
 		{
+			wwwPost.Dispose();
 			dateString = string.Empty;
 		} else if (wwwPost.error != null)
 		{

@@ -210,8 +210,8 @@ public class SuitCharacterPanel : MonoBehaviour
     /// </summary>
     public void Invoke_CandyNotEnoughBuyBtn()
     {
-        // Exchange runs first, then currency is re-checked. needExchange is cleared before
-        // exchanging so a re-entry does not exchange twice.
+        // Exchange runs first, then currency is re-checked. needExchange and enoughExchangTwo are
+        // cleared before exchanging, so neither this click nor a re-entry exchanges twice.
         PurchaseBothRoleAndCloth = true;
         Buy2ExchangeRole = false;
         m_bIsBuying = false;
@@ -219,6 +219,7 @@ public class SuitCharacterPanel : MonoBehaviour
         if (needExchange == true)
         {
             needExchange = false;
+            enoughExchangTwo = false;
             PowerupsPanelLogic.m_pIns.GemExchangeCoin4SuitAbout(getNeedGemIAP(curNeedCoin4Two));
         }
 
@@ -246,8 +247,9 @@ public class SuitCharacterPanel : MonoBehaviour
                         }
                         else
                         {
+                            enoughExchangTwo = false;
                             PopPackageLogic.m_pIns.Invoke_GemExCoin4Suit();
-                            // Re-enters to re-check currency after the exchange just made.
+                            // Re-enters once to re-check currency after the exchange just made.
                             Invoke_CandyNotEnoughBuyBtn();
                         }
                     }

@@ -95,8 +95,6 @@ public class UIDialogShow : MonoBehaviour
         if (this.Str.Equals(string.Empty))
         {
             ShowOver = true;
-            // Once all text has been typed, StrBak is cleared along with it.
-            this.StrBak = string.Empty;
         }
     }
 

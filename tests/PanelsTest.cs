@@ -90,6 +90,20 @@ public class PanelsTest : GameTest
     }
 
     [Fact]
+    public void AHeroAndItsSuitStillShortAfterTheGemExchangeExchangeOnceAndOfferAPack()
+    {
+        ToCharacterScreen(HeroType.XiaoMing, gold: 10000, gems: 120);
+        Tap("button_Unlock");
+        Assert.StartsWith("金币不足，使用60棒棒糖", Text("UnlockNewRoleTip/NotEnoughTxt"));
+        Host.Tap("UnlockNewRoleTip", "Invoke_BuyRoleAndSuit");
+        Assert.Equal(60, Gems);
+        Assert.Equal(35000, Gold);
+        Assert.Contains(AndroidJavaObject.Calls, c => c.Contains("Billing"));
+        Host.Wait(0.5f);
+        Assert.Equal(HERO_STATE.UNACTIVE, State(HeroType.XiaoMing));
+    }
+
+    [Fact]
     public void TheUnlockWindowSellsAHeroForCandyOrOffersAPack()
     {
         ToCharacterScreen(HeroType.MeiXian, gems: 99);

@@ -230,6 +230,15 @@ public class PaymentTest : GameTest, IDisposable
         Assert.False(GameUIController.m_pIns.enableShare);
         Assert.Equal(100, GameUIController.baoliAdv);
         Assert.NotNull(Host.Find("HaveNewVersionPanel(Clone)") ?? Host.Find("HaveNewVersionPanel"));
+
+        // On another pay channel the same info still shows the guest login.
+        UILogic.m_pIns.YKLoginBtn.SetActive(false);
+        ALBERIXManager.sharedInstance.payChannel = PAY_CHANNEL.PC_APPLE;
+        ALBERIXManager.sharedInstance.payInfo = new PayApple();
+        ServerControl.m_pIns.m_ServerInfo = null;
+        Host.Find("ServerControl").SendMessage("CallBackJava", AndroidDevice.ServerSettings);
+        WaitFor(() => ServerControl.m_pIns.m_ServerInfo != null);
+        Assert.True(UILogic.m_pIns.YKLoginBtn.activeSelf);
     }
 
     [Fact]
@@ -239,7 +248,8 @@ public class PaymentTest : GameTest, IDisposable
         Serve(s =>
         {
             s["get_activity_info"]["Weekly"] = JsonMapper.ToObject("[]");
-            s["get_activity_info"]["FlashAward"] = JsonMapper.ToObject($"[{{\"START_TIME\":\"{Time(-60)}\",\"FINISH_TIME\":\"{Time(8)}\",\"ACTIVITY_CONTENT\":\"COIN:3;GEM:2\"}}]");
+            s["get_activity_info"]["FlashAward"] = JsonMapper.ToObject($"[{{\"START_TIME\":\"{Time(-60)}\",\"FINISH_TIME\":\"{Time(8)}\",\"ACTIVITY_CONTENT\":\"COIN:3;GEM:2\"}},"
+                + $"{{\"START_TIME\":\"{Time(8)}\",\"FINISH_TIME\":\"{Time(10)}\",\"ACTIVITY_CONTENT\":\"COIN:5\"}}]");
             s["get_activity_info"]["SuperRole"] = JsonMapper.ToObject($"[{{\"START_DATE\":\"{Time(-86400)}\",\"FINISH_DATE\":\"{Time(86400)}\"}}]");
         });
         ToGame();
@@ -247,8 +257,10 @@ public class PaymentTest : GameTest, IDisposable
         Assert.Equal(3f, ActivityLogic.m_pIns.CoinRate);
         Assert.Equal(2f, ActivityLogic.m_pIns.GemRate);
         Assert.True(ActivityLogic.m_pIns.IsSuperRoleActive());
-        WaitFor(() => !GameRunningData.m_pIns.m_bIsActivityAwared);
-        Assert.Equal(1f, ActivityLogic.m_pIns.CoinRate);
+        // The next activity names only coins, so gems go back to 1.
+        WaitFor(() => ActivityLogic.m_pIns.CoinRate == 5f);
+        Assert.Equal(1f, ActivityLogic.m_pIns.GemRate);
+        WaitFor(() => !GameRunningData.m_pIns.m_bIsActivityAwared && ActivityLogic.m_pIns.CoinRate == 1f);
     }
 
     [Fact]

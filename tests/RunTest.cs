@@ -251,5 +251,12 @@ public class RunTest : GameTest
         Assert.Equal(99, ItemClassManager.m_pIns.GetItemSurplusNumber(ItemType.IPShield));
         Assert.Equal(0, ItemClassManager.m_pIns.GetItemSurplusNumber(ItemType.IPHealHP));
         Assert.False(ItemClassManager.m_pIns.ItemRunningObj.UseItem(ItemType.IPHealHP));
+
+        // A full stack of shields is not bought again.
+        GameRunningData.m_pIns.UpdateGold(100000);
+        GameRunningData.m_pIns.UpdateGem(1000);
+        int gold = Gold, gems = Gems;
+        MainPanelLogic.m_pIns.Invoke_BuyIPShield();
+        Assert.Equal((gold, gems), (Gold, Gems));
     }
 }

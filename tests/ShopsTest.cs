@@ -58,6 +58,12 @@ public class ShopsTest : GameTest
         Assert.Equal(planes + 1, ItemClassManager.m_pIns.GetItemSurplusNumber(ItemType.IBPlane));
         Assert.Equal(gold - price.CurrencyValue, Gold);
         Assert.Equal((planes + 1).ToString(), ItemBeginPanelLogic.m_pIns.SurplusNumber[0].text);
+
+        // A player who already holds the most there can be is not charged.
+        ItemClassManager.m_pIns.GetItem(ItemType.IBPlane, ItemClassManager.m_pIns.ItemConfigObj.MaxNumMap[ItemType.IBPlane] - planes - 1);
+        SetCurrency(CURRENCY_TYPE.GOLD, price.CurrencyValue);
+        Host.Tap("BuyIBPlaneBtn");
+        Assert.Equal((int)price.CurrencyValue, Gold);
     }
 
     [Fact]
