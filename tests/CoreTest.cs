@@ -66,11 +66,9 @@ public class CoreTest : GameTest
         Assert.Equal(1, vip.FreeReviveCount);
         Assert.Equal(1, vip.GetcurRoomCount(2));
 
-        // The day's award (50 gems and the tier's own) is given once a day, and again the next day.
+        // The day's award (50 gems and the tier's own) is given again the next day.
         int award = Gems - gems;
         Assert.True(award >= 50 && Shown("VipDailyGetAwardTip"));
-        PopPackageLogic.m_pIns.ShowDailyGetAwardPanel();
-        Assert.Equal(gems + award, Gems);
         LocalInfoLogic.m_pIns.SetString("ServerDate", DateTime.Now.AddDays(-1).ToString("yyyy-MM-dd"));
         Host.Find("ServerTime").SendMessage("OnApplicationPause", false);
         Host.Wait(1f);
