@@ -166,7 +166,7 @@ public class ItemBeginPanelLogic : BaseWin {
     private bool couldBuyIBItem(int _itemType, int _itemNum = 1) {
         var _currencyPair = ItemClassManager.m_pIns.GetCurrencyNeed4Purchase(_itemType, _itemNum);
         // A player who already holds the item's MaxNum is not charged.
-        if (ItemClassManager.m_pIns.GetItemSurplusNumber(_itemType) + _itemNum > ItemClassManager.m_pIns.ItemConfigObj.MaxNumMap[_itemType]) {
+        if (ItemClassManager.m_pIns.ItemRunningObj.IsOverMax(_itemType, _itemNum)) {
             return false;
         }
         if (!GameRunningData.m_pIns.CurrencyInfoMap.IsCurrencyEnough(_currencyPair)) {

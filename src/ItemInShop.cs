@@ -66,7 +66,7 @@ public abstract class ItemInShopBase : MonoBehaviour {
     /// </summary>
     protected virtual bool couldBuyIPItem(int _itemType, int _itemNum = 1) {
         var _currencyPair = ItemClassManager.m_pIns.GetCurrencyNeed4Purchase(_itemType, _itemNum);
-        if (ItemClassManager.m_pIns.GetItemSurplusNumber(_itemType) + _itemNum > ItemClassManager.m_pIns.ItemConfigObj.MaxNumMap[_itemType]) {
+        if (ItemClassManager.m_pIns.ItemRunningObj.IsOverMax(_itemType, _itemNum)) {
             return false;
         }
 

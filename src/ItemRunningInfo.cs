@@ -27,14 +27,20 @@ public class ItemRunningInfo
         return itemNumMap.GetValueByKey(_type);
     }
 
+    /// <summary>True when _num more would pass the item's MaxNum.</summary>
+    public bool IsOverMax(int _type, int _num)
+    {
+        return GetItemSurplusNumber(_type) + _num > config.MaxNumMap[_type];
+    }
+
     /// <summary>
     /// Adds items up to the item's MaxNum; false when that is passed. _save false gives them for
     /// this session only.
     /// </summary>
     public bool GetItem(int _type, int _num, bool _save)
     {
+        if (IsOverMax(_type, _num)) return false;
         int num = GetItemSurplusNumber(_type) + _num;
-        if (num > config.MaxNumMap[_type]) return false;
         itemNumMap[_type] = num;
         if (_save) LocalInfoLogic.m_pIns.SetInt("ItemNum" + ItemType.GetNameByType(_type), num);
         return true;
